@@ -1,0 +1,67 @@
+namespace LorvaFen
+{
+    using CrystalDecisions.CrystalReports.Engine;
+    using CrystalDecisions.ReportSource;
+    using CrystalDecisions.Shared;
+    using System;
+    using System.Drawing;
+    using System.ComponentModel;
+    using System.Runtime.Serialization;
+    using System.Security.Permissions;
+
+    [ToolboxBitmap(typeof(ExportOptions), @"report.bmp")]
+    public class CachedAnnualCreditorsCrystalReport : Component, ICachedReport
+    {
+        public CachedAnnualCreditorsCrystalReport()
+        {
+        }
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public virtual bool IsCacheable
+        {
+            get
+            {
+                return true;
+            }
+            set
+            {
+            }
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public virtual bool ShareDBLogonInfo
+        {
+            get
+            {
+                return false;
+            }
+            set
+            {
+            }
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public virtual TimeSpan CacheTimeOut
+        {
+            get
+            {
+                return CachedReportConstants.DEFAULT_TIMEOUT;
+            }
+            set
+            {
+            }
+        }
+
+        public virtual ReportDocument CreateReport()
+        {
+            AnnualCreditorsCrystalReport report1 = new AnnualCreditorsCrystalReport();
+            report1.Site = base.Site;
+            return report1;
+        }
+
+        public virtual string GetCustomizedCacheKey(RequestContext request)
+        {
+            string text1 = null;
+            return text1;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorvaFen
+{
+    public partial class OutstandingReport
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,165 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using CrystalDecisions.CrystalReports;
+using CrystalDecisions.ReportSource;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Shared;
+using System.Security.Policy;
+using System.ComponentModel.Design;
+
+namespace LorvaFen 
+{
+	public class SalesCrystalReport : CrystalDecisions.CrystalReports.Engine.ReportClass
+	{
+		public SalesCrystalReport()
+		{
+		
+		}
+		public override string ResourceName
+		{
+			get 
+			{
+				return "SalesCrystalReport.rpt";
+			}
+			set
+			{
+				//do nothing
+			}
+		}
+		public override bool NewGenerator
+		{
+			get
+			{
+				return true;
+			}
+			set
+			{
+				//do nothing
+			}
+		}
+		public override string FullResourceName
+		{
+			get 
+			{
+				return "LorvaFen.SalesCrystalReport.rpt";
+			}
+			set
+			{
+				// do nothing
+			}
+		}
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public CrystalDecisions.CrystalReports.Engine.Section Section1
+		{
+			get
+			{
+				return this.ReportDefinition.Sections[0];
+			}
+		}
+		
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public CrystalDecisions.CrystalReports.Engine.Section Section2
+		{
+			get
+			{
+				return this.ReportDefinition.Sections[1];
+			}
+		}
+		
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public CrystalDecisions.CrystalReports.Engine.Section Section3
+		{
+			get
+			{
+				return this.ReportDefinition.Sections[2];
+			}
+		}
+		
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public CrystalDecisions.CrystalReports.Engine.Section Section4
+		{
+			get
+			{
+				return this.ReportDefinition.Sections[3];
+			}
+		}
+		
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public CrystalDecisions.CrystalReports.Engine.Section Section5
+		{
+			get
+			{
+				return this.ReportDefinition.Sections[4];
+			}
+		}
+        }
+
+	[ToolboxBitmap(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")] 
+	public class CachedSalesCrystalReport : System.ComponentModel.Component, ICachedReport
+	{
+		public CachedSalesCrystalReport()
+		{   
+		}
+		
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public virtual bool IsCacheable
+		{ 
+			get 
+			{
+				return true; 
+			}
+			set
+			{
+				// do nothing
+			}
+		}
+		
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual bool ShareDBLogonInfo
+		{	
+			get
+			{
+				return false;
+			}
+			set 
+			{
+				// do nothing
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual TimeSpan CacheTimeOut
+		{ 
+			get 
+			{
+				return CachedReportConstants.DEFAULT_TIMEOUT;
+			}
+			set 
+			{
+				// do nothing
+			}
+		}
+
+		public virtual CrystalDecisions.CrystalReports.Engine.ReportDocument CreateReport()
+		{
+			SalesCrystalReport report = new SalesCrystalReport();
+			report.Site = this.Site;
+			return report;
+		}
+		
+		public virtual string GetCustomizedCacheKey(RequestContext request)
+		{
+			string key = null;
+			return key;
+		}
+	}
+}
