@@ -1,0 +1,76 @@
+-- LorvaFen schema: one table per entity, with the plainest seed needed to log in.
+-- Loaded into a new database by start.sh and test.sh. Names are unquoted (lower case);
+-- the data layer aliases the columns to the names the pages read.
+
+-- == issue 2: branches, employees, users, login times ==
+
+CREATE TABLE branchmaster (
+    branchid serial PRIMARY KEY,
+    branchname varchar(100) NOT NULL,
+    address varchar(300),
+    mainbranch char(1) NOT NULL DEFAULT 'N'
+);
+
+CREATE TABLE employeemaster (
+    employeeid serial PRIMARY KEY,
+    employeename varchar(100) NOT NULL,
+    salary numeric(12,2) NOT NULL DEFAULT 0,
+    branchid int REFERENCES branchmaster
+);
+
+CREATE TABLE usermaster (
+    uid serial PRIMARY KEY,
+    userid varchar(50) NOT NULL,
+    password varchar(50) NOT NULL,
+    employeeid int REFERENCES employeemaster,
+    authority varchar(20) NOT NULL,
+    luser varchar(50)
+);
+
+CREATE TABLE logindetails (
+    luser varchar(50) PRIMARY KEY,
+    logindt varchar(30) NOT NULL
+);
+
+-- Seed: branch 1 is the main branch; the bills print an address for branches 1 and 2.
+INSERT INTO branchmaster (branchname, address, mainbranch) VALUES
+    ('Main Branch', 'Main Branch, Market Road', 'Y'),
+    ('Second Branch', 'Second Branch, Station Road', 'N');
+INSERT INTO employeemaster (employeename, salary, branchid) VALUES ('Administrator', 15000, 1);
+INSERT INTO usermaster (userid, password, employeeid, authority, luser) VALUES ('admin', 'admin', 1, 'Admin', 'admin');
+
+
+-- == issue 4: account groups, professions, product groups, companies ==
+
+
+-- == issue 5: customers, references, suppliers, products, stock ==
+
+
+-- == issue 6: salaries, miscellaneous expenses ==
+
+
+-- == issue 7: purchases ==
+
+
+-- == issue 8: internal transfers ==
+
+
+-- == issue 9: sales ==
+
+
+-- == issue 10: sales reports ==
+
+
+-- == issue 11: sales returns ==
+
+
+-- == issue 12: quotations ==
+
+
+-- == issue 13: payments received ==
+
+
+-- == issue 14: payments to suppliers ==
+
+
+-- == end of schema ==
