@@ -42,6 +42,43 @@ INSERT INTO usermaster (userid, password, employeeid, authority, luser) VALUES (
 
 -- == issue 4: account groups, professions, product groups, companies ==
 
+-- The keys (group code, profession, company name, user id) are unique case-insensitively:
+-- the data layer's DuplicateRecord checks lower(key), leaving the edited record itself out.
+CREATE TABLE accountgroupmaster (
+    accgrpid serial PRIMARY KEY,
+    groupcode varchar(50) NOT NULL,
+    groupname varchar(100),
+    groupdetails varchar(300)
+);
+
+CREATE TABLE professionmaster (
+    professionid serial PRIMARY KEY,
+    profession varchar(100) NOT NULL
+);
+
+CREATE TABLE productgroupmaster (
+    id serial PRIMARY KEY,
+    groupcode varchar(50) NOT NULL,
+    groupname varchar(100),
+    groupdetails varchar(300)
+);
+
+-- One row is expected (CompanyMaster refuses a second add).
+CREATE TABLE companymaster (
+    companyid serial PRIMARY KEY,
+    companyname varchar(150) NOT NULL,
+    address varchar(300),
+    city varchar(100),
+    pincode varchar(20),
+    telephoneno varchar(50),
+    mobile varchar(50),
+    fax varchar(50),
+    email varchar(100),
+    tin varchar(50),
+    lbt varchar(50),
+    vat varchar(50)
+);
+
 
 -- == issue 5: customers, references, suppliers, products, stock ==
 
