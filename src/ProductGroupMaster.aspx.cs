@@ -120,7 +120,7 @@ namespace LorvaFen
         {
             if (txtGroupCode.Text.Trim() == "")
             {
-                lblError.Text = "Enter Profession!";
+                lblError.Text = "Enter Group Code!";
                 txtGroupCode.Focus();
                 return 'Y';
             }                   

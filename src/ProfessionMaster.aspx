@@ -1,0 +1,59 @@
+<%@ Page Title="Profession Master" Language="C#" MasterPageFile="~/Main.Master" AutoEventWireup="true" CodeBehind="ProfessionMaster.aspx.cs" Inherits="LorvaFen.ProfessionMaster" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <cc1:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" EnablePartialRendering="false"></cc1:ToolkitScriptManager>
+    <asp:HiddenField ID="btnHiddenDtl1" runat="server" />
+    <cc1:ModalPopupExtender ID="ModalPopupExtender1" runat="server" TargetControlID="btnHiddenDtl1" PopupControlID="Panel1"></cc1:ModalPopupExtender>
+    <asp:Panel ID="Panel2" runat="server">
+        <h2><asp:Label ID="lblpro" runat="server" Text="Profession Master"></asp:Label></h2>
+        <asp:Label ID="lblError1" runat="server"></asp:Label>
+        <p>
+            <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+            <asp:TextBox ID="txtProfessionSrch" runat="server"></asp:TextBox>
+            <cc1:TextBoxWatermarkExtender ID="TextBoxWatermarkExtender1" runat="server" TargetControlID="txtProfessionSrch" WatermarkText="Profession"></cc1:TextBoxWatermarkExtender>
+            <cc1:AutoCompleteExtender ID="AutoCompleteExtender7" runat="server" TargetControlID="txtProfessionSrch" ServiceMethod="GetProfession" MinimumPrefixLength="1"></cc1:AutoCompleteExtender>
+            <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" />
+        </p>
+        <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate>
+            <asp:LinkButton ID="lbAddRec" runat="server" OnClick="lbAddRec_Click">Add Record</asp:LinkButton>
+        </ContentTemplate></asp:UpdatePanel>
+        <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
+            <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
+                DataKeyNames="ProfessionID" OnPageIndexChanging="GV_PageIndexChanging" OnSorting="GV_Sorting">
+                <Columns>
+                    <asp:BoundField DataField="Profession" HeaderText="Profession" SortExpression="Profession" />
+                    <asp:TemplateField HeaderText="Edit"><ItemTemplate>
+                        <asp:ImageButton ID="btnEdit" runat="server" AlternateText="Edit" OnClick="btnEdit_Click" />
+                    </ItemTemplate></asp:TemplateField>
+                    <asp:TemplateField HeaderText="Delete"><ItemTemplate>
+                        <asp:ImageButton ID="btnDelete" runat="server" AlternateText="Delete" OnClick="btnDelete_Click" />
+                    </ItemTemplate></asp:TemplateField>
+                </Columns>
+            </asp:GridView>
+        </ContentTemplate></asp:UpdatePanel>
+        <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate>
+            Go to page <asp:DropDownList ID="dpdGTP" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdGTP_SelectedIndexChanged"></asp:DropDownList>
+            Rows per page <asp:DropDownList ID="dpdRC" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdRC_SelectedIndexChanged"></asp:DropDownList>
+        </ContentTemplate></asp:UpdatePanel>
+    </asp:Panel>
+    <asp:Panel ID="Panel1" runat="server">
+        <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate>
+            <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate>
+                <asp:Label ID="lblError" runat="server"></asp:Label>
+                <asp:ValidationSummary ID="VS1" runat="server" />
+                <h3><asp:Label ID="lblRecord" runat="server" Text="Add Record"></asp:Label></h3>
+                <asp:Button ID="btnClose" runat="server" Text="X" CausesValidation="false" OnClick="btnClose_Click" />
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate>
+                <p><asp:Label ID="lblMsg0" runat="server" Text="Profession"></asp:Label>
+                <asp:TextBox ID="txtProfession" runat="server"></asp:TextBox>
+                <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="txtProfession" Text="*" EnableClientScript="false"></asp:RequiredFieldValidator></p>
+                <asp:Label ID="lblProfessionID" runat="server" style="display:none"></asp:Label>
+                <asp:Label ID="lblProfessionOld" runat="server" style="display:none"></asp:Label>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+                <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+                <asp:Button ID="btnCancel" runat="server" Text="Cancel" CausesValidation="false" OnClick="btnCancel_Click" />
+            </ContentTemplate></asp:UpdatePanel>
+        </ContentTemplate></asp:UpdatePanel>
+    </asp:Panel>
+</asp:Content>
