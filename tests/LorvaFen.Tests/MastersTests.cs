@@ -65,5 +65,83 @@ namespace LorvaFen.Tests
             s.Set("txtGroupProductSrch", code).Click("btnSearch");
             Assert.Equal(new[] { code + "a|Paints|Wall paints" }, DataRows(s).Select(r => r[1] + "|" + r[2] + "|" + r[3]));
         }
+
+        // The page adds a company only while there is none.
+        [Fact]
+        public void CompanyMasterAddsEditsDeletesAndSearches()
+        {
+            new LorvaFenLib.DBConnection().Execute("DELETE FROM companymaster");
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("CompanyMaster.aspx").PostBack("lbAddRec");
+            s.Set("txtCompanyName", "Acme Traders").Set("txtAddress", "1 Market Road").Set("txtCity", "Pune").Click("btnSave");
+            s.Click("btnClose").PostBack("lbAddRec");
+            Assert.Equal("You Can't Add More Than One Company Record!", s.Text("lblMessage"));
+
+            s.Click("btnEdit").Set("txtCity", "Nashik").Click("btnSave");
+            s.Set("txtCompanyNameSrch", "acme").Click("btnSearch");
+            Assert.Equal(new[] { "Acme Traders|1 Market Road|Nashik" }, DataRows(s).Select(r => r[0] + "|" + r[1] + "|" + r[2]));
+            s.Click("btnDelete");
+            Assert.Empty(DataRows(s));
+        }
+
+        // A user made on UserMaster can log in with the password set on its edit.
+        [Fact]
+        public void UserMasterAddsEditsDeletesAndSearches()
+        {
+            string user = Unique("us");
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("UserMaster.aspx").PostBack("lbAddRec");
+            foreach (string id in new[] { user + "a", user + "b" })
+                s.Set("txtUserId", id).Set("dpdEmpName", "1").Set("dpdAuthority", "User").Set("txtPassword", "pw").Set("txtRePassword", "pw").Click("btnSave");
+            s.Set("txtUserIdSrch", user).Click("btnSearch");
+            Assert.Equal(new[] { user + "a|User", user + "b|User" }, DataRows(s).Select(r => r[0] + "|" + r[2]));
+
+            s.Click("btnEdit").Set("dpdAuthority", "Admin").Set("txtPassword", "new").Set("txtRePassword", "new").Click("btnSave");
+            s.Set("txtUserIdSrch", user).Click("btnSearch").Click("ctl03$btnDelete");
+            s.Set("txtUserIdSrch", user).Click("btnSearch");
+            Assert.Equal(new[] { user + "a|Administrator|Admin" }, DataRows(s).Select(r => r[0] + "|" + r[1] + "|" + r[2]));
+            Assert.Equal(user + "a", WebSession.LoginAs(user + "a", "new").Text("lbUser"));
+        }
+
+        // Each page refuses an empty key with its own message, and a key that exists in any case with "Record Exist!".
+        [Fact]
+        public void EmptyOrExistingKeyIsRefused()
+        {
+            string key = Unique("Dk");
+            var pages = new[] { new[] { "AccountGroupMaster.aspx", "txtGroupCode", "Enter Group Code!" },
+                new[] { "ProfessionMaster.aspx", "txtProfession", "Enter Profession!" },
+                new[] { "ProductGroupMaster.aspx", "txtGroupCode", "Enter Group Code!" } };
+            WebSession s = WebSession.LoginAs("admin", "admin");
+            foreach (string[] p in pages)
+            {
+                s.Get(p[0]).PostBack("lbAddRec").Click("btnSave");
+                Assert.Equal(p[2], s.Text("lblError"));
+                s.Set(p[1], key).Click("btnSave").Set(p[1], key.ToUpper()).Click("btnSave");
+                Assert.Equal("Record Exist!", s.Text("lblError"));
+            }
+
+            s.Get("UserMaster.aspx").PostBack("lbAddRec").Click("btnSave");
+            Assert.Equal("Enter the user name!", s.Text("lblError"));
+            s.Set("txtUserId", "ADMIN").Set("dpdEmpName", "1").Set("txtPassword", "pw").Set("txtRePassword", "pw").Click("btnSave");
+            Assert.Equal("Record Exist!", s.Text("lblError"));
+            s.Get("CompanyMaster.aspx").PostBack("lbAddRec").Click("btnSave");
+            Assert.Equal("Enter the Company name!", s.Text("lblError"));
+        }
+
+        [Fact]
+        public void PageMethodsAnswerMatchingNames()
+        {
+            string name = Unique("Pm");
+            new LorvaFenLib.ProfessionMasterClass { FAED = "A", TxtProfession = name }.AddEditDeleteRecord();
+            new LorvaFenLib.UserMasterClass { FAED = "A", TxtUserId = name, TxtPassword = "pw", DpdSalesmanId = "1", DpdAuthority = "User" }.AddEditDeleteRecord();
+            WebSession s = WebSession.LoginAs("admin", "admin");
+            Assert.Equal("{\"d\":[\"" + name + "\"]}", s.PageMethod("AccountGroupMaster.aspx", "GetProfession", "{\"prefixText\":\"" + name.ToLower() + "\",\"count\":10}"));
+            Assert.Equal("{\"d\":[\"" + name + "\"]}", s.PageMethod("UserMaster.aspx", "GetUserId", "{\"prefixText\":\"" + name + "\",\"count\":10}"));
+        }
+
+        [Fact]
+        public void PagesWithoutLoginGoToLogin()
+        {
+            foreach (string page in new[] { "AccountGroupMaster.aspx", "ProfessionMaster.aspx", "ProductGroupMaster.aspx", "CompanyMaster.aspx", "UserMaster.aspx" })
+                Assert.EndsWith("/login.aspx", new WebSession().Get(page).Url);
+        }
     }
 }
