@@ -5,6 +5,7 @@ set -uo pipefail
 root=$(cd "$(dirname "$0")" && pwd)
 export HTTP_PORT=${TEST_HTTP_PORT:-8180} FCGI_PORT=${TEST_FCGI_PORT:-9180} PG_PORT=${TEST_PG_PORT:-5533}
 export RUN_DIR="$root/run/test" FRESH_DB=1
+mkdir -p "$RUN_DIR"
 dotnet build "$root/src/LorvaFen.csproj" -nologo -v q && dotnet build "$root/tests/LorvaFen.Tests" -nologo -v q \
     || { echo "0 passed, 1 failed"; exit 1; }
 # The rule tests reach the test database through the test assembly's config.
@@ -15,6 +16,7 @@ trap 'kill $site 2>/dev/null; wait $site 2>/dev/null' EXIT
 export LORVAFEN_URL="http://127.0.0.1:$HTTP_PORT/"
 for i in $(seq 1 120); do
     curl -s -o /dev/null "${LORVAFEN_URL}login.aspx" && break
+    kill -0 $site 2>/dev/null || { cat "$root/run/test.log"; echo "0 passed, 1 failed"; exit 1; }
     sleep 1
 done
 out="$root/run/test-results"
