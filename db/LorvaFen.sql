@@ -48,6 +48,32 @@ INSERT INTO usermaster (userid, password, employeeid, authority, luser) VALUES (
 
 -- == issue 6: salaries, miscellaneous expenses ==
 
+-- One row per employee and month; month is the page's "MMM-yyyy" text (e.g. 'Mar-2025').
+CREATE TABLE salarydetails (
+    salid serial PRIMARY KEY,
+    month varchar(8) NOT NULL,
+    employeeid int NOT NULL REFERENCES employeemaster,
+    salary numeric(12,2),
+    presentdays int,
+    totsalary numeric(12,2),
+    UNIQUE (month, employeeid)
+);
+
+-- branchname is the bank's branch; branchid the company branch that spent it.
+CREATE TABLE miscexpenses (
+    expanceid serial PRIMARY KEY,
+    expdate date NOT NULL,
+    description varchar(300) NOT NULL,
+    amount numeric(12,2) NOT NULL,
+    paymentmode varchar(20),
+    bankname varchar(100),
+    branchname varchar(100),
+    chequeno varchar(30),
+    chequedate date,
+    chequeamount numeric(12,2),
+    branchid int REFERENCES branchmaster
+);
+
 
 -- == issue 7: purchases ==
 

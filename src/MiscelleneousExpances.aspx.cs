@@ -113,8 +113,6 @@ namespace LorvaFen
             if (!IsPostBack)
             {
                 lblBranchId.Text = Session["BranchID"].ToString().Trim();
-                InitialDetails();
-                FillDPD();
                 ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "Script", "SetFocus('" + lbAddRec + "');", true);
             }
             try
