@@ -92,7 +92,7 @@ CREATE TABLE salarydetails (
     employeeid int NOT NULL REFERENCES employeemaster,
     salary numeric(12,2),
     presentdays int,
-    totsalary numeric(12,2),
+    totsalary int,
     UNIQUE (month, employeeid)
 );
 

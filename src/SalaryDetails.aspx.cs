@@ -606,10 +606,9 @@ namespace LorvaFen
         protected void ValidateDate(object sender, ServerValidateEventArgs e)
         {
             String strDate = txtMonthDate.Text.Trim();
-            // The pattern accepts dd/MM/yyyy for years 1900 to 2099. Days 10 and 20 are not
-            // matched, and 00 and 01 to 09 come from the (0|1)[1-9] part. Convert.ToDateTime then
+            // The pattern accepts dd/MM/yyyy for years 1900 to 2099. Convert.ToDateTime then
             // parses with the current culture.
-            bool isValid = Regex.IsMatch(txtMonthDate.Text, @"(((0|1)[1-9]|2[1-9]|3[0-1])\/(0[1-9]|1[0-2])\/((19|20)\d\d))$");
+            bool isValid = Regex.IsMatch(txtMonthDate.Text, @"((0[1-9]|[12][0-9]|3[0-1])\/(0[1-9]|1[0-2])\/((19|20)\d\d))$");
             if (isValid)
             {
                 // The date is changed to "MMM-yyyy", the form that GetDupRecord, the save call and
