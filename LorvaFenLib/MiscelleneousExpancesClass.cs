@@ -35,7 +35,7 @@ namespace LorvaFenLib
 
         public DataTable SearchRecord()
         {
-            return db.GetTable(Columns + "WHERE expdate = @p0 ORDER BY expanceid DESC", TxtExpanseDateSrch);
+            return db.GetTable(Columns + "WHERE expdate = NULLIF(@p0, '')::date ORDER BY expanceid DESC", TxtExpanseDateSrch);
         }
 
         public int AddEditDeleteRecord()

@@ -123,6 +123,7 @@ namespace LorvaFen
                 if (!Page.IsPostBack)
                 {
                     InitialDetails();
+                    FillDPD();
                 }
             }
             catch (Exception ex)
