@@ -1,6 +1,7 @@
 // Stand-in for the AjaxControlToolkit, which no registry here serves: only the controls and
 // members that LorvaFen uses. The extenders draw no client-side behaviour; the modal popup is
-// shown or hidden by the server and stays so across postbacks until the other call.
+// shown or hidden by the server and stays so across postbacks until the other call, or
+// until its OK button is clicked.
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -15,6 +16,7 @@ namespace AjaxControlToolkit
     {
         public string TargetControlID { get; set; }
         public string PopupControlID { get; set; }
+        public string OkControlID { get; set; }
 
         private bool Shown
         {
@@ -25,6 +27,14 @@ namespace AjaxControlToolkit
         public void Show() { Shown = true; }
 
         public void Hide() { Shown = false; }
+
+        // The OK button closes the popup: its click posts the form back.
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            Control ok = OkControlID == null ? null : NamingContainer.FindControl(OkControlID);
+            if (ok != null && Page.IsPostBack && Page.Request.Form[ok.UniqueID] != null) Hide();
+        }
 
         protected override void OnPreRender(System.EventArgs e)
         {
