@@ -51,6 +51,34 @@ INSERT INTO usermaster (userid, password, employeeid, authority, luser) VALUES (
 
 -- == issue 7: purchases ==
 
+-- Purchases: a header per purchase (id "P1", "P2", … from IdIncrement) and its product lines.
+-- Saving one adds the line quantities to stockmaster of its branch; editing and deleting take them off.
+CREATE TABLE inwardsmaster (
+    inwardsid varchar(20) PRIMARY KEY,
+    inwardsdate date NOT NULL,
+    supplierid int NOT NULL,
+    uid int REFERENCES usermaster,
+    totalquantity numeric,
+    totalamount numeric,
+    narration varchar(300),
+    branchid int NOT NULL REFERENCES branchmaster,
+    luser varchar(50)
+);
+
+CREATE TABLE inwardstransaction (
+    inwardsid varchar(20) NOT NULL REFERENCES inwardsmaster ON DELETE CASCADE,
+    lineno int NOT NULL,
+    productid int NOT NULL,
+    quantity numeric NOT NULL,
+    rate numeric NOT NULL,
+    amount numeric,
+    openingquantity numeric,
+    openingloose numeric,
+    closingquantity numeric,
+    closingloose numeric,
+    PRIMARY KEY (inwardsid, productid)
+);
+
 
 -- == issue 8: internal transfers ==
 
