@@ -45,6 +45,84 @@ INSERT INTO usermaster (userid, password, employeeid, authority, luser) VALUES (
 
 -- == issue 5: customers, references, suppliers, products, stock ==
 
+-- References (who referred a customer or a sale). No page adds them: two are seeded.
+-- Customers store referenceid 0 and accgrpid 0 for "Select" (none), so neither is a foreign key;
+-- the data layer joins them with outer joins.
+CREATE TABLE referencemaster (
+    referenceid serial PRIMARY KEY,
+    referencename varchar(100) NOT NULL
+);
+INSERT INTO referencemaster (referencename) VALUES ('Direct'), ('Agent');
+
+-- Customers: type 'P' permanent, 'T' temporary (walk-in). Empty texts of the numeric and date
+-- fields are stored as NULL; ondate is shown as dd/MM/yyyy.
+CREATE TABLE customermaster (
+    customerid serial PRIMARY KEY,
+    customername varchar(100) NOT NULL,
+    accgrpid int NOT NULL DEFAULT 0,
+    address varchar(300),
+    city varchar(100),
+    pincode varchar(20),
+    telephoneno varchar(30),
+    mobile varchar(30),
+    email varchar(100),
+    discount numeric(12,2),
+    creditperiod int,
+    opening numeric(14,2),
+    closing numeric(14,2),
+    ondate date,
+    type char(1) NOT NULL DEFAULT 'P',
+    referenceid int NOT NULL DEFAULT 0,
+    branchid int
+);
+
+-- Suppliers: the same fields as customers, without type, reference and branch.
+CREATE TABLE suppliermaster (
+    supplierid serial PRIMARY KEY,
+    suppliername varchar(100) NOT NULL,
+    accgrpid int NOT NULL DEFAULT 0,
+    address varchar(300),
+    city varchar(100),
+    pincode varchar(20),
+    telephoneno varchar(30),
+    mobile varchar(30),
+    email varchar(100),
+    discount numeric(12,2),
+    creditperiod int,
+    opening numeric(14,2),
+    closing numeric(14,2),
+    ondate date
+);
+
+-- Products: productcode is the lookup key (unique by the page's duplicate check). productname is
+-- the "description" of the UI (read as ProductName, and as ProductDescription by the internal
+-- sales page). groupid is the product group's Id (0 = none). pcsctn = pieces per unit (per case
+-- or carton), the divisor of the loose pieces; price is the sale rate. partpicture holds the
+-- uploaded picture's bytes (NULL = none).
+CREATE TABLE productmaster (
+    productid serial PRIMARY KEY,
+    productcode varchar(50) NOT NULL,
+    productname varchar(200) NOT NULL,
+    groupid int NOT NULL DEFAULT 0,
+    uom varchar(20),
+    opening numeric(12,2),
+    pcsctn int NOT NULL DEFAULT 1,
+    cases numeric(12,2),
+    price numeric(12,2) NOT NULL DEFAULT 0,
+    partpicture bytea
+);
+
+-- Stock per branch and product: whole units (quantity) and loose pieces (loose < pcsctn).
+-- Adding a product adds its row (0, 0) for every branch, so purchases, transfers and sales
+-- UPDATE these rows; the stock page sets them.
+CREATE TABLE stockmaster (
+    branchid int NOT NULL REFERENCES branchmaster,
+    productid int NOT NULL REFERENCES productmaster ON DELETE CASCADE,
+    quantity int NOT NULL DEFAULT 0,
+    loose int NOT NULL DEFAULT 0,
+    PRIMARY KEY (branchid, productid)
+);
+
 
 -- == issue 6: salaries, miscellaneous expenses ==
 
