@@ -87,9 +87,7 @@ namespace LorvaFenLib
             }
             sql.Append(
                 "UPDATE stockmaster st SET quantity = st.quantity + l.quantity FROM inwardstransaction l " +
-                "WHERE l.inwardsid = @p0 AND st.productid = l.productid AND st.branchid = @p7::int; " +
-                "INSERT INTO stockmaster (branchid, productid, quantity, loose) SELECT @p7::int, l.productid, l.quantity, 0 FROM inwardstransaction l " +
-                "WHERE l.inwardsid = @p0 AND NOT EXISTS (SELECT 1 FROM stockmaster st WHERE st.productid = l.productid AND st.branchid = @p7::int)");
+                "WHERE l.inwardsid = @p0 AND st.productid = l.productid AND st.branchid = @p7::int");
             db.Execute(sql.ToString(), args.ToArray());
             return 1;
         }

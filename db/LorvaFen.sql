@@ -134,7 +134,7 @@ CREATE TABLE stockmaster (
 CREATE TABLE inwardsmaster (
     inwardsid varchar(20) PRIMARY KEY,
     inwardsdate date NOT NULL,
-    supplierid int NOT NULL,
+    supplierid int NOT NULL REFERENCES suppliermaster,
     uid int REFERENCES usermaster,
     totalquantity numeric,
     totalamount numeric,
@@ -146,7 +146,7 @@ CREATE TABLE inwardsmaster (
 CREATE TABLE inwardstransaction (
     inwardsid varchar(20) NOT NULL REFERENCES inwardsmaster ON DELETE CASCADE,
     lineno int NOT NULL,
-    productid int NOT NULL,
+    productid int NOT NULL REFERENCES productmaster,
     quantity numeric NOT NULL,
     rate numeric NOT NULL,
     amount numeric,
