@@ -44,7 +44,7 @@ namespace LorvaFenLib
 
         public DataTable InitialDetails()
         {
-            return db.GetTable(MasterList + "WHERE m.branchid = @p0 ORDER BY m.inwardsdate DESC, m.inwardsid DESC", LblBranchId);
+            return db.GetTable(MasterList + "WHERE m.branchid = @p0 ORDER BY m.inwardsdate DESC, length(m.inwardsid) DESC, m.inwardsid DESC", LblBranchId);
         }
 
         public DataTable SearchRecord()

@@ -857,7 +857,7 @@ namespace LorvaFen
 
 
 
-                double ClosingQty = CurrentQty - PreQty;
+                double ClosingQty = CurrentQty + PreQty;
                 txtClosingQty.Text = ClosingQty.ToString();
 
                 double ClosingLoose = OpeningLoose - CurrentLoose;

@@ -47,13 +47,14 @@ namespace LorvaFen.Tests
             return Post(form);
         }
 
-        // Raises a postback as a LinkButton or an AutoPostBack control does.
+        // Raises a postback as a LinkButton or an AutoPostBack control does (for a grid, the target
+        // of its own sort/pager links).
         public WebSession PostBack(string id, string argument = "")
         {
             HtmlNode c = Element(id);
             string target = c.GetAttributeValue("name", null);
             if (target == null)
-                target = Regex.Match(WebUtility.HtmlDecode(c.GetAttributeValue("href", "")), @"__doPostBack\('([^']*)'").Groups[1].Value;
+                target = Regex.Match(WebUtility.HtmlDecode(c.OuterHtml), @"__doPostBack\('([^']*)'").Groups[1].Value;
             var form = Form();
             form["__EVENTTARGET"] = target;
             form["__EVENTARGUMENT"] = argument;

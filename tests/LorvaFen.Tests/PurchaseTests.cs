@@ -1,0 +1,126 @@
+using System;
+using System.Data;
+using System.Linq;
+using LorvaFenLib;
+using Xunit;
+
+namespace LorvaFen.Tests
+{
+    public class PurchaseTests
+    {
+        static readonly DBConnection db = new DBConnection();
+
+        static string Tag()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        static string NewSupplier(string name)
+        {
+            return db.Scalar("INSERT INTO suppliermaster (suppliername) VALUES (@p0) RETURNING supplierid", name).ToString();
+        }
+
+        // A product with stock 10 in every branch (the product page adds a stock row per branch).
+        static string NewProduct(string code)
+        {
+            string id = db.Scalar("INSERT INTO productmaster (productcode, productname) VALUES (@p0::text, @p0::text || ' name') RETURNING productid", code).ToString();
+            db.Execute("INSERT INTO stockmaster (branchid, productid, quantity, loose) SELECT branchid, @p0::int, 10, 0 FROM branchmaster", id);
+            return id;
+        }
+
+        static int Stock(string productId)
+        {
+            return Convert.ToInt32(db.Scalar("SELECT quantity FROM stockmaster WHERE branchid = 1 AND productid = @p0::int", productId));
+        }
+
+        // Types a line as a user does: the code, the quantity, the rate (each posts back).
+        static WebSession Line(WebSession s, int row, string code, string qty, string rate)
+        {
+            s.Set("txtProductCode_" + row, code).PostBack("txtProductCode_" + row);
+            if (qty != "") s.Set("txtQuantity_" + row, qty).PostBack("txtQuantity_" + row);
+            if (rate != "") s.Set("txtRate_" + row, rate).PostBack("txtRate_" + row);
+            return s;
+        }
+
+        // A purchase saved in the main branch through the library, as the page saves it.
+        static string SavePurchase(string supplierId, string productId, string qty, string rate)
+        {
+            var c = new InwardsTransactionClass();
+            string id = c.IdIncrement();
+            DataTable lines = new DataTable();
+            foreach (string col in new[] { "InwardsId", "ProductID", "Quantity", "Rate", "Amount", "OpeningQuantity", "OpeningLoose", "ClosingQuantity", "ClosingLoose" })
+                lines.Columns.Add(col);
+            lines.Rows.Add(id, productId, qty, rate, "", "", "", "", "");
+            c.LblInvNo = id; c.DpdSupplierName = supplierId; c.TxtDate = "01/02/2026"; c.LblUserId = 1; c.TxtTotQuantity = qty;
+            c.TxtTotAmt = rate; c.TxtNarration = ""; c.LblBranchId = "1"; c.Luser = "admin"; c.DtTempData = lines;
+            c.AddInwardsTransaction();
+            return id;
+        }
+
+        static int RowOf(WebSession s, string id)
+        {
+            return s.Rows("GvMaster").Skip(1).ToList().FindIndex(r => r.Length > 0 && r[0] == id);
+        }
+
+        [Fact]
+        public void AddPurchaseWithTwoLinesListsItAndRaisesStock()
+        {
+            string t = Tag();
+            string sup = NewSupplier("Sup " + t), a = NewProduct("A" + t), b = NewProduct("B" + t);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("InwardsTransaction.aspx");
+            Assert.Contains("A" + t, s.PageMethod("InwardsTransaction.aspx", "GetProductCode", "{\"prefixText\":\"A" + t + "\"}"));
+            s.PostBack("lbAddRec");
+            string id = s.Text("lblInwardsId");
+            s.Set("dpdSupplierName", sup);
+            Line(s, 0, "A" + t, "3", "2.5");
+            Assert.Equal("A" + t + " name", s.Value("txtProductName_0"));
+            Assert.Equal("7.5", s.Value("txtAmount_0"));
+            Line(s, 1, "B" + t, "4", "10");
+            Assert.Equal("7", s.Value("txtTotQuantity"));
+            Assert.Equal("47.5", s.Value("txtTotalAmt"));
+            s.Click("btnSave");
+            Assert.Equal("Record Added Succesfully", s.Text("lblError1"));
+            Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == "Sup " + t && r[4] == "47.5" && r[5] == "7");
+            Assert.Equal(13, Stock(a));
+            Assert.Equal(14, Stock(b));
+        }
+
+        [Fact]
+        public void SearchEditDeletePageAndSortPurchase()
+        {
+            string t = Tag();
+            string sup = NewSupplier("Sup " + t), a = NewProduct("A" + t);
+            for (int i = 0; i < 10; i++) SavePurchase(sup, NewProduct("X" + i + t), "1", "1");
+            string id = SavePurchase(sup, a, "3", "2");
+            Assert.Equal(13, Stock(a));
+
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("InwardsTransaction.aspx");
+            s.Set("txtInwardsIdSearch", id).Click("btnSearch");
+            Assert.Equal(2, s.Rows("GvMaster").Count);
+            s.Click("btnEdit_0");
+            Assert.Equal("Edit Record", s.Text("lblRecord"));
+            Assert.Equal("A" + t, s.Value("txtProductCode_0"));
+            s.Set("txtQuantity_0", "5").PostBack("txtQuantity_0");
+            Assert.Equal("10", s.Value("txtTotalAmt"));
+            s.Click("btnSave");
+            Assert.Equal("Record Added Succesfully", s.Text("lblError1"));
+            Assert.Equal(15, Stock(a));
+
+            s.Click("btnreset");
+            int total = Convert.ToInt32(db.Scalar("SELECT COUNT(*) FROM inwardsmaster WHERE branchid = 1"));
+            string first = s.Rows("GvMaster")[1][0];
+            s.PostBack("GvMaster", "Page$2");
+            Assert.NotEqual(first, s.Rows("GvMaster")[1][0]);
+            s.Set("dpdRC", "15").PostBack("dpdRC");
+            Assert.Equal(Math.Min(15, total), s.Rows("GvMaster").Skip(1).Count(r => r.Length == 7));
+            s.PostBack("GvMaster", "Sort$TotalAmount");
+            var amounts = s.Rows("GvMaster").Skip(1).Where(r => r.Length == 7).Select(r => double.Parse(r[4])).ToList();
+            Assert.True(amounts.SequenceEqual(amounts.OrderBy(x => x)) || amounts.SequenceEqual(amounts.OrderByDescending(x => x)));
+
+            s.Click("btnDelete_" + RowOf(s, id));
+            Assert.Equal("Record Deleted Succesfully!", s.Text("lblMessage"));
+            Assert.Equal(-1, RowOf(s, id));
+            Assert.Equal(10, Stock(a));
+        }
+    }
+}
