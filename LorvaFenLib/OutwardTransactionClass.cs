@@ -7,5 +7,9 @@ namespace LorvaFenLib
     {
         private DBConnection db = new DBConnection();
 
+        public DataTable GetDPD()
+        {
+            return db.GetTable("SELECT branchname AS \"BranchName\", branchid AS \"BranchID\" FROM branchmaster ORDER BY branchid");
+        }
     }
 }

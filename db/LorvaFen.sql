@@ -178,5 +178,28 @@ CREATE TABLE inwardstransaction (
 
 -- == issue 14: payments to suppliers ==
 
+-- Payments to suppliers: one row per instalment given against a purchase (inwardsid, no foreign
+-- key: editing a purchase deletes and re-adds its header). amount is the purchase's total as the
+-- page shows it; totalamountreceived and balanceamount are the running totals after this
+-- instalment, so the latest row of a purchase holds what is still owed. supplierid is the
+-- page's choice (0 = "Select"). Reports take supplier and branch from the purchase.
+CREATE TABLE payments (
+    paymentid serial PRIMARY KEY,
+    inwardsid varchar(20) NOT NULL,
+    supplierid int NOT NULL DEFAULT 0,
+    paymentdate date,
+    amount numeric,
+    amountgiven numeric,
+    balanceamount numeric,
+    totalamountreceived numeric,
+    paymentmode varchar(20),
+    bankname varchar(100),
+    branchname varchar(100),
+    chequeno varchar(30),
+    chequedate date,
+    chequeamount numeric,
+    luser varchar(50)
+);
+
 
 -- == end of schema ==

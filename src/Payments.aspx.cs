@@ -142,7 +142,7 @@ namespace LorvaFen
                         txtInwardsId.Text = Session["InwardsId"].ToString().Trim();
                         txtInwardsId.Enabled = true;
                         txtAmountGiven.Text = "0";
-                        Session["FlgPayments"] = "N";                       
+                        txtInwardId_TextChanged(null, null);
                     }
 
                     InitialDetails();
