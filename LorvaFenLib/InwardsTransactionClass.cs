@@ -163,14 +163,15 @@ namespace LorvaFenLib
                 "WHERE m.branchid = @p0::int ORDER BY m.inwardsdate, m.inwardsid, l.lineno", LblBranchId);
         }
 
-        // Per year and supplier: what the branch bought.
+        // Per year and supplier: what the branch bought, what was paid against it and what is still owed.
         public DataTable GetAnnualCreditReport()
         {
             return db.GetTable(
-                "SELECT extract(year FROM m.inwardsdate)::int AS \"Year\", s.suppliername AS \"SupplierName\", COUNT(*) AS \"Purchases\", " +
-                "SUM(m.totalquantity) AS \"TotalQuantity\", SUM(m.totalamount) AS \"TotalAmount\", b.branchname AS \"BranchName\" " +
-                "FROM inwardsmaster m LEFT JOIN suppliermaster s ON s.supplierid = m.supplierid JOIN branchmaster b ON b.branchid = m.branchid " +
-                "WHERE m.branchid = @p0::int GROUP BY 1, s.suppliername, b.branchname ORDER BY 1, s.suppliername", LblBranchId);
+                "SELECT extract(year FROM m.inwardsdate)::int AS \"Year\", s.suppliername AS \"SupplierName\", b.branchname AS \"BranchName\", " +
+                "SUM(m.totalamount) AS \"PurchaseAmount\", SUM(COALESCE(g.given, 0)) AS \"AmountGiven\", SUM(m.totalamount - COALESCE(g.given, 0)) AS \"Outstanding\" " +
+                "FROM inwardsmaster m JOIN suppliermaster s ON s.supplierid = m.supplierid JOIN branchmaster b ON b.branchid = m.branchid " +
+                "LEFT JOIN (SELECT inwardsid, SUM(amountgiven) AS given FROM payments GROUP BY inwardsid) g ON g.inwardsid = m.inwardsid " +
+                "WHERE m.branchid = @p0::int GROUP BY 1, s.supplierid, s.suppliername, b.branchname ORDER BY 1, s.suppliername", LblBranchId);
         }
     }
 }

@@ -28,9 +28,9 @@ namespace LorvaFen.Tests
             return id;
         }
 
-        static int Stock(string productId)
+        static int Stock(string productId, string branchId = "1")
         {
-            return Convert.ToInt32(db.Scalar("SELECT quantity FROM stockmaster WHERE branchid = 1 AND productid = @p0::int", productId));
+            return Convert.ToInt32(db.Scalar("SELECT quantity FROM stockmaster WHERE branchid = @p1::int AND productid = @p0::int", productId, branchId));
         }
 
         // Types a line as a user does: the code, the quantity, the rate (each posts back).
@@ -55,11 +55,6 @@ namespace LorvaFen.Tests
             c.TxtTotAmt = rate; c.TxtNarration = ""; c.LblBranchId = "1"; c.Luser = "admin"; c.DtTempData = lines;
             c.AddInwardsTransaction();
             return id;
-        }
-
-        static int RowOf(WebSession s, string id)
-        {
-            return s.Rows("GvMaster").Skip(1).ToList().FindIndex(r => r.Length > 0 && r[0] == id);
         }
 
         [Fact]
@@ -117,10 +112,85 @@ namespace LorvaFen.Tests
             var amounts = s.Rows("GvMaster").Skip(1).Where(r => r.Length == 7).Select(r => double.Parse(r[4])).ToList();
             Assert.True(amounts.SequenceEqual(amounts.OrderBy(x => x)) || amounts.SequenceEqual(amounts.OrderByDescending(x => x)));
 
-            s.Click("btnDelete_" + RowOf(s, id));
+            s.Set("txtInwardsIdSearch", id).Click("btnSearch").Click("btnDelete_0");
             Assert.Equal("Record Deleted Succesfully!", s.Text("lblMessage"));
-            Assert.Equal(-1, RowOf(s, id));
+            Assert.DoesNotContain(s.Rows("GvMaster"), r => r[0] == id);
             Assert.Equal(10, Stock(a));
+        }
+
+        // The rows of a report table the viewer shows, as cell texts.
+        static string[][] Report(WebSession s, string table)
+        {
+            var rows = s.Doc.DocumentNode.SelectNodes("//table[@data-table='" + table + "']//tr[td]");
+            return rows == null ? new string[0][] : rows.Select(r => r.SelectNodes("./td").Select(c => System.Net.WebUtility.HtmlDecode(c.InnerText)).ToArray()).ToArray();
+        }
+
+        [Fact]
+        public void PurchaseReportListsTheBranchsPurchases()
+        {
+            string t = Tag();
+            string id = SavePurchase(NewSupplier("Sup " + t), NewProduct("A" + t), "3", "2");
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("NewPurchaseReport.aspx");
+            s.Set("dpdBranchId", "2").PostBack("dpdBranchId");
+            Assert.Equal("No Record Found..", s.Text("lblError"));
+            s.Set("dpdBranchId", "1").PostBack("dpdBranchId");
+            Assert.EndsWith("/PurchaseReportViewer.aspx", s.Url);
+            Assert.Contains(Report(s, "PurchaseDS"), r => r[0] == id && r[2] == "Sup " + t && r[3] == "A" + t && r[5] == "3" && r[6] == "2");
+        }
+
+        [Fact]
+        public void AnnualCreditorsReportShowsWhatEachSupplierIsOwed()
+        {
+            string t = Tag();
+            string sup = NewSupplier("Sup " + t), a = NewProduct("A" + t);
+            string id = SavePurchase(sup, a, "3", "50");
+            SavePurchase(sup, a, "1", "20");
+            db.Execute("INSERT INTO payments (inwardsid, supplierid, amountgiven) VALUES (@p0, @p1::int, 30)", id, sup);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("NewAnnualCreditorsReport.aspx");
+            s.Set("dpdBranchId", "1").PostBack("dpdBranchId");
+            Assert.EndsWith("/AnnualCreditorsReportViewer.aspx", s.Url);
+            Assert.Contains(Report(s, "AnnualCreditosDS"), r => r[0] == "2026" && r[1] == "Sup " + t && r[3] == "70" && r[4] == "30" && r[5] == "40");
+        }
+
+        [Fact]
+        public void SavingEditingAndDeletingAPurchaseMovesTheBranchStock()
+        {
+            string t = Tag();
+            string sup = NewSupplier("Sup " + t), a = NewProduct("A" + t);
+            string id = SavePurchase(sup, a, "4", "1");
+            Assert.Equal(14, Stock(a));
+            Assert.Equal(10, Stock(a, "2"));
+            var c = new InwardsTransactionClass { LblInvNo = id, LblBranchId = "1" };
+            Assert.Equal(1, c.GridDataTransaction().Rows.Count);
+            c.update();
+            Assert.Equal(10, Stock(a));
+            Assert.Equal(0, c.GridDataTransaction().Rows.Count);
+            id = SavePurchase(sup, a, "2", "1");
+            Assert.Equal(12, Stock(a));
+            Assert.True(new InwardsTransactionClass { LblInvNo = id }.DeleteMasterRecord() > 0);
+            Assert.Equal(10, Stock(a));
+        }
+
+        [Fact]
+        public void LineWithoutQuantityOrRateIsRefused()
+        {
+            string t = Tag();
+            string sup = NewSupplier("Sup " + t), a = NewProduct("A" + t);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("InwardsTransaction.aspx").PostBack("lbAddRec");
+            s.Set("dpdSupplierName", sup);
+            Line(s, 0, "A" + t, "", "5");
+            Assert.Equal("PleaSE fILL Quantity First", s.Text("lblError"));
+            s.Click("btnSave");
+            Assert.Equal("Please Fill The Quantity!", s.Text("lblError"));
+
+            s.PostBack("lbAddRec").Set("dpdSupplierName", sup);
+            Line(s, 0, "A" + t, "2", "");
+            s.Click("ImgBtnPlus_0");
+            Assert.Contains("alert('Please Fill The Details Of Current Row !')", s.Html);
+            s.Click("btnSave");
+            Assert.NotEqual("Record Added Succesfully", s.Text("lblError1"));
+            Assert.Equal(10, Stock(a));
+            Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM inwardsmaster WHERE supplierid = @p0::int", sup));
         }
     }
 }
