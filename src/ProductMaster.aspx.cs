@@ -368,6 +368,7 @@ namespace LorvaFen
                     imgModelPicture.ImageUrl = "data:image/png;base64," + base64String;
 
                 }
+                lblError.Text = ""; // the picture test above is not an error to show
 
 
 
