@@ -73,10 +73,12 @@
                         <asp:Label ID="lblProductName" runat="server"></asp:Label>
                     </ItemTemplate></asp:TemplateField>
                     <asp:TemplateField HeaderText="Quantity"><ItemTemplate>
-                        <asp:TextBox ID="txtQuantity" runat="server" AutoPostBack="true" OnTextChanged="txtQuantity_TextChanged"></asp:TextBox>
+                        <asp:TextBox ID="txtQuantity" runat="server" AutoPostBack="true" CausesValidation="true" OnTextChanged="txtQuantity_TextChanged"></asp:TextBox>
+                        <asp:RegularExpressionValidator ID="revQuantity" runat="server" ControlToValidate="txtQuantity" ValidationExpression="\d*" ErrorMessage="Enter Proper Quantity" Display="Dynamic"></asp:RegularExpressionValidator>
                     </ItemTemplate></asp:TemplateField>
                     <asp:TemplateField HeaderText="Loose"><ItemTemplate>
-                        <asp:TextBox ID="txtLoose" runat="server" AutoPostBack="true" OnTextChanged="txtLoose_TextChanged"></asp:TextBox>
+                        <asp:TextBox ID="txtLoose" runat="server" AutoPostBack="true" CausesValidation="true" OnTextChanged="txtLoose_TextChanged"></asp:TextBox>
+                        <asp:RegularExpressionValidator ID="revLoose" runat="server" ControlToValidate="txtLoose" ValidationExpression="\d*" ErrorMessage="Enter Proper Loose" Display="Dynamic"></asp:RegularExpressionValidator>
                     </ItemTemplate></asp:TemplateField>
                 </Columns>
             </asp:GridView>

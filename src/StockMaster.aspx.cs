@@ -212,8 +212,6 @@ namespace LorvaFen
 
                 lblError.Text = "Enter Proper Loose";
 
-                lblError.Text = "";
-
             }
             else
             {
@@ -221,6 +219,7 @@ namespace LorvaFen
 
                 if (Amt > 0)
                 {
+                    lblError.Text = "";
                     GetStock();
                 }
             }
