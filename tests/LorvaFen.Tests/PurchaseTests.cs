@@ -76,8 +76,10 @@ namespace LorvaFen.Tests
             s.Click("btnSave");
             Assert.Equal("Record Added Succesfully", s.Text("lblError1"));
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == "Sup " + t && r[4] == "47.5" && r[5] == "7");
-            Assert.Equal(13, Stock(a));
-            Assert.Equal(14, Stock(b));
+            s.Get("StockMaster.aspx").Set("dpdProduct", a).PostBack("dpdProduct");
+            Assert.Equal("13", s.Value("txtQuantity_0"));
+            s.Set("dpdProduct", b).PostBack("dpdProduct");
+            Assert.Equal("14", s.Value("txtQuantity_0"));
         }
 
         [Fact]
