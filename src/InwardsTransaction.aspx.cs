@@ -1541,7 +1541,7 @@ namespace LorvaFen
                     TextBox txtClosingQty = (TextBox)gvProducts.Rows[gvRow.RowIndex].FindControl("txtClosingQty");
                     TextBox txtClosingLoose = (TextBox)gvProducts.Rows[gvRow.RowIndex].FindControl("txtClosingLoose");
 
-                    dtTemp.Rows.Add(lblInwardsId.Text.Trim(), txtProductID.Text.Trim(), txtProductCode.Text.Trim(), txtProductName.Text.Trim(), txtQuantity.Text.Trim(), txtRate.Text.Trim(), txtAmount.Text.Trim(), OpeningQty.ToString().Trim(), OpeningLoose.ToString().Trim(), ClosingQty.ToString().Trim(), ClosingLoose.ToString().Trim());
+                    dtTemp.Rows.Add(lblInwardsId.Text.Trim(), txtProductID.Text.Trim(), txtProductCode.Text.Trim(), txtProductName.Text.Trim(), txtQuantity.Text.Trim(), txtRate.Text.Trim(), txtAmount.Text.Trim(), txtOpeningQty.Text.Trim(), txtOpeningLoose.Text.Trim(), txtClosingQty.Text.Trim(), txtClosingLoose.Text.Trim());
 
                     if (txtTotQuantity.Text.Trim() != "" && txtRate.Text.Trim() != "")
                     {
