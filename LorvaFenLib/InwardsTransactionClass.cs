@@ -95,7 +95,7 @@ namespace LorvaFenLib
         // Edit: undoes the saved purchase (its stock, lines and header) before the page saves it again.
         public int update()
         {
-            return db.Execute(ReverseStock + "DELETE FROM inwardsmaster WHERE inwardsid = @p0", LblInvNo);
+            return DeleteMasterRecord();
         }
 
         public int DeleteMasterRecord()
