@@ -144,6 +144,49 @@ CREATE TABLE stockmaster (
 
 -- == issue 12: quotations ==
 
+-- Quotations: a header per quotation and its product lines. A quotation changes no stock.
+-- quotationid is given by the page before the insert (IdIncrement = highest + 1). The customer is
+-- kept as the page sends it: custid = the customer's name for a customer of the master, or
+-- othercust = the cash-customer id ("Cash{BB}{ddMMyyyy}_{NN}") with othercust '0' otherwise.
+-- refid / salesperson are a referenceid / employeeid, 0 for "Select". Empty numeric texts are NULL.
+-- Lines are saved after their header and have no foreign key: DeleteUnmatchIDRecords removes
+-- headers left without lines and lines without a header.
+CREATE TABLE quotationmaster (
+    quotationid int PRIMARY KEY,
+    branchid int,
+    qdate date,
+    inwarddate date,
+    duedate date,
+    billno varchar(50),
+    custid varchar(100),
+    othercust varchar(50),
+    address varchar(300),
+    refid int,
+    salesperson int,
+    totquantity numeric,
+    totamt numeric,
+    disc numeric,
+    discamount numeric,
+    netamount numeric,
+    amtreceived numeric,
+    balanceamt numeric,
+    totalamountreceive numeric,
+    narration varchar(300)
+);
+
+CREATE TABLE quotationtransaction (
+    qtid serial PRIMARY KEY,
+    quotationid int NOT NULL,
+    productcode varchar(50),
+    productname varchar(200),
+    description varchar(200),
+    quantity numeric,
+    loose numeric,
+    rate numeric,
+    discountper numeric,
+    amount numeric
+);
+
 
 -- == issue 13: payments received ==
 
