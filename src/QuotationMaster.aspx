@@ -85,7 +85,7 @@
             <asp:Button ID="btnothercust" runat="server" Text="Other" OnClick="btnothercust_Click" />
         </ContentTemplate></asp:UpdatePanel>
         <asp:UpdatePanel ID="UpdatePanel22" runat="server"><ContentTemplate>
-            Address <asp:TextBox ID="txtAddress" runat="server" TextMode="MultiLine"></asp:TextBox>
+            Address <asp:TextBox ID="txtAddress" runat="server"></asp:TextBox>
             Inward Date <asp:TextBox ID="txtInwardDate" runat="server"></asp:TextBox>
             <cc1:CalendarExtender ID="txtInwardDate_CalendarExtender" runat="server" TargetControlID="txtInwardDate" Format="dd/MM/yyyy"></cc1:CalendarExtender>
         </ContentTemplate></asp:UpdatePanel>
@@ -165,7 +165,7 @@
             Amount Received <asp:TextBox ID="txtAmtReceived" runat="server" AutoPostBack="True" OnTextChanged="txtAmtReceived_TextChanged"></asp:TextBox>
             Balance <asp:TextBox ID="txtBalanceAmt" runat="server"></asp:TextBox>
             Total Received <asp:TextBox ID="txttotalAmtRcvd" runat="server"></asp:TextBox>
-            Narration <asp:TextBox ID="txtNarration" runat="server" TextMode="MultiLine"></asp:TextBox>
+            Narration <asp:TextBox ID="txtNarration" runat="server"></asp:TextBox>
             <asp:Label ID="Label5" runat="server" Text="Net Total"></asp:Label>
             <asp:TextBox ID="txtNetTotal" runat="server"></asp:TextBox>
         </ContentTemplate></asp:UpdatePanel>

@@ -316,15 +316,17 @@ namespace LorvaFen
                     if (results >= 1)
                     {
                         FinalSaveTansaction();
+                        ValidationForCheckTransaction();
+                        if (dbGvTran.Rows.Count == 0) return;
 
 
                         lblError1.Text = "Record Added Succesfully;";
 
                         printchk();
 
+                        BindGvMaster();
                         BlankFieldsInwardsMaster();
                         MessageForSaveRecord();
-                        BindGvMaster();
 
                         ModalPopupExtender2.Hide();
                     }
