@@ -54,6 +54,7 @@ namespace LorvaFen.Tests
             string id;
             WebSession s = AddQuotation(d, out id);
             Assert.Equal("Hill Street 4", s.Value("txtAddress"));
+            Assert.Contains(d[2], s.PageMethod("QuotationMaster.aspx", "GetProductCode", "{\"prefixText\":\"" + d[2] + "\"}"));
             Assert.Equal("200", s.Value(Box(0, "txtAmount")));
             Assert.Equal("75", s.Value(Box(1, "txtAmount")));
             Assert.Equal("5", s.Value("txtTotQuantity"));
@@ -66,6 +67,82 @@ namespace LorvaFen.Tests
             Assert.Equal("275", row[4]);
             Assert.Equal("5", row[9]);
             Assert.Equal(2, Db.GetTable("SELECT 1 FROM quotationtransaction WHERE quotationid = @p0", int.Parse(id)).Rows.Count);
+        }
+
+        [Fact]
+        public void SaveWithPrintOpensQuotationPrint()
+        {
+            string[] d = Data();
+            string id;
+            WebSession s = AddQuotation(d, out id).Set("ChkPrint", "on").Click("btnSave");
+            Assert.EndsWith("/QuotationReportViewer.aspx", s.Url);
+            Assert.Contains("Copy of CrystalReport1Q.rpt", s.Html);
+            Assert.StartsWith("1/1,Sample Road", s.Doc.DocumentNode.SelectSingleNode("//div[@data-name='Text4']/span").InnerText);
+            var lines = s.Doc.DocumentNode.SelectNodes("//table[@data-table='QuotationDS']//tr[td]")
+                .Select(r => r.SelectNodes("td").Select(c => c.InnerText.Trim()).ToArray()).ToList();
+            var head = s.Doc.DocumentNode.SelectNodes("//table[@data-table='QuotationDS']//th").Select(h => h.InnerText.Trim()).ToList();
+            Assert.Equal(2, lines.Count);
+            Assert.Equal(new[] { d[2], "2", "200" }, new[] { "ProductCode", "Quantity", "Amount" }.Select(c => lines[0][head.IndexOf(c)]));
+            Assert.Equal(new[] { d[3], "3", "75" }, new[] { "ProductCode", "Quantity", "Amount" }.Select(c => lines[1][head.IndexOf(c)]));
+            Assert.Equal("275", lines[0][head.IndexOf("NetAmount")]);
+            Assert.Equal(id, lines[0][head.IndexOf("QuotationId")]);
+        }
+
+        // Clicks the image button btn of the list row of quotation id.
+        private static WebSession ClickRow(WebSession s, string id, string btn)
+        {
+            int i = s.Rows("GvMaster").Skip(1).TakeWhile(r => r.Length > 0 && r[0] != id).Count();
+            return s.Click("GvMaster$ctl" + (i + 2).ToString("00") + "$" + btn);
+        }
+
+        // Raises GvMaster's pager or sort postback (the grid's table has no name of its own).
+        private static WebSession Grid(WebSession s, string argument)
+        {
+            return s.Set("__EVENTTARGET", "ctl00$ContentPlaceHolder1$GvMaster").Set("__EVENTARGUMENT", argument).Click("txtquotationIdSrch");
+        }
+
+        [Fact]
+        public void EditDeleteSearchPageAndSort()
+        {
+            string[] d = Data();
+            string id, id2;
+            AddQuotation(d, out id).Click("btnSave");
+            WebSession s = AddQuotation(d, out id2).Click("btnSave").Get("QuotationMaster.aspx");
+            s.Set("txtquotationIdSrch", id).Click("btnSearch");
+            Assert.Equal(2, s.Rows("GvMaster").Count);
+            ClickRow(s, id, "btnEdit");
+            Assert.Equal(id, s.Text("lblquotationId"));
+            Assert.Equal("3", s.Value(Box(1, "txtQuantity")));
+            Line(s, 1, "txtQuantity", "5");
+            Assert.Equal("325", s.Value("txtTotalAmt"));
+            s.Click("btnSave");
+            Assert.Equal("325", ListRow(s, id)[4]);
+            Assert.Equal("7", ListRow(s, id)[9]);
+
+            s.Get("QuotationMaster.aspx").Set("txtquotationIdSrch", id2).Click("btnSearch");
+            ClickRow(s, id2, "btnDelete");
+            Assert.Equal("Record Deleted Succesfully!", s.Text("lblMessage"));
+            Assert.Null(ListRow(s, id2));
+            Assert.Equal(0, Db.GetTable("SELECT 1 FROM quotationtransaction WHERE quotationid = @p0", int.Parse(id2)).Rows.Count);
+
+            for (int i = 0; i < 10; i++) AddQuotation(d, out id2).Click("btnSave");
+            Grid(Grid(s.Get("QuotationMaster.aspx"), "Sort$QuotationId"), "Sort$QuotationId");
+            Assert.Equal(id2, s.Rows("GvMaster")[1][0]);
+            Grid(s, "Page$2");
+            Assert.Equal(Db.Scalar("SELECT quotationid FROM quotationmaster WHERE branchid = 1 ORDER BY quotationid OFFSET 10 LIMIT 1").ToString(),
+                s.Rows("GvMaster")[1][0]);
+        }
+
+        [Fact]
+        public void SaveWithoutProductLineIsRefused()
+        {
+            string[] d = Data();
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("QuotationMaster.aspx").PostBack("lbAddRec");
+            string id = s.Text("lblquotationId");
+            s.Set("dpdCustID", d[0]).PostBack("dpdCustID").Click("btnSave");
+            Assert.Equal("Please Fill Atleast One Product Record!", s.Text("lblMessage"));
+            s.Get("QuotationMaster.aspx");
+            Assert.Equal(0, Db.GetTable("SELECT 1 FROM quotationmaster WHERE quotationid = @p0", int.Parse(id)).Rows.Count);
         }
     }
 }
