@@ -163,6 +163,66 @@ CREATE TABLE inwardstransaction (
 
 -- == issue 9: sales ==
 
+-- Payment modes of a sale: the page compares the texts with "Cash" and "Credit".
+CREATE TABLE paymentmodemaster (
+    pid serial PRIMARY KEY,
+    pmode varchar(20) NOT NULL
+);
+INSERT INTO paymentmodemaster (pmode) VALUES ('Cash'), ('Credit');
+
+-- Tax (VAT) rates: the sales page offers the latest one (highest vatid).
+CREATE TABLE vatmaster (
+    vatid serial PRIMARY KEY,
+    vat numeric NOT NULL
+);
+INSERT INTO vatmaster (vat) VALUES (5);
+
+-- Sales (outwards): a header per sale (id 1, 2, … from IdIncrement) and its product lines.
+-- A credit sale names a customer of the master (type 'P'). A cash sale's generated name
+-- (Cash + branch 2 digits + ddMMyyyy + _ + 2-digit number) is saved as a customer of type 'T'
+-- of the branch (the cash customers), and the header refers to it; othercustomer keeps the name
+-- as typed. referenceid, pid and employeeid store 0 for "Select". deliverystatus holds the
+-- page's item values ('Pending', 'Delivered'). Saving a sale lowers the branch's stockmaster rows
+-- by its lines (quantity and loose pieces, by the product's pcsctn); deleting it gives them back.
+CREATE TABLE outwardmaster (
+    outwardid int PRIMARY KEY,
+    outwarddate date NOT NULL,
+    customerid int REFERENCES customermaster,
+    othercustomer varchar(100),
+    address varchar(300),
+    totalquantity numeric,
+    totalamount numeric,
+    discamount numeric,
+    vat numeric,
+    netamount numeric,
+    narration varchar(300),
+    referenceid int NOT NULL DEFAULT 0,
+    pid int NOT NULL DEFAULT 0,
+    employeeid int NOT NULL DEFAULT 0,
+    deliverydate date,
+    deliverystatus varchar(20),
+    branchid int NOT NULL REFERENCES branchmaster,
+    uid int REFERENCES usermaster,
+    luser varchar(50)
+);
+
+CREATE TABLE outwardtransaction (
+    outwardid int NOT NULL REFERENCES outwardmaster ON DELETE CASCADE,
+    lineno int NOT NULL,
+    productid int REFERENCES productmaster,
+    description varchar(200),
+    quantity numeric,
+    loose numeric,
+    rate numeric,
+    discountper numeric,
+    amount numeric,
+    openingquantity numeric,
+    openingloose numeric,
+    closingquantity numeric,
+    closingloose numeric,
+    PRIMARY KEY (outwardid, lineno)
+);
+
 
 -- == issue 10: sales reports ==
 
