@@ -226,6 +226,66 @@ CREATE TABLE inwardstransaction (
 
 -- == issue 9: sales ==
 
+-- Payment modes of a sale: the page compares the texts with "Cash" and "Credit".
+CREATE TABLE paymentmodemaster (
+    pid serial PRIMARY KEY,
+    pmode varchar(20) NOT NULL
+);
+INSERT INTO paymentmodemaster (pmode) VALUES ('Cash'), ('Credit');
+
+-- Tax (VAT) rates: the sales page offers the latest one (highest vatid).
+CREATE TABLE vatmaster (
+    vatid serial PRIMARY KEY,
+    vat numeric NOT NULL
+);
+INSERT INTO vatmaster (vat) VALUES (5);
+
+-- Sales (outwards): a header per sale (id 1, 2, … from IdIncrement) and its product lines.
+-- A credit sale names a customer of the master (type 'P'). A cash sale's generated name
+-- (Cash + branch 2 digits + ddMMyyyy + _ + 2-digit number) is saved as a customer of type 'T'
+-- of the branch (the cash customers), and the header refers to it; othercustomer keeps the name
+-- as typed. referenceid, pid and employeeid store 0 for "Select". deliverystatus holds the
+-- page's item values ('Pending', 'Delivered'). Saving a sale lowers the branch's stockmaster rows
+-- by its lines (quantity and loose pieces, by the product's pcsctn); deleting it gives them back.
+CREATE TABLE outwardmaster (
+    outwardid int PRIMARY KEY,
+    outwarddate date NOT NULL,
+    customerid int REFERENCES customermaster,
+    othercustomer varchar(100),
+    address varchar(300),
+    totalquantity numeric,
+    totalamount numeric,
+    discamount numeric,
+    vat numeric,
+    netamount numeric,
+    narration varchar(300),
+    referenceid int NOT NULL DEFAULT 0,
+    pid int NOT NULL DEFAULT 0,
+    employeeid int NOT NULL DEFAULT 0,
+    deliverydate date,
+    deliverystatus varchar(20),
+    branchid int NOT NULL REFERENCES branchmaster,
+    uid int REFERENCES usermaster,
+    luser varchar(50)
+);
+
+CREATE TABLE outwardtransaction (
+    outwardid int NOT NULL REFERENCES outwardmaster ON DELETE CASCADE,
+    lineno int NOT NULL,
+    productid int REFERENCES productmaster,
+    description varchar(200),
+    quantity numeric,
+    loose numeric,
+    rate numeric,
+    discountper numeric,
+    amount numeric,
+    openingquantity numeric,
+    openingloose numeric,
+    closingquantity numeric,
+    closingloose numeric,
+    PRIMARY KEY (outwardid, lineno)
+);
+
 
 -- == issue 10: sales reports ==
 
@@ -234,6 +294,49 @@ CREATE TABLE inwardstransaction (
 
 
 -- == issue 12: quotations ==
+
+-- Quotations: a header per quotation and its product lines. A quotation changes no stock.
+-- quotationid is given by the page before the insert (IdIncrement = highest + 1). The customer is
+-- kept as the page sends it: custid = the customer's name for a customer of the master, or
+-- othercust = the cash-customer id ("Cash{BB}{ddMMyyyy}_{NN}") with othercust '0' otherwise.
+-- refid / salesperson are a referenceid / employeeid, 0 for "Select". Empty numeric texts are NULL.
+-- Lines are saved after their header and have no foreign key: DeleteUnmatchIDRecords removes
+-- headers left without lines and lines without a header.
+CREATE TABLE quotationmaster (
+    quotationid int PRIMARY KEY,
+    branchid int,
+    qdate date,
+    inwarddate date,
+    duedate date,
+    billno varchar(50),
+    custid varchar(100),
+    othercust varchar(50),
+    address varchar(300),
+    refid int,
+    salesperson int,
+    totquantity numeric,
+    totamt numeric,
+    disc numeric,
+    discamount numeric,
+    netamount numeric,
+    amtreceived numeric,
+    balanceamt numeric,
+    totalamountreceive numeric,
+    narration varchar(300)
+);
+
+CREATE TABLE quotationtransaction (
+    qtid serial PRIMARY KEY,
+    quotationid int NOT NULL,
+    productcode varchar(50),
+    productname varchar(200),
+    description varchar(200),
+    quantity numeric,
+    loose numeric,
+    rate numeric,
+    discountper numeric,
+    amount numeric
+);
 
 
 -- == issue 13: payments received ==
