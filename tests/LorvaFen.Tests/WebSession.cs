@@ -54,6 +54,7 @@ namespace LorvaFen.Tests
             string target = c.GetAttributeValue("name", null);
             if (target == null)
                 target = Regex.Match(WebUtility.HtmlDecode(c.GetAttributeValue("href", "")), @"__doPostBack\('([^']*)'").Groups[1].Value;
+            if (target == "") target = c.Id.Replace('_', '$'); // a GridView: its pager and sort links name it
             var form = Form();
             form["__EVENTTARGET"] = target;
             form["__EVENTARGUMENT"] = argument;

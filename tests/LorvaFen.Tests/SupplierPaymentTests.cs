@@ -1,0 +1,149 @@
+using System;
+using System.Linq;
+using LorvaFenLib;
+using Xunit;
+
+namespace LorvaFen.Tests
+{
+    public class SupplierPaymentTests
+    {
+        private static readonly DBConnection db = new DBConnection();
+
+        private static string Unique(string prefix)
+        {
+            return prefix + DateTime.Now.Ticks.ToString().Substring(8);
+        }
+
+        // A supplier, a product and a purchase of 10 of it for 1000 from that supplier in the branch.
+        private static string[] Purchase(string branch = "1")
+        {
+            string name = Unique("Sup");
+            string supplier = db.Scalar("INSERT INTO suppliermaster (suppliername) VALUES (@p0) RETURNING supplierid", name).ToString();
+            string product = db.Scalar("INSERT INTO productmaster (productcode, productname) VALUES (@p0, @p0) RETURNING productid", Unique("PC")).ToString();
+            string id = new InwardsTransactionClass().IdIncrement();
+            db.Execute("INSERT INTO inwardsmaster (inwardsid, inwardsdate, supplierid, totalquantity, totalamount, branchid) VALUES (@p0, now(), @p1::int, 10, 1000, @p2::int); " +
+                "INSERT INTO inwardstransaction (inwardsid, lineno, productid, quantity, rate, amount) VALUES (@p0, 1, @p3::int, 10, 100, 1000)", id, supplier, branch, product);
+            return new[] { id, supplier, name, product };
+        }
+
+        private static string[][] DataRows(WebSession s)
+        {
+            return s.Rows("GV").Skip(1).Where(r => r.Length > 2).ToArray();
+        }
+
+        private static string[][] Report(WebSession s, string table)
+        {
+            return s.Doc.DocumentNode.SelectNodes("//table[@data-table='" + table + "']//tr[td]")
+                .Select(r => r.SelectNodes("td").Select(c => c.InnerText).ToArray()).ToArray();
+        }
+
+        private static bool Shown(WebSession s)
+        {
+            return !s.Doc.DocumentNode.Descendants().First(n => n.Id.EndsWith("_Panel1")).GetAttributeValue("style", "").Contains("display:none");
+        }
+
+        // Opens the popup for the purchase and types the amount given, as a user does.
+        private static WebSession Pay(WebSession s, string[] p, string amount)
+        {
+            s.PostBack("lbAddRec").Set("txtInwardsId", p[0]).PostBack("txtInwardsId");
+            return s.Set("dpdSupplierName", p[1]).Set("dpdPaymentMode", "Cash").Set("txtAmountGiven", amount).PostBack("txtAmountGiven");
+        }
+
+        [Fact]
+        public void PaymentsInInstalmentsSearchAndDelete()
+        {
+            string[] p = Purchase();
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("Payments.aspx");
+            s.PostBack("lbAddRec").Set("txtInwardsId", p[0]).PostBack("txtInwardsId");
+            Assert.Equal(new[] { "1000", p[1], "1000", "0" }, new[] { s.Value("txtAmount"), s.Text("lblSupplierID"), s.Value("txtBalanceAmount"), s.Value("txtTotalAmountReceived") });
+            s.Set("dpdSupplierName", p[1]).Set("dpdPaymentMode", "Cash").Set("txtAmountGiven", "300").PostBack("txtAmountGiven");
+            Assert.Equal("700", s.Value("txtBalanceAmount"));
+            Assert.False(Shown(s.Click("btnSave")));
+
+            // A further instalment from the grid's row of that purchase.
+            s.Set("txtInwardsIdSrch", p[0]).Click("btnSearch").PostBack("GV", "Select$0");
+            Assert.Equal(new[] { p[0], "300", "" }, new[] { s.Value("txtInwardsId"), s.Value("txtTotalAmountReceived"), s.Value("txtAmountGiven") });
+            s.Set("txtAmountGiven", "700").PostBack("txtAmountGiven").Click("btnSave");
+            s.Set("txtInwardsIdSrch", p[0]).Click("btnSearch");
+            Assert.Equal(new[] { "700|0|1000", "300|700|300" }, DataRows(s).Select(r => r[6] + "|" + r[7] + "|" + r[8]));
+
+            s.Set("dpdSupplierNameSelection", p[1]).PostBack("dpdSupplierNameSelection");
+            Assert.Equal(2, DataRows(s).Count(r => r[2] == p[0] && r[3] == p[2]));
+            s.Set("txtSupplierNameSrch", p[2]).Click("btnSupplier");
+            Assert.Equal(2, DataRows(s).Length);
+            s.Set("txtSupplierDateSrch", DateTime.Now.ToString("dd-MMM-yyyy")).Click("Date");
+            Assert.Equal(2, DataRows(s).Count(r => r[2] == p[0]));
+
+            s.Set("txtInwardsIdSrch", p[0]).Click("btnSearch").Click("btnDelete");
+            s.Set("txtInwardsIdSrch", p[0]).Click("btnSearch");
+            Assert.Equal(new[] { "300" }, DataRows(s).Select(r => r[6]));
+        }
+
+        [Fact]
+        public void SavedPurchaseOpensPaymentPopup()
+        {
+            string[] p = Purchase();
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("InwardsTransaction.aspx").PostBack("lbAddRec");
+            s.Set("dpdSupplierName", p[1]).Set("txtProductCode", db.Scalar("SELECT productcode FROM productmaster WHERE productid = @p0::int", p[3]).ToString()).PostBack("ctl02_txtProductCode_0");
+            s.Set("txtQuantity", "5").PostBack("ctl02_txtQuantity_0").Set("txtRate", "40").PostBack("ctl02_txtRate_0");
+            string id = s.Text("lblInwardsId");
+            s.Click("btnSave");
+            s.Get("Payments.aspx");
+            Assert.True(Shown(s));
+            Assert.Equal(new[] { id, "200", "200", "0" }, new[] { s.Value("txtInwardsId"), s.Value("txtAmount"), s.Value("txtBalanceAmount"), s.Value("txtTotalAmountReceived") });
+        }
+
+        [Fact]
+        public void SupplierAccountListsPurchasesAndPayments()
+        {
+            string[] p = Purchase();
+            WebSession s = Pay(WebSession.LoginAs("admin", "admin").Get("Payments.aspx"), p, "300").Click("btnSave");
+            s.Get("InwardAccountRpt.aspx").Set("dpdBranchId", "1").Set("dpdSupplierName1", p[1]).Click("btnShowReport");
+            Assert.EndsWith("/InwardAccountReportViewer.aspx", s.Url);
+            Assert.Equal(new[] { p[2] + "|" + p[0] + "|Purchase|1000|", p[2] + "|" + p[0] + "|Payment Cash||300" },
+                Report(s, "InwardAccDS").Select(r => r[0] + "|" + r[3] + "|" + r[4] + "|" + r[5] + "|" + r[6]));
+            s.Get("InwardAccountReport.aspx");
+            Assert.EndsWith("/InwardAccountReportViewer.aspx", s.Url);
+            Assert.Equal(2, Report(s, "InwardAccDS").Count(r => r[0] == p[2]));
+        }
+
+        [Fact]
+        public void SupplierOutstandingFallsWithEachPayment()
+        {
+            string[] p = Purchase();
+            WebSession s = Pay(WebSession.LoginAs("admin", "admin").Get("Payments.aspx"), p, "300").Click("btnSave");
+            s.Get("NewSupplierOutstandingReport.aspx").Set("dpdBranchId", "1").PostBack("dpdBranchId");
+            Assert.Contains("openPopUp();", s.Html);
+            Assert.Equal("1000|300|700", Report(s.Get("SupplierOutstandingReportViewer.aspx"), "SupplierOutstandingDS").Where(r => r[0] == p[2]).Select(r => r[1] + "|" + r[2] + "|" + r[3]).Single());
+            s.Get("Payments.aspx").Set("txtInwardsIdSrch", p[0]).Click("btnSearch").PostBack("GV", "Select$0").Set("txtAmountGiven", "700").PostBack("txtAmountGiven").Click("btnSave");
+            s.Get("NewSupplierOutstandingReport.aspx").Set("dpdBranchId", "1").PostBack("dpdBranchId");
+            Assert.Equal("0", Report(s.Get("SupplierOutstandingReportViewer.aspx"), "SupplierOutstandingDS").Where(r => r[0] == p[2]).Select(r => r[3]).Single());
+        }
+
+        [Fact]
+        public void ProductWiseReportListsTheProductsPurchasesInTheBranch()
+        {
+            string[] p = Purchase();
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("InwardProductWiseReport.aspx");
+            s.Set("dpdProduct", p[3]).Set("dpdBranchId", "1").Click("btnshowreport0");
+            Assert.Contains("openPopUp();", s.Html);
+            Assert.Equal(new[] { p[0] + "|" + p[2] + "|10|100|1000" },
+                Report(s.Get("ProductWiseReportViewer.aspx"), "InwardProductWise").Select(r => r[3] + "|" + r[5] + "|" + r[6] + "|" + r[7] + "|" + r[8]));
+            s.Get("InwardProductWiseReport.aspx").Set("dpdProduct", p[3]).Set("dpdBranchId", "2").Click("btnshowreport0");
+            Assert.Equal("No Record Found..", s.Text("lblError"));
+        }
+
+        [Fact]
+        public void PaymentAboveBalanceOrWithoutInwardIdIsRefused()
+        {
+            string[] p = Purchase();
+            WebSession s = Pay(WebSession.LoginAs("admin", "admin").Get("Payments.aspx"), p, "1200");
+            Assert.Equal("Check Received Amount!", s.Text("lblError"));
+            Assert.False(s.Has("btnSave"));
+            Assert.Equal("", s.Value("txtAmountGiven"));
+            s = WebSession.LoginAs("admin", "admin").Get("Payments.aspx").PostBack("lbAddRec");
+            Assert.Equal("Enter Inward Id!", s.Click("btnSave").Text("lblError"));
+            Assert.Equal(0, new PaymentClass { TxtInwardsIdSrch = p[0] }.SearchRecord().Rows.Count);
+        }
+    }
+}
