@@ -14,15 +14,15 @@ namespace LorvaFen.Tests
             return prefix + DateTime.Now.Ticks.ToString().Substring(8);
         }
 
-        // A supplier, a product and a purchase of 10 of it for 1000 from that supplier in the branch.
-        private static string[] Purchase(string branch = "1")
+        // A supplier, a product and a purchase of 10 of it for 1000 from that supplier in branch 1.
+        private static string[] Purchase()
         {
             string name = Unique("Sup");
             string supplier = db.Scalar("INSERT INTO suppliermaster (suppliername) VALUES (@p0) RETURNING supplierid", name).ToString();
             string product = db.Scalar("INSERT INTO productmaster (productcode, productname) VALUES (@p0, @p0) RETURNING productid", Unique("PC")).ToString();
             string id = new InwardsTransactionClass().IdIncrement();
-            db.Execute("INSERT INTO inwardsmaster (inwardsid, inwardsdate, supplierid, totalquantity, totalamount, branchid) VALUES (@p0, now(), @p1::int, 10, 1000, @p2::int); " +
-                "INSERT INTO inwardstransaction (inwardsid, lineno, productid, quantity, rate, amount) VALUES (@p0, 1, @p3::int, 10, 100, 1000)", id, supplier, branch, product);
+            db.Execute("INSERT INTO inwardsmaster (inwardsid, inwardsdate, supplierid, totalquantity, totalamount, branchid) VALUES (@p0, now(), @p1::int, 10, 1000, 1); " +
+                "INSERT INTO inwardstransaction (inwardsid, lineno, productid, quantity, rate, amount) VALUES (@p0, 1, @p2::int, 10, 100, 1000)", id, supplier, product);
             return new[] { id, supplier, name, product };
         }
 
