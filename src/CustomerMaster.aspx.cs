@@ -325,7 +325,7 @@ namespace LorvaFen
                 string strType;
                 // Grid cells hold HTML-encoded text and an empty cell renders as "&nbsp;", which
                 // is stripped so blank fields stay blank. The cell indexes must follow the grid's
-                // column order; cell 7 is not read.
+                // column order.
                 txtCustomerName.Text = gvr.Cells[0].Text.Trim().Replace("&nbsp;", "");
                 txtAddress.Text = gvr.Cells[1].Text.Trim().Replace("&nbsp;", "");
                 txtCity.Text = gvr.Cells[2].Text.Trim().Replace("&nbsp;", "");
@@ -333,6 +333,7 @@ namespace LorvaFen
                 txtTelephoneNo.Text = gvr.Cells[4].Text.Trim().Replace("&nbsp;", "");
                 txtMobile.Text = gvr.Cells[5].Text.Trim().Replace("&nbsp;", "");
                 txtEmail.Text = gvr.Cells[6].Text.Trim().Replace("&nbsp;", "");
+                dpdRefName.SelectedIndex = dpdRefName.Items.IndexOf(dpdRefName.Items.FindByText(gvr.Cells[7].Text.Trim().Replace("&nbsp;", "").Replace("&amp;", "&")));
                 // The group is matched by its shown text, so "&amp;" is decoded to match the list
                 // item's raw text; if no item matches, IndexOf gets null and returns -1.
                 dpdGroupName.SelectedIndex = dpdGroupName.Items.IndexOf(dpdGroupName.Items.FindByText
@@ -621,8 +622,8 @@ namespace LorvaFen
 
                                 tempTable.Columns.Add("GroupName", typeof(string));
                                 tempTable.Columns.Add("ReferenceName", typeof(string));
-                                tempTable.Columns.Add("CustomerName", typeof(string));
                                 tempTable.Columns.Add("CustomerId", typeof(string));
+                                tempTable.Columns.Add("CustomerName", typeof(string));
                                 tempTable.Columns.Add("AccGrpId", typeof(string));
                                 tempTable.Columns.Add("Address", typeof(string));
                                 tempTable.Columns.Add("City", typeof(string));
