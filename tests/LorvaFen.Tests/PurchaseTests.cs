@@ -109,7 +109,8 @@ namespace LorvaFen.Tests
             s.PostBack("GvMaster", "Page$2");
             Assert.NotEqual(first, s.Rows("GvMaster")[1][0]);
             s.Set("dpdRC", "15").PostBack("dpdRC");
-            Assert.Equal(Math.Min(15, total), s.Rows("GvMaster").Skip(1).Count(r => r.Length == 7));
+            // The grid stays on page 2, which holds what is past the first 15 (or the one page there is).
+            Assert.Equal(total > 15 ? Math.Min(15, total - 15) : total, s.Rows("GvMaster").Skip(1).Count(r => r.Length == 7));
             s.PostBack("GvMaster", "Sort$TotalAmount");
             var amounts = s.Rows("GvMaster").Skip(1).Where(r => r.Length == 7).Select(r => double.Parse(r[4])).ToList();
             Assert.True(amounts.SequenceEqual(amounts.OrderBy(x => x)) || amounts.SequenceEqual(amounts.OrderByDescending(x => x)));
