@@ -49,8 +49,10 @@ namespace LorvaFenLib
 
         public int UpdateStockMaster()
         {
+            // No row is saved for the "Select" branch (0).
             return db.Execute(@"INSERT INTO stockmaster (branchid, productid, quantity, loose)
-                VALUES (@p0::int, @p1::int, COALESCE(NULLIF(@p2, ''), '0')::int, COALESCE(NULLIF(@p3, ''), '0')::int)
+                SELECT branchid, @p1::int, COALESCE(NULLIF(@p2, ''), '0')::int, COALESCE(NULLIF(@p3, ''), '0')::int
+                FROM branchmaster WHERE branchid = @p0::int
                 ON CONFLICT (branchid, productid) DO UPDATE SET quantity = EXCLUDED.quantity, loose = EXCLUDED.loose",
                 DpdSelectBranch, LblProductID, TxtQuantity, TxtLoose);
         }
