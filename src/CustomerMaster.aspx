@@ -22,7 +22,7 @@
             <asp:LinkButton ID="lbAddRec" runat="server" OnClick="lbAddRec_Click">Add Record</asp:LinkButton>
         </ContentTemplate></asp:UpdatePanel>
         <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
-            <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+            <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
                 DataKeyNames="CustomerID" OnPageIndexChanging="GV_PageIndexChanging" OnSorting="GV_Sorting">
                 <Columns>
                     <asp:BoundField DataField="CustomerName" HeaderText="Name" SortExpression="CustomerName" HtmlEncode="false" />
