@@ -22,7 +22,7 @@
             <asp:LinkButton ID="lbAddRec" runat="server" OnClick="lbAddRec_Click">Add Record</asp:LinkButton>
         </ContentTemplate></asp:UpdatePanel>
         <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
-            <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+            <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
                 DataKeyNames="CustomerID" OnPageIndexChanging="GV_PageIndexChanging" OnSorting="GV_Sorting">
                 <Columns>
                     <asp:BoundField DataField="CustomerName" HeaderText="Name" SortExpression="CustomerName" HtmlEncode="false" />
@@ -138,7 +138,7 @@
     </asp:Panel>
     <asp:UpdatePanel ID="UpdatePanel21" runat="server"><ContentTemplate>
         <asp:LinkButton ID="lnkMsg" runat="server"></asp:LinkButton>
-        <cc1:ModalPopupExtender ID="ModalPopupExtenderMsg" runat="server" TargetControlID="lnkMsg" PopupControlID="PanelMessage"></cc1:ModalPopupExtender>
+        <cc1:ModalPopupExtender ID="ModalPopupExtenderMsg" runat="server" TargetControlID="lnkMsg" PopupControlID="PanelMessage" OkControlID="Button1"></cc1:ModalPopupExtender>
         <asp:Panel ID="PanelMessage" runat="server">
             <h3><asp:Label ID="lblheader" runat="server"></asp:Label></h3>
             <asp:Label ID="lblMessage" runat="server"></asp:Label>
