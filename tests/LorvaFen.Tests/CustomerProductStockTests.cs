@@ -174,7 +174,7 @@ namespace LorvaFen.Tests
             stock.DpdSelectBranch = "1";
             row = stock.GetProductSock().Rows[0];
             Assert.Equal("0|0", row["Quantity"] + "|" + row["Loose"]);
-            Assert.Equal(2L, Convert.ToInt64(db.Scalar("SELECT count(*) FROM stockmaster WHERE productid = @p0::int", id)));
+            Assert.Equal(db.Scalar("SELECT count(*) FROM branchmaster"), db.Scalar("SELECT count(*) FROM stockmaster WHERE productid = @p0::int", id));
         }
     }
 }
