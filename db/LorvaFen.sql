@@ -237,7 +237,7 @@ CREATE TABLE outwardmaster (
     pid int NOT NULL DEFAULT 0,
     employeeid int NOT NULL DEFAULT 0,
     deliverydate date,
-    deliverystatus varchar(20),
+    deliverystatus varchar(20) NOT NULL DEFAULT 'Pending',
     branchid int NOT NULL REFERENCES branchmaster,
     uid int REFERENCES usermaster,
     luser varchar(50)

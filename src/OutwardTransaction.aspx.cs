@@ -1358,8 +1358,8 @@ namespace LorvaFen
                     getLoose = Convert.ToDouble(txtLoose.Text.Trim());
 
 
-                OpeningQty = Convert.ToDouble(0);
-                OpeningLoose = Convert.ToDouble(0);
+                OpeningQty = Convert.ToDouble(Session["OpeningQty"].ToString().Trim());
+                OpeningLoose = Convert.ToDouble(Session["OpeningLoose"].ToString().Trim());
                 double CalcClosingQty = OpeningQty - getQty;
                 txtOpenQty.Text = OpeningQty.ToString();
                 txtOpenLoose.Text = OpeningLoose.ToString();
@@ -2408,12 +2408,12 @@ namespace LorvaFen
             {
                 txtOtherCust.Visible = false;
                 CreateTable();
-                blankFieldsMaster();
 
                 ID = objOutwardTransaction.IdIncrement();
                 lblOutWardId.Text = ID;
                 lblRecord.Text = "Add Record";
                 CustomerName();
+                blankFieldsMaster();
                 ModalPopupExtender2.Show();
                 lblEditId.Text = "";
 

@@ -31,6 +31,59 @@ namespace LorvaFen.Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
+        static int Customer(string name)
+        {
+            return Convert.ToInt32(Db.Scalar("INSERT INTO customermaster (customername, address, type, referenceid, branchid) VALUES (@p0, 'Hill Road 5', 'P', 2, 1) RETURNING customerid", name));
+        }
+
+        // Types into the field of row i of the product lines (its name ends $ctl02$field, its id _ctl02_field_0).
+        static WebSession Type(WebSession s, int i, string field, string value)
+        {
+            string row = "ctl0" + (i + 2);
+            return s.Set(row + "$" + field, value).PostBack(row + "_" + field + "_" + i);
+        }
+
+        static string Cell(WebSession s, int i, string field)
+        {
+            return s.Value("ctl0" + (i + 2) + "_" + field + "_" + i);
+        }
+
+        static WebSession Line(WebSession s, int i, string code, string quantity)
+        {
+            return Type(Type(s, i, "txtProductCode", code), i, "txtQuantity", quantity);
+        }
+
+        [Fact]
+        public void CreditSaleWithTwoLinesIsSavedListedAndLowersStock()
+        {
+            string a = Unique("SA"), b = Unique("SB"), cust = Unique("Cust");
+            int pa = Product(a, 10, 20, 0, 150), pb = Product(b, 12, 8, 4, 40);
+            int c = Customer(cust);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx").PostBack("lbAddRec");
+            string id = s.Text("lblOutWardId");
+            s.Set("dpdPaymentMode", "2").PostBack("dpdPaymentMode").Set("dpdCustomerID", c.ToString()).PostBack("dpdCustomerID");
+            Assert.Equal("Hill Road 5", s.Value("txtAddress"));
+            Assert.Equal("2", s.Value("dpdRef"));
+            Type(s, 0, "txtProductCode", a);
+            Assert.Equal(new[] { "Name " + a, "150.00", "20", "0" }, new[] { Cell(s, 0, "txtProductName"), Cell(s, 0, "txtRate"), Cell(s, 0, "txtOpeningQty"), Cell(s, 0, "txtOpeningLoose") });
+            Type(s, 0, "txtQuantity", "2");
+            Assert.Equal(new[] { "300", "20", "18" }, new[] { Cell(s, 0, "txtAmount"), Cell(s, 0, "txtOpeningQty"), Cell(s, 0, "txtClosingQty") });
+            Type(Line(s, 1, b, "3"), 1, "txtDiscountPer", "10");
+            Assert.Equal(new[] { "120", "5", "420", "12" }, new[] { Cell(s, 1, "txtAmount"), s.Value("txtTotQuantity"), s.Value("txtTotalAmt"), s.Value("txtDiscAmount") });
+            Assert.Equal("428", s.Value("txtNetTotal"));   // (420 - 12) plus 5 % VAT
+            s.Click("btnSave");
+            Assert.Equal("Record Added Succesfully;", s.Text("lblError"));
+            Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == cust && r[3] == "428");
+            Assert.Equal(new[] { 18, 0 }, Stock(pa));
+            Assert.Equal(new[] { 5, 4 }, Stock(pb));
+
+            s.PostBack("lbAddRec").Set("dpdPaymentMode", "1").PostBack("dpdPaymentMode");
+            string cash = s.Value("txtOtherCust");
+            Assert.Matches("^Cash01" + DateTime.Now.ToString("ddMMyyyy") + "_[0-9]{2}$", cash);
+            Line(s, 0, a, "1").Click("btnSave");
+            Assert.Contains(s.Rows("GvMaster"), r => r[2] == cash && r[3] == "158");
+        }
+
         [Fact]
         public void SavingASaleLowersStockAndDeletingItGivesItBack()
         {
