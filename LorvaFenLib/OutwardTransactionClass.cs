@@ -242,5 +242,38 @@ namespace LorvaFenLib
         {
             return db.Execute("UPDATE outwardmaster SET deliverystatus = @p0, luser = @p2 WHERE outwardid::text = @p1", Chkdelvry, LblOutWardId, Luser);
         }
+
+        // The bill of sale LblOutWardId (printed from PaymentReceived; issue 13). The bill viewer
+        // (ReportViewer.aspx) shows two tables, settled here for every page that fills them:
+        // WeltaraDS1 = the bill's header, one row (the columns of GetReport);
+        // WeltaraDS2 = the bill's lines (the columns of GetReport1).
+        // PaymentReceived merges GetReport/GetReport1, RptSales GetNewSalesReportView (header) and
+        // GetReportsViewTrans (lines) in that order; SalesReportViewer merges GetReport1 (lines) into
+        // WeltaraDS1 and GetNewSalesReportView into WeltaraDS2, the other way round: the stand-in viewer
+        // shows both tables whichever name they carry. DpdSalesPerson is an EmployeeID ("0" for none).
+        public DataTable GetReport()
+        {
+            return db.GetTable(
+                "SELECT m.outwardid AS \"OutWardId\", to_char(m.outwarddate, 'DD/MM/YYYY') AS \"OutWardDate\", c.customername AS \"CustomerName\", " +
+                "COALESCE(NULLIF(m.address, ''), c.address) AS \"Address\", pm.pmode AS \"PaymentMode\", e.employeename AS \"SalesPerson\", " +
+                "m.totalquantity AS \"TotalQuantity\", m.totalamount AS \"TotalAmount\", m.discamount AS \"DiscAmount\", m.vat AS \"Vat\", " +
+                "m.netamount AS \"NetAmount\", m.narration AS \"Narration\" FROM outwardmaster m LEFT JOIN customermaster c ON c.customerid = m.customerid " +
+                "LEFT JOIN paymentmodemaster pm ON pm.pid = m.pid LEFT JOIN employeemaster e ON e.employeeid = NULLIF(@p1, '')::int " +
+                "WHERE m.outwardid::text = @p0", LblOutWardId, DpdSalesPerson ?? "");
+        }
+
+        public DataTable GetReport1()
+        {
+            return db.GetTable(
+                "SELECT l.outwardid AS \"OutWardId\", p.productcode AS \"ProductCode\", p.productname AS \"ProductName\", l.description AS \"Description\", " +
+                "l.quantity AS \"Quantity\", l.loose AS \"Loose\", l.rate AS \"Rate\", l.discountper AS \"DiscountPer\", l.amount AS \"Amount\" " +
+                "FROM outwardtransaction l LEFT JOIN productmaster p ON p.productid = l.productid WHERE l.outwardid::text = @p0 ORDER BY l.lineno", LblOutWardId);
+        }
+
+        // [0] the sale's sales person (EmployeeID, 0 for none).
+        public DataTable GetSalePersonChkPrint()
+        {
+            return db.GetTable("SELECT employeeid AS \"EmployeeID\" FROM outwardmaster WHERE outwardid::text = @p0", LblOutWardId);
+        }
     }
 }

@@ -298,6 +298,29 @@ CREATE TABLE outwardtransaction (
 
 -- == issue 13: payments received ==
 
+-- Receipts from customers: one row per instalment received against a sale (outwardid). amount is
+-- the sale's total as the page shows it; totalamtreceived and balanceamount are the running totals
+-- after this instalment, so the latest row of a sale holds what is still owed. The customer is the
+-- sale's (the page's own customer list is never filled from a sale); branchid is the branch that
+-- took the receipt. Deleting a sale deletes its receipts.
+CREATE TABLE paymentreceived (
+    paymentreceivedid serial PRIMARY KEY,
+    outwardid int NOT NULL REFERENCES outwardmaster ON DELETE CASCADE,
+    receiptdate date,
+    amount numeric,
+    amountreceived numeric,
+    balanceamount numeric,
+    totalamtreceived numeric,
+    paymentmode varchar(20),
+    bankname varchar(100),
+    branchname varchar(100),
+    chequeno varchar(30),
+    chequedate date,
+    chequeamount numeric,
+    branchid int REFERENCES branchmaster,
+    luser varchar(50)
+);
+
 
 -- == issue 14: payments to suppliers ==
 

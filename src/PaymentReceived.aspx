@@ -1,0 +1,146 @@
+<%@ Page Title="Payments Received" Language="C#" MasterPageFile="~/Main.Master" AutoEventWireup="true" CodeBehind="PaymentReceived.aspx.cs" Inherits="LorvaFen.PaymentReceived" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <script type="text/javascript">
+        function openPopUp() { window.open('ReportViewer.aspx', '_newtab'); }
+    </script>
+    <asp:HiddenField ID="btnHiddenDtl1" runat="server" />
+    <cc1:ModalPopupExtender ID="ModalPopupExtender1" runat="server" TargetControlID="btnHiddenDtl1" PopupControlID="Panel1"></cc1:ModalPopupExtender>
+    <asp:Panel ID="Panel2" runat="server">
+        <h2>Payments Received from Customers</h2>
+        <asp:Label ID="lblError1" runat="server"></asp:Label>
+        <cc1:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" EnablePartialRendering="false"></cc1:ToolkitScriptManager>
+        <p>
+            <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+            <asp:Label ID="lbl1" runat="server" style="display:none"></asp:Label>
+            <asp:TextBox ID="txtOutwardIdSrch" runat="server"></asp:TextBox>
+            <cc1:TextBoxWatermarkExtender ID="TextBoxWatermarkExtender1" runat="server" TargetControlID="txtOutwardIdSrch" WatermarkText="Outward Id"></cc1:TextBoxWatermarkExtender>
+            <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" />
+        </p>
+        <p>
+            <asp:Button ID="btnSearchDateWise" runat="server" Text="Date" OnClick="btnSearchDateWise_Click" />
+            <asp:TextBox ID="txtCustNameSrch" runat="server"></asp:TextBox>
+            <cc1:TextBoxWatermarkExtender ID="TextBoxWatermarkExtender6" runat="server" TargetControlID="txtCustNameSrch" WatermarkText="Date"></cc1:TextBoxWatermarkExtender>
+            <cc1:CalendarExtender ID="CalendarExtender1" runat="server" TargetControlID="txtCustNameSrch" Format="dd-MMM-yyyy"></cc1:CalendarExtender>
+            <cc1:TextBoxWatermarkExtender ID="TextBoxWatermarkExtender4" runat="server" TargetControlID="txtCustNameSrch" WatermarkText="Date"></cc1:TextBoxWatermarkExtender>
+        </p>
+        <p>
+            Permanent Customer
+            <asp:DropDownList ID="dpdSrchPmntCust" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdSrchPmntCust_SelectedIndexChanged"></asp:DropDownList>
+            <cc1:TextBoxWatermarkExtender ID="TextBoxWatermarkExtender5" runat="server" TargetControlID="txtOutwardIdSrch" WatermarkText="Outward Id"></cc1:TextBoxWatermarkExtender>
+            <cc1:TextBoxWatermarkExtender ID="TextBoxWatermarkExtender3" runat="server" TargetControlID="txtOutwardIdSrch" WatermarkText="Outward Id"></cc1:TextBoxWatermarkExtender>
+            <cc1:TextBoxWatermarkExtender ID="TextBoxWatermarkExtender2" runat="server" TargetControlID="txtOutwardIdSrch" WatermarkText="Outward Id"></cc1:TextBoxWatermarkExtender>
+        </p>
+        <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate>
+            <asp:LinkButton ID="lbAddRec" runat="server" OnClick="lbAddRec_Click">Add Record</asp:LinkButton>
+        </ContentTemplate></asp:UpdatePanel>
+        <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
+            <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
+                DataKeyNames="PaymentReceivedId" OnPageIndexChanging="GV_PageIndexChanging" OnSorting="GV_Sorting" OnSelectedIndexChanged="GV_SelectedIndexChanged">
+                <Columns>
+                    <asp:BoundField DataField="PaymentReceivedId" HeaderText="Id" SortExpression="PaymentReceivedId" />
+                    <asp:BoundField DataField="OutwardId" HeaderText="Outward Id" SortExpression="OutwardId" />
+                    <asp:BoundField DataField="CustomerName" HeaderText="Customer" SortExpression="CustomerName" HtmlEncode="false" />
+                    <asp:BoundField DataField="Date" HeaderText="Date" SortExpression="Date" DataFormatString="{0:dd-MMM-yyyy}" />
+                    <asp:BoundField DataField="Amount" HeaderText="Amount" SortExpression="Amount" />
+                    <asp:BoundField DataField="AmountReceived" HeaderText="Amount Received" SortExpression="AmountReceived" />
+                    <asp:BoundField DataField="BalanceAmount" HeaderText="Balance" SortExpression="BalanceAmount" />
+                    <asp:BoundField DataField="TotalAmtReceived" HeaderText="Total Received" SortExpression="TotalAmtReceived" />
+                    <asp:BoundField DataField="PaymentMode" HeaderText="Mode" SortExpression="PaymentMode" />
+                    <asp:BoundField DataField="BankName" HeaderText="Bank" SortExpression="BankName" HtmlEncode="false" />
+                    <asp:BoundField DataField="BranchName" HeaderText="Bank Branch" SortExpression="BranchName" HtmlEncode="false" />
+                    <asp:BoundField DataField="ChequeNo" HeaderText="Cheque No" SortExpression="ChequeNo" HtmlEncode="false" />
+                    <asp:BoundField DataField="ChequeDate" HeaderText="Cheque Date" SortExpression="ChequeDate" DataFormatString="{0:dd-MMM-yyyy}" />
+                    <asp:BoundField DataField="ChequeAmount" HeaderText="Cheque Amount" SortExpression="ChequeAmount" />
+                    <asp:TemplateField><ItemTemplate>
+                        <asp:ImageButton ID="btnEdit" runat="server" AlternateText="View" OnClick="btnEdit_Click" />
+                        <asp:ImageButton ID="btnDelete" runat="server" AlternateText="Delete" OnClick="btnDelete_Click" />
+                        <asp:ImageButton ID="btnPrint" runat="server" AlternateText="Print" OnClick="btnPrint_Click" />
+                    </ItemTemplate></asp:TemplateField>
+                    <asp:CommandField ShowSelectButton="true" SelectText="Receive" />
+                </Columns>
+            </asp:GridView>
+        </ContentTemplate></asp:UpdatePanel>
+        <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate>
+            Go to page <asp:DropDownList ID="dpdGTP" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdGTP_SelectedIndexChanged"></asp:DropDownList>
+            Rows per page <asp:DropDownList ID="dpdRC" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdRC_SelectedIndexChanged"></asp:DropDownList>
+        </ContentTemplate></asp:UpdatePanel>
+    </asp:Panel>
+    <asp:Panel ID="Panel1" runat="server">
+        <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate>
+            <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate>
+                <asp:Label ID="lblError" runat="server"></asp:Label>
+                <asp:ValidationSummary ID="VS1" runat="server" />
+                <h3><asp:Label ID="lblRecord" runat="server" Text="Add Record"></asp:Label></h3>
+                <asp:Button ID="btnClose" runat="server" Text="X" OnClick="btnClose_Click" />
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel14" runat="server"><ContentTemplate>
+                <p>Customer <asp:Label ID="lblCustomerName" runat="server"></asp:Label></p>
+                <p>Outward Id <asp:TextBox ID="txtOutWardId" runat="server" AutoPostBack="true" OnTextChanged="txtOutWardId_TextChanged"></asp:TextBox></p>
+                <p>Customer <asp:DropDownList ID="dpdCustomerName" runat="server" OnSelectedIndexChanged="dpdCustomerName_SelectedIndexChanged"></asp:DropDownList></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate>
+                <p>Customer Name <asp:TextBox ID="txtCustomerName" runat="server"></asp:TextBox>
+                <asp:Label ID="lblMsg" runat="server"></asp:Label></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate>
+                <p>Date <asp:TextBox ID="txtDate" runat="server"></asp:TextBox>
+                <cc1:CalendarExtender ID="txtDate_CalendarExtender" runat="server" TargetControlID="txtDate" Format="dd-MMM-yyyy"></cc1:CalendarExtender></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate>
+                <p>Payment Mode <asp:DropDownList ID="dpdPaymentMode" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdPaymentMode_SelectedIndexChanged">
+                    <asp:ListItem>Select</asp:ListItem>
+                    <asp:ListItem>Cash</asp:ListItem>
+                    <asp:ListItem>Cheque</asp:ListItem>
+                </asp:DropDownList></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel10" runat="server"><ContentTemplate>
+                <p>Amount <asp:TextBox ID="txtAmount" runat="server"></asp:TextBox></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel11" runat="server"><ContentTemplate>
+                <p>Bank Name <asp:TextBox ID="txtBankName" runat="server" Enabled="false"></asp:TextBox></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel13" runat="server"><ContentTemplate>
+                <p>Amount Received <asp:TextBox ID="txtAmountReceived" runat="server" AutoPostBack="true" OnTextChanged="txtAmountReceived_TextChanged"></asp:TextBox></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel23" runat="server"><ContentTemplate>
+                <p>Bank Branch <asp:TextBox ID="txtBranchName" runat="server" Enabled="false"></asp:TextBox></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel15" runat="server"><ContentTemplate>
+                <p>Balance Amount <asp:TextBox ID="txtBalanceAmount" runat="server" OnTextChanged="txtBalanceAmount_TextChanged"></asp:TextBox></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel22" runat="server"><ContentTemplate>
+                <p>Cheque No <asp:TextBox ID="txtChequeNo" runat="server" Enabled="false"></asp:TextBox></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel16" runat="server"><ContentTemplate>
+                <p>Total Amount Received <asp:TextBox ID="txtTotalAmtReceived" runat="server"></asp:TextBox></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanelClose" runat="server"><ContentTemplate>
+                <p>Cheque Date <asp:TextBox ID="txtChequeDate" runat="server" Enabled="false"></asp:TextBox>
+                <cc1:CalendarExtender ID="txtChequeDate_CalendarExtender" runat="server" TargetControlID="txtChequeDate" Format="dd-MMM-yyyy"></cc1:CalendarExtender></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel24" runat="server"><ContentTemplate>
+                <p>Cheque Amount <asp:TextBox ID="txtChequeAmount" runat="server" Enabled="false"></asp:TextBox></p>
+                <p><asp:CheckBox ID="ChkPrint" runat="server" Text="Print" /></p>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="updatepanelGrd" runat="server"><ContentTemplate>
+                <asp:Label ID="lblSession" runat="server" style="display:none"></asp:Label>
+                <asp:Label ID="lblPaymentReceivedId" runat="server" style="display:none"></asp:Label>
+                <asp:Label ID="lblSupplierNameOld" runat="server" style="display:none"></asp:Label>
+                <asp:Label ID="lblBranchId" runat="server" style="display:none"></asp:Label>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+                <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+                <asp:Button ID="btnCancel" runat="server" Text="Cancel" Visible="false" OnClick="btnCancel_Click1" />
+            </ContentTemplate></asp:UpdatePanel>
+        </ContentTemplate></asp:UpdatePanel>
+    </asp:Panel>
+    <asp:UpdatePanel ID="UpdatePanel21" runat="server"><ContentTemplate>
+        <asp:LinkButton ID="lnkMsg" runat="server"></asp:LinkButton>
+        <cc1:ModalPopupExtender ID="ModalPopupExtenderMsg" runat="server" TargetControlID="lnkMsg" PopupControlID="PanelMessage"></cc1:ModalPopupExtender>
+        <asp:Panel ID="PanelMessage" runat="server">
+            <asp:Label ID="lblheader" runat="server"></asp:Label>
+            <asp:Label ID="lblMessage" runat="server"></asp:Label>
+            <asp:Button ID="Button1" runat="server" Text="OK" OnClick="Button1_Click" />
+        </asp:Panel>
+    </ContentTemplate></asp:UpdatePanel>
+</asp:Content>

@@ -1,0 +1,9 @@
+namespace LorvaFen
+{
+    public partial class ReportViewer
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::CrystalDecisions.Web.CrystalReportViewer CrystalReportViewer1;
+    }
+}
