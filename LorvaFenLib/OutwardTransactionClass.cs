@@ -275,5 +275,60 @@ namespace LorvaFenLib
         {
             return db.GetTable("SELECT employeeid AS \"EmployeeID\" FROM outwardmaster WHERE outwardid::text = @p0", LblOutWardId);
         }
+
+        // Sales reports (SalesReport, CopyofSalesReport): one row per sale of the branch, oldest first.
+        public string TxtFromdate { get; set; }
+        public string TxtToDate { get; set; }
+
+        private const string SalesList =
+            "SELECT m.outwardid AS \"OutWardId\", to_char(m.outwarddate, 'DD/MM/YYYY') AS \"OutWardDate\", " +
+            "COALESCE(NULLIF(m.othercustomer, ''), c.customername) AS \"CustomerName\", pm.pmode AS \"PMode\", m.totalquantity AS \"TotalQuantity\", " +
+            "m.totalamount AS \"TotalAmount\", m.discamount AS \"DiscAmount\", m.vat AS \"Vat\", m.netamount AS \"NetAmount\" " +
+            "FROM outwardmaster m LEFT JOIN customermaster c ON c.customerid = m.customerid LEFT JOIN paymentmodemaster pm ON pm.pid = m.pid ";
+
+        public DataTable GetSalesReport()
+        {
+            return db.GetTable(SalesList + "WHERE m.branchid = @p0::int ORDER BY m.outwarddate, m.outwardid", LblBranchId);
+        }
+
+        // Dates are day-first texts; an empty (or unset) one leaves that end of the range open.
+        public DataTable GetNewSalesReport()
+        {
+            return db.GetTable(SalesList + "WHERE m.branchid = @p0::int AND m.outwarddate BETWEEN COALESCE(NULLIF(@p1, '')::date, '-infinity') " +
+                "AND COALESCE(NULLIF(@p2, '')::date, 'infinity') ORDER BY m.outwarddate, m.outwardid", LblBranchId, TxtFromdate ?? "", TxtToDate ?? "");
+        }
+
+        // Outstanding per customer: its credit sales' net amounts, less what was received against them
+        // (paymentreceived). With no branch set (OutstandingReport pages) all branches count, else only
+        // the sales of that branch. Customers who owe nothing are left out.
+        public DataTable GetOutstandingReport()
+        {
+            return db.GetTable(
+                "SELECT c.customerid AS \"CustomerID\", c.customername AS \"CustomerName\", c.address AS \"Address\", SUM(m.netamount) AS \"SalesAmount\", " +
+                "SUM(COALESCE(r.received, 0)) AS \"ReceivedAmount\", SUM(m.netamount - COALESCE(r.received, 0)) AS \"Outstanding\" " +
+                "FROM outwardmaster m JOIN customermaster c ON c.customerid = m.customerid JOIN paymentmodemaster pm ON pm.pid = m.pid " +
+                "LEFT JOIN (SELECT outwardid, SUM(amountreceived) AS received FROM paymentreceived GROUP BY outwardid) r ON r.outwardid = m.outwardid " +
+                "WHERE pm.pmode = 'Credit' AND (@p0::text = '' OR m.branchid = @p0::int) " +
+                "GROUP BY c.customerid, c.customername, c.address HAVING SUM(m.netamount - COALESCE(r.received, 0)) > 0 ORDER BY c.customername", LblBranchId ?? "");
+        }
+
+        // The bill of one sale for RptSales and SalesReportViewer, in the columns settled above:
+        // GetNewSalesReportView = the header (as GetReport, with the sale's own sales person),
+        // GetReportsViewTrans = the lines (as GetReport1).
+        public DataTable GetNewSalesReportView()
+        {
+            return db.GetTable(
+                "SELECT m.outwardid AS \"OutWardId\", to_char(m.outwarddate, 'DD/MM/YYYY') AS \"OutWardDate\", c.customername AS \"CustomerName\", " +
+                "COALESCE(NULLIF(m.address, ''), c.address) AS \"Address\", pm.pmode AS \"PaymentMode\", e.employeename AS \"SalesPerson\", " +
+                "m.totalquantity AS \"TotalQuantity\", m.totalamount AS \"TotalAmount\", m.discamount AS \"DiscAmount\", m.vat AS \"Vat\", " +
+                "m.netamount AS \"NetAmount\", m.narration AS \"Narration\" FROM outwardmaster m LEFT JOIN customermaster c ON c.customerid = m.customerid " +
+                "LEFT JOIN paymentmodemaster pm ON pm.pid = m.pid LEFT JOIN employeemaster e ON e.employeeid = m.employeeid " +
+                "WHERE m.outwardid::text = @p0", LblOutWardId);
+        }
+
+        public DataTable GetReportsViewTrans()
+        {
+            return GetReport1();
+        }
     }
 }

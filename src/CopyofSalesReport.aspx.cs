@@ -44,7 +44,7 @@ namespace LorvaFen
 
         protected void btnshowreport_Click(object sender, EventArgs e)
         {
-            objOutwardTransaction.LblBranchID = dpdBranchId1.SelectedValue.ToString().Trim();
+            objOutwardTransaction.LblBranchId = dpdBranchId1.SelectedValue.ToString().Trim();
 
 
 
@@ -76,7 +76,7 @@ namespace LorvaFen
             lblError.Text = "";
            
 
-            objOutwardTransaction.LblBranchID = dpdBranchId1.SelectedValue;
+            objOutwardTransaction.LblBranchId = dpdBranchId1.SelectedValue;
             objOutwardTransaction.TxtFromdate = txtFromdate.Text.Trim();
             objOutwardTransaction.TxtToDate = txtToDate.Text.Trim();
 

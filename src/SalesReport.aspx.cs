@@ -43,7 +43,7 @@ namespace LorvaFen
 
         protected void btnshowreport_Click(object sender, EventArgs e)
         {
-            objOutwardTransaction.LblBranchID = dpdBranchId.SelectedValue.ToString().Trim();
+            objOutwardTransaction.LblBranchId = dpdBranchId.SelectedValue.ToString().Trim();
            
 
 
@@ -63,7 +63,7 @@ namespace LorvaFen
         }
         protected void dpdBranchId_SelectedIndexChanged(object sender, EventArgs e)
         {
-            objOutwardTransaction.LblBranchID = dpdBranchId.SelectedValue;
+            objOutwardTransaction.LblBranchId = dpdBranchId.SelectedValue;
            
 
 

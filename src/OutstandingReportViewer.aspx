@@ -1,0 +1,13 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OutstandingReportViewer.aspx.cs" Inherits="LorvaFen.OutstandingReportViewer" %>
+<%@ Register Assembly="CrystalDecisions" Namespace="CrystalDecisions.Web" TagPrefix="CR" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title>Outstanding Report</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <CR:CrystalReportViewer ID="CrystalReportViewer1" runat="server" />
+    </form>
+</body>
+</html>
