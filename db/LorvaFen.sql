@@ -295,6 +295,49 @@ CREATE TABLE outwardtransaction (
 
 -- == issue 12: quotations ==
 
+-- Quotations: a header per quotation and its product lines. A quotation changes no stock.
+-- quotationid is given by the page before the insert (IdIncrement = highest + 1). The customer is
+-- kept as the page sends it: custid = the customer's name for a customer of the master, or
+-- othercust = the cash-customer id ("Cash{BB}{ddMMyyyy}_{NN}") with othercust '0' otherwise.
+-- refid / salesperson are a referenceid / employeeid, 0 for "Select". Empty numeric texts are NULL.
+-- Lines are saved after their header and have no foreign key: DeleteUnmatchIDRecords removes
+-- headers left without lines and lines without a header.
+CREATE TABLE quotationmaster (
+    quotationid int PRIMARY KEY,
+    branchid int,
+    qdate date,
+    inwarddate date,
+    duedate date,
+    billno varchar(50),
+    custid varchar(100),
+    othercust varchar(50),
+    address varchar(300),
+    refid int,
+    salesperson int,
+    totquantity numeric,
+    totamt numeric,
+    disc numeric,
+    discamount numeric,
+    netamount numeric,
+    amtreceived numeric,
+    balanceamt numeric,
+    totalamountreceive numeric,
+    narration varchar(300)
+);
+
+CREATE TABLE quotationtransaction (
+    qtid serial PRIMARY KEY,
+    quotationid int NOT NULL,
+    productcode varchar(50),
+    productname varchar(200),
+    description varchar(200),
+    quantity numeric,
+    loose numeric,
+    rate numeric,
+    discountper numeric,
+    amount numeric
+);
+
 
 -- == issue 13: payments received ==
 
@@ -323,6 +366,29 @@ CREATE TABLE paymentreceived (
 
 
 -- == issue 14: payments to suppliers ==
+
+-- Payments to suppliers: one row per instalment given against a purchase (inwardsid, no foreign
+-- key: editing a purchase deletes and re-adds its header). amount is the purchase's total as the
+-- page shows it; totalamountreceived and balanceamount are the running totals after this
+-- instalment, so the latest row of a purchase holds what is still owed. supplierid is the
+-- page's choice (0 = "Select"). Reports take supplier and branch from the purchase.
+CREATE TABLE payments (
+    paymentid serial PRIMARY KEY,
+    inwardsid varchar(20) NOT NULL,
+    supplierid int NOT NULL DEFAULT 0,
+    paymentdate date,
+    amount numeric,
+    amountgiven numeric,
+    balanceamount numeric,
+    totalamountreceived numeric,
+    paymentmode varchar(20),
+    bankname varchar(100),
+    branchname varchar(100),
+    chequeno varchar(30),
+    chequedate date,
+    chequeamount numeric,
+    luser varchar(50)
+);
 
 
 -- == end of schema ==
