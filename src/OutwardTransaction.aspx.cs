@@ -225,7 +225,7 @@ namespace LorvaFen
             try
             {
                 objOutwardTransaction.LblBranchId = lblBranchId.Text.ToString();
-                DataTable dt = objOutwardTransaction.InitialDetails();
+                DataTable dt = dtblGV = objOutwardTransaction.InitialDetails();
                 GvMaster.DataSource = dt;
                 GvMaster.DataBind();
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using LorvaFenLib;
 using Xunit;
 
@@ -48,6 +50,12 @@ namespace LorvaFen.Tests
             return s.Value("ctl0" + (i + 2) + "_" + field + "_" + i);
         }
 
+        // The sale ids of the list's data rows.
+        static List<int> Ids(WebSession s)
+        {
+            return s.Rows("GvMaster").Where(r => r.Length == 15 && r[0] != "Sales Id").Select(r => int.Parse(r[0])).ToList();
+        }
+
         static WebSession Line(WebSession s, int i, string code, string quantity)
         {
             return Type(Type(s, i, "txtProductCode", code), i, "txtQuantity", quantity);
@@ -84,32 +92,89 @@ namespace LorvaFen.Tests
             Assert.Contains(s.Rows("GvMaster"), r => r[2] == cash && r[3] == "158");
         }
 
-        [Fact]
-        public void SavingASaleLowersStockAndDeletingItGivesItBack()
+        // A cash sale in branch 1 saved through the data layer, one line per product id given; returns its id.
+        static string Sale(string quantity, string loose, params int[] products)
         {
-            int p = Product(Unique("SL"), 10, 5, 3);
             OutwardTransactionClass o = new OutwardTransactionClass { LblBranchId = "1" };
             string id = o.IdIncrement();
             DataTable lines = new DataTable();
             foreach (string c in new[] { "OutWardId", "ProductID", "Description", "Quantity", "Loose", "Rate", "DiscountPer", "Amount", "OpeningQuantity", "OpeningLoose", "ClosingQuantity", "ClosingLoose" })
                 lines.Columns.Add(c);
-            lines.Rows.Add(id, p.ToString(), "x", "2", "5", "100", "0", "250", "5", "3", "2", "8");
-            o.LblOutWardId = id;
-            o.TxtOutwardDate = DateTime.Now.ToString("dd-MMM-yyyy");
-            o.TxtOtherCust = Unique("Walk");
-            o.DpdCustomerID = "";
-            o.TxtTotQuantity = "2"; o.TxtTotAmt = "250"; o.TxtDiscAmount = "0"; o.TxtVat = "5"; o.TxtNetAmount = "263";
+            foreach (int p in products)
+                lines.Rows.Add(id, p.ToString(), "x", quantity, loose, "100", "0", "250", "", "", "", "");
+            o.LblOutWardId = id; o.TxtOutwardDate = DateTime.Now.ToString("dd-MMM-yyyy"); o.TxtOtherCust = Unique("Walk"); o.DpdCustomerID = "";
+            o.TxtTotQuantity = quantity; o.TxtTotAmt = "250"; o.TxtDiscAmount = "0"; o.TxtVat = "5"; o.TxtNetAmount = "263";
             o.DpdRef = "0"; o.DpdPaymentMode = "1"; o.DpdSalesPerson = "1"; o.Txtdeliverydate = "14/12/2026"; o.Chkdelvry = "Pending";
             o.UserId = 1; o.Luser = "admin"; o.DtTempData = lines;
             Assert.Equal(1, o.AddSalesTransaction());
-            Assert.Equal(new[] { 2, 8 }, Stock(p));
+            return id;
+        }
+
+        [Fact]
+        public void SavingASaleLowersStockAndDeletingItGivesItBack()
+        {
+            int p = Product(Unique("SL"), 10, 5, 3);
+            string id = Sale("2", "5", p);
+            Assert.Equal(new[] { 2, 8 }, Stock(p));   // 53 pieces less 25
             Assert.Equal("T", Db.Scalar("SELECT c.type FROM outwardmaster m JOIN customermaster c ON c.customerid = m.customerid WHERE m.outwardid = @p0::int", id).ToString());
+            OutwardTransactionClass o = new OutwardTransactionClass { LblOutWardId = id };
             Assert.Equal(0, o.DeleteTransactionRecordforEdit());
             Assert.Equal(1, o.GridDataTransaction().Rows.Count);
 
             Assert.True(o.DeleteMasterRecord() > 0);
             Assert.Equal(new[] { 5, 3 }, Stock(p));
             Assert.Equal(0, o.GridDataTransaction().Rows.Count);
+        }
+
+        [Fact]
+        public void OpeningASaleShowsItsLinesAndDeletingItGivesStockBack()
+        {
+            string code = Unique("SO");
+            int p = Product(code, 10, 9, 0);
+            string id = Sale("4", "0", p);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx").Set("txtOutWardIdSearch", id).Click("btnSearch");
+            s.Click("ctl02$btnEdit");
+            Assert.Equal(new[] { id, code, "4" }, new[] { s.Text("lblOutWardId"), Cell(s, 0, "txtProductCode"), Cell(s, 0, "txtQuantity") });
+            Assert.False(s.Has("btnSave"));
+
+            s.Get("OutwardTransaction.aspx").Set("txtOutWardIdSearch", id).Click("btnSearch").Click("ctl02$btnDelete");
+            Assert.DoesNotContain(s.Rows("GvMaster"), r => r[0] == id);
+            Assert.Equal(new[] { 9, 0 }, Stock(p));
+        }
+
+        [Fact]
+        public void ListIsSearchedPagedSortedFilteredAndDeliveryStatusUpdated()
+        {
+            int p = Product(Unique("SP"), 10, 50, 0);
+            string first = Sale("1", "0", p);
+            for (int i = 0; i < 5; i++) Sale("1", "0", p);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx");
+            Assert.Equal(new List<int> { int.Parse(first) }, Ids(s.Set("txtOutWardIdSearch", first).Click("btnSearch")));
+            s.Click("btnReset").Set("dpdRC", "10").PostBack("dpdRC").Set("dpdRC", "5").PostBack("dpdRC");
+            Assert.Equal(5, Ids(s).Count);
+            Assert.Contains(int.Parse(first), Ids(s.PostBack("GvMaster", "Page$2")));
+            List<int> sorted = Ids(s.PostBack("GvMaster", "Sort$OutWardId"));
+            Assert.Equal(sorted.OrderBy(i => i).ToList(), sorted);
+
+            s.Set("txtOutWardIdSearch", first).Click("btnSearch").Set("ctl02$chkdelvry", "Delivered").PostBack("GvMaster", "Select$0");
+            Assert.Equal("Delivery status updated!", s.Text("lblError1"));
+            Assert.Contains(s.Set("chkDelivrysrch", "Delivered").PostBack("chkDelivrysrch").Rows("GvMaster"), r => r[0] == first);
+            Assert.DoesNotContain(s.Set("chkDelivrysrch", "Pending").PostBack("chkDelivrysrch").Rows("GvMaster"), r => r[0] == first);
+        }
+
+        [Fact]
+        public void QuantityAboveStockAndRepeatedProductAreRefused()
+        {
+            string code = Unique("SR");
+            Product(code, 10, 3, 0);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx").PostBack("lbAddRec");
+            Line(s, 0, code, "4");
+            Assert.Equal("Quantity Should Be Less Than Stock Quantity", s.Text("lblError"));
+            Assert.False(s.Has("btnSave"));
+
+            s.Get("OutwardTransaction.aspx").PostBack("lbAddRec");
+            Line(Line(s, 0, code, "1"), 1, code, "1").Click("btnSave");
+            Assert.Equal("Duplicate Product Code Not Allowed In Same Transaction!", s.Text("lblError"));
         }
     }
 }
