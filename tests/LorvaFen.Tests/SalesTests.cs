@@ -72,6 +72,7 @@ namespace LorvaFen.Tests
             s.Set("dpdPaymentMode", "2").PostBack("dpdPaymentMode").Set("dpdCustomerID", c.ToString()).PostBack("dpdCustomerID");
             Assert.Equal("Hill Road 5", s.Value("txtAddress"));
             Assert.Equal("2", s.Value("dpdRef"));
+            Assert.Contains(a, s.PageMethod("OutwardTransaction.aspx", "GetProductCode", "{\"prefixText\":\"" + a.Substring(0, 6) + "\"}"));
             Type(s, 0, "txtProductCode", a);
             Assert.Equal(new[] { "Name " + a, "150.00", "20", "0" }, new[] { Cell(s, 0, "txtProductName"), Cell(s, 0, "txtRate"), Cell(s, 0, "txtOpeningQty"), Cell(s, 0, "txtOpeningLoose") });
             Type(s, 0, "txtQuantity", "2");
@@ -152,9 +153,11 @@ namespace LorvaFen.Tests
             Assert.Equal(new List<int> { int.Parse(first) }, Ids(s.Set("txtOutWardIdSearch", first).Click("btnSearch")));
             s.Click("btnReset").Set("dpdRC", "10").PostBack("dpdRC").Set("dpdRC", "5").PostBack("dpdRC");
             Assert.Equal(5, Ids(s).Count);
+            // The sort direction (a static of the page) turns at each sort.
+            List<int> one = Ids(s.PostBack("GvMaster", "Sort$OutWardId")), other = Ids(s.PostBack("GvMaster", "Sort$OutWardId"));
+            Assert.Equal(one.OrderBy(i => i * (one[0] < one[1] ? 1 : -1)), one);
+            Assert.Equal(other.OrderBy(i => i * (one[0] < one[1] ? -1 : 1)), other);
             Assert.Contains(int.Parse(first), Ids(s.PostBack("GvMaster", "Page$2")));
-            List<int> sorted = Ids(s.PostBack("GvMaster", "Sort$OutWardId"));
-            Assert.Equal(sorted.OrderBy(i => i).ToList(), sorted);
 
             s.Set("txtOutWardIdSearch", first).Click("btnSearch").Set("ctl02$chkdelvry", "Delivered").PostBack("GvMaster", "Select$0");
             Assert.Equal("Delivery status updated!", s.Text("lblError1"));
