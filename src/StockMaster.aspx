@@ -73,10 +73,12 @@
                         <asp:Label ID="lblProductName" runat="server"></asp:Label>
                     </ItemTemplate></asp:TemplateField>
                     <asp:TemplateField HeaderText="Quantity"><ItemTemplate>
-                        <asp:TextBox ID="txtQuantity" runat="server" AutoPostBack="true" OnTextChanged="txtQuantity_TextChanged"></asp:TextBox>
+                        <asp:TextBox ID="txtQuantity" runat="server" AutoPostBack="true" CausesValidation="true" OnTextChanged="txtQuantity_TextChanged"></asp:TextBox>
+                        <asp:RegularExpressionValidator ID="revQuantity" runat="server" ControlToValidate="txtQuantity" ValidationExpression="\d*" ErrorMessage="Enter Proper Quantity" Display="Dynamic"></asp:RegularExpressionValidator>
                     </ItemTemplate></asp:TemplateField>
                     <asp:TemplateField HeaderText="Loose"><ItemTemplate>
-                        <asp:TextBox ID="txtLoose" runat="server" AutoPostBack="true" OnTextChanged="txtLoose_TextChanged"></asp:TextBox>
+                        <asp:TextBox ID="txtLoose" runat="server" AutoPostBack="true" CausesValidation="true" OnTextChanged="txtLoose_TextChanged"></asp:TextBox>
+                        <asp:RegularExpressionValidator ID="revLoose" runat="server" ControlToValidate="txtLoose" ValidationExpression="\d*" ErrorMessage="Enter Proper Loose" Display="Dynamic"></asp:RegularExpressionValidator>
                     </ItemTemplate></asp:TemplateField>
                 </Columns>
             </asp:GridView>
@@ -100,7 +102,7 @@
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="UpdatePanel21" runat="server"><ContentTemplate>
         <asp:LinkButton ID="lnkMsg" runat="server"></asp:LinkButton>
-        <cc1:ModalPopupExtender ID="ModalPopupExtenderMsg" runat="server" TargetControlID="lnkMsg" PopupControlID="PanelMessage"></cc1:ModalPopupExtender>
+        <cc1:ModalPopupExtender ID="ModalPopupExtenderMsg" runat="server" TargetControlID="lnkMsg" PopupControlID="PanelMessage" OkControlID="Button1"></cc1:ModalPopupExtender>
         <asp:Panel ID="PanelMessage" runat="server">
             <asp:Label ID="lblheader" runat="server"></asp:Label>
             <asp:Label ID="lblMessage" runat="server"></asp:Label>
