@@ -56,6 +56,13 @@ namespace LorvaFen.Tests
             return s.Rows("GvMaster").Where(r => r.Length == 15 && r[0] != "Sales Id").Select(r => int.Parse(r[0])).ToList();
         }
 
+        // Quantity and loose of a product as the stock page shows them for the main branch.
+        static string StockShown(WebSession s, string code)
+        {
+            var row = s.Get("StockMaster.aspx").Doc.DocumentNode.SelectNodes("//tr").First(r => r.InnerText.Contains(code));
+            return string.Join("|", row.SelectNodes(".//input[@type='text']").Select(i => i.GetAttributeValue("value", "")));
+        }
+
         static WebSession Line(WebSession s, int i, string code, string quantity)
         {
             return Type(Type(s, i, "txtProductCode", code), i, "txtQuantity", quantity);
@@ -65,7 +72,8 @@ namespace LorvaFen.Tests
         public void CreditSaleWithTwoLinesIsSavedListedAndLowersStock()
         {
             string a = Unique("SA"), b = Unique("SB"), cust = Unique("Cust");
-            int pa = Product(a, 10, 20, 0, 150), pb = Product(b, 12, 8, 4, 40);
+            Product(a, 10, 20, 0, 150);
+            Product(b, 12, 8, 4, 40);
             int c = Customer(cust);
             WebSession s = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx").PostBack("lbAddRec");
             string id = s.Text("lblOutWardId");
@@ -83,14 +91,13 @@ namespace LorvaFen.Tests
             s.Click("btnSave");
             Assert.Equal("Record Added Succesfully;", s.Text("lblError"));
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == cust && r[3] == "428");
-            Assert.Equal(new[] { 18, 0 }, Stock(pa));
-            Assert.Equal(new[] { 5, 4 }, Stock(pb));
 
             s.PostBack("lbAddRec").Set("dpdPaymentMode", "1").PostBack("dpdPaymentMode");
             string cash = s.Value("txtOtherCust");
             Assert.Matches("^Cash01" + DateTime.Now.ToString("ddMMyyyy") + "_[0-9]{2}$", cash);
             Line(s, 0, a, "1").Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[2] == cash && r[3] == "158");
+            Assert.Equal(new[] { "17|0", "5|4" }, new[] { StockShown(s, a), StockShown(s, b) });
         }
 
         // A cash sale in branch 1 saved through the data layer, one line per product id given; returns its id.
