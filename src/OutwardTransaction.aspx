@@ -14,6 +14,7 @@
             <cc1:TextBoxWatermarkExtender ID="TextBoxWatermarkExtender1" runat="server" TargetControlID="txtOutWardIdSearch" WatermarkText="Sales Id"></cc1:TextBoxWatermarkExtender>
         </ContentTemplate></asp:UpdatePanel>
         <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" />
+        <%-- Of the two handlers the code has for this list, SelectedIndexChanged1 filters the branch's sales, as the list shows them. --%>
         Delivery <asp:DropDownList ID="chkDelivrysrch" runat="server" AutoPostBack="true" OnSelectedIndexChanged="chkDelivrysrch_SelectedIndexChanged1">
             <asp:ListItem Value="">Select</asp:ListItem>
             <asp:ListItem>Pending</asp:ListItem>

@@ -1738,7 +1738,7 @@ namespace LorvaFen
 
 
 
-                Amount = Math.Round(Convert.ToDouble(txtloos.Text) * Rate1);
+                Amount = Math.Round(Qty * Rate1 + lablevalue);
                 txtAmou.Text = Amount.ToString();
 
                 if (txtloos.Text != "")

@@ -85,19 +85,19 @@ namespace LorvaFen.Tests
             Assert.Equal(new[] { "Name " + a, "150.00", "20", "0" }, new[] { Cell(s, 0, "txtProductName"), Cell(s, 0, "txtRate"), Cell(s, 0, "txtOpeningQty"), Cell(s, 0, "txtOpeningLoose") });
             Type(s, 0, "txtQuantity", "2");
             Assert.Equal(new[] { "300", "20", "18" }, new[] { Cell(s, 0, "txtAmount"), Cell(s, 0, "txtOpeningQty"), Cell(s, 0, "txtClosingQty") });
-            Type(Line(s, 1, b, "3"), 1, "txtDiscountPer", "10");
-            Assert.Equal(new[] { "120", "5", "420", "12" }, new[] { Cell(s, 1, "txtAmount"), s.Value("txtTotQuantity"), s.Value("txtTotalAmt"), s.Value("txtDiscAmount") });
-            Assert.Equal("428", s.Value("txtNetTotal"));   // (420 - 12) plus 5 % VAT
+            Type(Type(Line(s, 1, b, "3"), 1, "txtLoose", "6"), 1, "txtDiscountPer", "10");   // 3 units and 6 of 12 pieces at 40
+            Assert.Equal(new[] { "140", "5", "440", "14" }, new[] { Cell(s, 1, "txtAmount"), s.Value("txtTotQuantity"), s.Value("txtTotalAmt"), s.Value("txtDiscAmount") });
+            Assert.Equal("447", s.Value("txtNetTotal"));   // (440 - 14) plus 5 % VAT
             s.Click("btnSave");
             Assert.Equal("Record Added Succesfully;", s.Text("lblError"));
-            Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == cust && r[3] == "428");
+            Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == cust && r[3] == "447");
 
             s.PostBack("lbAddRec").Set("dpdPaymentMode", "1").PostBack("dpdPaymentMode");
             string cash = s.Value("txtOtherCust");
             Assert.Matches("^Cash01" + DateTime.Now.ToString("ddMMyyyy") + "_[0-9]{2}$", cash);
             Line(s, 0, a, "1").Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[2] == cash && r[3] == "158");
-            Assert.Equal(new[] { "17|0", "5|4" }, new[] { StockShown(s, a), StockShown(s, b) });
+            Assert.Equal(new[] { "17|0", "4|10" }, new[] { StockShown(s, a), StockShown(s, b) });
         }
 
         // A cash sale in branch 1 saved through the data layer, one line per product id given; returns its id.
