@@ -257,6 +257,7 @@ namespace LorvaFen
                         txtAmount.Text = Session["NetTotal"].ToString().Trim();
                         txtAmount.Enabled = true;
                         txtAmountReceived.Text = "0";
+                        Session["FlgPayments"] = "N";
                     }
 
 
@@ -387,7 +388,7 @@ namespace LorvaFen
                     thaddress = "4/5,Demo Complex,Example City-400 002,Tel no:0000000001";
                     Session["th"] = thaddress;
                 }
-                if (Session["SalesPerson"].ToString().Trim() != null && Session["SalesPerson"].ToString().Trim() != "")
+                if (Session["SalesPerson"] != null && Session["SalesPerson"].ToString().Trim() != "")
                 {
                     objOutwardTransaction.DpdSalesPerson = Session["SalesPerson"].ToString().Trim();
                 }
@@ -440,9 +441,6 @@ namespace LorvaFen
 
                 oPaymentRecivedClass.DpdCustomerName = dpdCustomerName.SelectedValue;
                 oPaymentRecivedClass.TxtOutWardId = txtOutWardId.Text.Trim();
-                // Parsed with the server culture, then sent on as dd-MMM-yyyy.
-                DateTime dt = Convert.ToDateTime(txtDate.Text.Trim().ToString());
-                oPaymentRecivedClass.TxtDate = dt.ToString("dd-MMM-yyyy");
                 
                 oPaymentRecivedClass.TxtAmount = txtAmount.Text.Trim();
                 oPaymentRecivedClass.TxtAmountReceived = txtAmountReceived.Text.Trim();
@@ -463,11 +461,14 @@ namespace LorvaFen
                 objOutwardTransaction.LblOutWardId = txtOutWardId.Text.Trim();
                 oPaymentRecivedClass.LblCustomerName = lblCustomerName.Text.Trim();
 
-                // All fields are copied to the business object before validation, but nothing is
-                // written unless validation returns 'N'.
+                // All fields but the date are copied to the business object before validation, but
+                // nothing is written unless validation returns 'N'.
                 valid = validation();
                 if (valid == 'N')
                 {
+                    // Parsed with the server culture, then sent on as dd-MMM-yyyy.
+                    DateTime dt = Convert.ToDateTime(txtDate.Text.Trim().ToString());
+                    oPaymentRecivedClass.TxtDate = dt.ToString("dd-MMM-yyyy");
                     if (flgAED == "E" || flgAED == "A")
                     {
                         // Insert or update is decided and assigned before the save call runs.
