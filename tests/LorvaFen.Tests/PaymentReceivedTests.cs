@@ -137,6 +137,10 @@ namespace LorvaFen.Tests
             s.Get("RptIndivisualAcc.aspx");
             Assert.Contains("window.open('AccountReportViewer.aspx','_newtab');", s.Html);
             Assert.Equal(2, Report(s.Get("AccountReportViewer.aspx"), "AccountDS").Count(r => r[0] == sale[2]));
+
+            // The outstanding report (sales reports) shows the balance after the receipt.
+            s.Get("NewOutstandingReport.aspx").Set("dpdBranchId", "1").PostBack("dpdBranchId");
+            Assert.Contains(s.Get("OutstandingReportViewer.aspx").Rows("CrystalReportViewer1"), r => r.Length == 6 && r[1] == sale[2] && r[3] == "1000" && r[5] == "700");
         }
 
         [Fact]
