@@ -166,6 +166,34 @@ CREATE TABLE stockmaster (
 
 -- == issue 7: purchases ==
 
+-- Purchases: a header per purchase (id "P1", "P2", … from IdIncrement) and its product lines.
+-- Saving one adds the line quantities to stockmaster of its branch; editing and deleting take them off.
+CREATE TABLE inwardsmaster (
+    inwardsid varchar(20) PRIMARY KEY,
+    inwardsdate date NOT NULL,
+    supplierid int NOT NULL REFERENCES suppliermaster,
+    uid int REFERENCES usermaster,
+    totalquantity numeric,
+    totalamount numeric,
+    narration varchar(300),
+    branchid int NOT NULL REFERENCES branchmaster,
+    luser varchar(50)
+);
+
+CREATE TABLE inwardstransaction (
+    inwardsid varchar(20) NOT NULL REFERENCES inwardsmaster ON DELETE CASCADE,
+    lineno int NOT NULL,
+    productid int NOT NULL REFERENCES productmaster,
+    quantity numeric NOT NULL,
+    rate numeric NOT NULL,
+    amount numeric,
+    openingquantity numeric,
+    openingloose numeric,
+    closingquantity numeric,
+    closingloose numeric,
+    PRIMARY KEY (inwardsid, productid)
+);
+
 
 -- == issue 8: internal transfers ==
 
@@ -186,6 +214,29 @@ CREATE TABLE stockmaster (
 
 
 -- == issue 14: payments to suppliers ==
+
+-- Payments to suppliers: one row per instalment given against a purchase (inwardsid, no foreign
+-- key: editing a purchase deletes and re-adds its header). amount is the purchase's total as the
+-- page shows it; totalamountreceived and balanceamount are the running totals after this
+-- instalment, so the latest row of a purchase holds what is still owed. supplierid is the
+-- page's choice (0 = "Select"). Reports take supplier and branch from the purchase.
+CREATE TABLE payments (
+    paymentid serial PRIMARY KEY,
+    inwardsid varchar(20) NOT NULL,
+    supplierid int NOT NULL DEFAULT 0,
+    paymentdate date,
+    amount numeric,
+    amountgiven numeric,
+    balanceamount numeric,
+    totalamountreceived numeric,
+    paymentmode varchar(20),
+    bankname varchar(100),
+    branchname varchar(100),
+    chequeno varchar(30),
+    chequedate date,
+    chequeamount numeric,
+    luser varchar(50)
+);
 
 
 -- == end of schema ==
