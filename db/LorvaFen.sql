@@ -266,6 +266,50 @@ CREATE TABLE outwardtransaction (
 
 -- == issue 11: sales returns ==
 
+-- Sales returns: a header per return (outwardreturnid generated on insert; an edit saves the return
+-- again under its id) and its product lines. outwardid is the sale's outward id as typed (the page
+-- proposes the highest returned outward id + 1, so it is no foreign key). A credit return names a
+-- customer (customerid; othercustomer '0'); a cash return keeps its generated cash id (Cash + branch
+-- 2 digits + ddMMyyyy + _ + 2-digit number, numbered per branch and day among the returns) in
+-- othercustomer, with no customerid. referenceid, pid and employeeid store 0 for "Select".
+-- Returns do not move stock (no page asks for it).
+CREATE TABLE outwardreturnmaster (
+    outwardreturnid serial PRIMARY KEY,
+    outwardid int NOT NULL,
+    branchid int NOT NULL REFERENCES branchmaster,
+    outwarddate date,
+    returndate date,
+    customerid int REFERENCES customermaster,
+    othercustomer varchar(100),
+    address varchar(300),
+    referenceid int NOT NULL DEFAULT 0,
+    pid int NOT NULL DEFAULT 0,
+    employeeid int NOT NULL DEFAULT 0,
+    totalquantity numeric,
+    totalamount numeric,
+    discamount numeric,
+    netamount numeric,
+    amtrcvd numeric,
+    balanceamt numeric,
+    totalamtreceived numeric,
+    narration varchar(300),
+    luser varchar(50)
+);
+
+CREATE TABLE outwardreturntransaction (
+    outwardreturnid int NOT NULL REFERENCES outwardreturnmaster ON DELETE CASCADE,
+    lineno int NOT NULL,
+    outwardid int,
+    productid int REFERENCES productmaster,
+    description varchar(200),
+    quantity numeric,
+    loose numeric,
+    rate numeric,
+    discountper numeric,
+    amount numeric,
+    PRIMARY KEY (outwardreturnid, lineno)
+);
+
 
 -- == issue 12: quotations ==
 
