@@ -185,7 +185,7 @@ namespace LorvaFen
             try
             {
                 objOutwardReturn.LblBranchId = lblBranchId.Text.ToString();
-                DataTable dtblGvMaster = objOutwardReturn.InitialDetails();
+                DataTable dtblGvMaster = dtblGV = objOutwardReturn.InitialDetails();
                 GvMaster.DataSource = dtblGvMaster; GvMaster.DataBind();
                 SetPageSize();
             }
@@ -757,8 +757,7 @@ namespace LorvaFen
                 // alternates ascending and descending for every user.
                 if (flgSortDir == true) e.SortDirection = SortDirection.Descending;
                 else e.SortDirection = SortDirection.Ascending;
-                // Sorts dtblGV, which only btnSearch_Click fills. Before any search, the view has
-                // no table.
+                // Sorts dtblGV, the list InitialDetails or btnSearch_Click bound last.
                 DataView dv = new DataView(dtblGV);
                 dv.Sort = e.SortExpression + " " + ConvertSortDirectionToSql(e.SortDirection);
                 GvMaster.DataSource = dv;
