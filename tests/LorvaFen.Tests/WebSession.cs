@@ -47,8 +47,7 @@ namespace LorvaFen.Tests
             return Post(form);
         }
 
-        // Raises a postback as a LinkButton or an AutoPostBack control does (for a grid, the target
-        // of its own sort/pager links).
+        // Raises a postback as a LinkButton or an AutoPostBack control does.
         public WebSession PostBack(string id, string argument = "")
         {
             HtmlNode c = Element(id);
