@@ -1001,15 +1001,13 @@ namespace LorvaFen
                 {
                     TextBox txtProductID = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductID"));
                     TextBox txtProductCode = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode"));
-                    TextBox txtProductName = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductName"));
+                    TextBox txtProductName = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtDescription"));
                     TextBox txtQuantity = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtQuantity"));
                     TextBox txtLoose = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtLoose"));
                     TextBox txtRate = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtRate"));
                     TextBox txtDiscountPer = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtDiscountPer"));
                     TextBox txtAmount = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtAmount"));
-                    // This row has nine values against ten columns, so every value sits one column
-                    // earlier than in the other rebuild loops.
-                    dtTemp.Rows.Add(txtOutWardId.Text.Trim(), txtProductID.Text.Trim(), txtProductCode.Text.Trim(), txtProductName.Text.Trim(), txtQuantity.Text.Trim(), txtLoose.Text.Trim(), txtRate.Text.ToString().Trim(), txtDiscountPer.Text.ToString().Trim(), txtAmount.Text.ToString().Trim());
+                    dtTemp.Rows.Add("0", txtOutWardId.Text.Trim(), txtProductID.Text.Trim(), txtProductCode.Text.Trim(), txtProductName.Text.Trim(), txtQuantity.Text.Trim(), txtLoose.Text.Trim(), txtRate.Text.ToString().Trim(), txtDiscountPer.Text.ToString().Trim(), txtAmount.Text.ToString().Trim());
 
                     // The check uses the total quantity box, not this row's quantity. The totals
                     // therefore only update once that box is non-empty.

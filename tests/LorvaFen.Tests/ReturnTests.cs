@@ -147,6 +147,20 @@ namespace LorvaFen.Tests
         }
 
         [Fact]
+        public void RemovingALineRightBeforeSavingSavesTheOtherLines()
+        {
+            string a = Unique("RL"), b = Unique("RM"), pb = Product(b, 500);
+            Product(a, 120);
+            WebSession s = AddForm("1");
+            s.Set("txtProductCode_0", a).PostBack("txtProductCode_0").Set("txtQuantity_0", "1").PostBack("txtQuantity_0");
+            s.Set("txtProductCode_1", b).PostBack("txtProductCode_1").Set("txtQuantity_1", "1").PostBack("txtQuantity_1");
+            s.Click("ImgBtnDelete_0").Click("btnSave");
+            Assert.Equal("Record Added Succesfully", s.Text("lblError"));
+            DataTable lines = new OutwardReturnClass { LblOutWardReturnId = s.Rows("GvMaster")[1][0] }.GridDataTransaction();
+            Assert.Equal(new[] { pb, b, "1", "500" }, new[] { lines.Rows[0]["ProductID"], lines.Rows[0]["ProductCode"], lines.Rows[0]["Quantity"], lines.Rows[0]["Amount"] });
+        }
+
+        [Fact]
         public void RepeatedProductCodeIsRefused()
         {
             string a = Unique("RD");
