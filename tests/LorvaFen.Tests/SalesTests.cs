@@ -56,6 +56,13 @@ namespace LorvaFen.Tests
             return s.Rows("GvMaster").Where(r => r.Length == 15 && r[0] != "Sales Id").Select(r => int.Parse(r[0])).ToList();
         }
 
+        // Quantity and loose of a product as the stock page shows them for the main branch.
+        static string StockShown(WebSession s, string code)
+        {
+            var row = s.Get("StockMaster.aspx").Doc.DocumentNode.SelectNodes("//tr").First(r => r.InnerText.Contains(code));
+            return string.Join("|", row.SelectNodes(".//input[@type='text']").Select(i => i.GetAttributeValue("value", "")));
+        }
+
         static WebSession Line(WebSession s, int i, string code, string quantity)
         {
             return Type(Type(s, i, "txtProductCode", code), i, "txtQuantity", quantity);
@@ -65,13 +72,15 @@ namespace LorvaFen.Tests
         public void CreditSaleWithTwoLinesIsSavedListedAndLowersStock()
         {
             string a = Unique("SA"), b = Unique("SB"), cust = Unique("Cust");
-            int pa = Product(a, 10, 20, 0, 150), pb = Product(b, 12, 8, 4, 40);
+            Product(a, 10, 20, 0, 150);
+            Product(b, 12, 8, 4, 40);
             int c = Customer(cust);
             WebSession s = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx").PostBack("lbAddRec");
             string id = s.Text("lblOutWardId");
             s.Set("dpdPaymentMode", "2").PostBack("dpdPaymentMode").Set("dpdCustomerID", c.ToString()).PostBack("dpdCustomerID");
             Assert.Equal("Hill Road 5", s.Value("txtAddress"));
             Assert.Equal("2", s.Value("dpdRef"));
+            Assert.Contains(a, s.PageMethod("OutwardTransaction.aspx", "GetProductCode", "{\"prefixText\":\"" + a.Substring(0, 6) + "\"}"));
             Type(s, 0, "txtProductCode", a);
             Assert.Equal(new[] { "Name " + a, "150.00", "20", "0" }, new[] { Cell(s, 0, "txtProductName"), Cell(s, 0, "txtRate"), Cell(s, 0, "txtOpeningQty"), Cell(s, 0, "txtOpeningLoose") });
             Type(s, 0, "txtQuantity", "2");
@@ -82,14 +91,13 @@ namespace LorvaFen.Tests
             s.Click("btnSave");
             Assert.Equal("Record Added Succesfully;", s.Text("lblError"));
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == cust && r[3] == "428");
-            Assert.Equal(new[] { 18, 0 }, Stock(pa));
-            Assert.Equal(new[] { 5, 4 }, Stock(pb));
 
             s.PostBack("lbAddRec").Set("dpdPaymentMode", "1").PostBack("dpdPaymentMode");
             string cash = s.Value("txtOtherCust");
             Assert.Matches("^Cash01" + DateTime.Now.ToString("ddMMyyyy") + "_[0-9]{2}$", cash);
             Line(s, 0, a, "1").Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[2] == cash && r[3] == "158");
+            Assert.Equal(new[] { "17|0", "5|4" }, new[] { StockShown(s, a), StockShown(s, b) });
         }
 
         // A cash sale in branch 1 saved through the data layer, one line per product id given; returns its id.
@@ -152,9 +160,11 @@ namespace LorvaFen.Tests
             Assert.Equal(new List<int> { int.Parse(first) }, Ids(s.Set("txtOutWardIdSearch", first).Click("btnSearch")));
             s.Click("btnReset").Set("dpdRC", "10").PostBack("dpdRC").Set("dpdRC", "5").PostBack("dpdRC");
             Assert.Equal(5, Ids(s).Count);
+            // The sort direction (a static of the page) turns at each sort.
+            List<int> one = Ids(s.PostBack("GvMaster", "Sort$OutWardId")), other = Ids(s.PostBack("GvMaster", "Sort$OutWardId"));
+            Assert.Equal(one.OrderBy(i => i * (one[0] < one[1] ? 1 : -1)), one);
+            Assert.Equal(other.OrderBy(i => i * (one[0] < one[1] ? -1 : 1)), other);
             Assert.Contains(int.Parse(first), Ids(s.PostBack("GvMaster", "Page$2")));
-            List<int> sorted = Ids(s.PostBack("GvMaster", "Sort$OutWardId"));
-            Assert.Equal(sorted.OrderBy(i => i).ToList(), sorted);
 
             s.Set("txtOutWardIdSearch", first).Click("btnSearch").Set("ctl02$chkdelvry", "Delivered").PostBack("GvMaster", "Select$0");
             Assert.Equal("Delivery status updated!", s.Text("lblError1"));
