@@ -185,7 +185,7 @@ namespace LorvaFen
             try
             {
                 objOutwardReturn.LblBranchId = lblBranchId.Text.ToString();
-                DataTable dtblGvMaster = objOutwardReturn.InitialDetails();
+                DataTable dtblGvMaster = dtblGV = objOutwardReturn.InitialDetails();
                 GvMaster.DataSource = dtblGvMaster; GvMaster.DataBind();
                 SetPageSize();
             }
@@ -757,8 +757,7 @@ namespace LorvaFen
                 // alternates ascending and descending for every user.
                 if (flgSortDir == true) e.SortDirection = SortDirection.Descending;
                 else e.SortDirection = SortDirection.Ascending;
-                // Sorts dtblGV, which only btnSearch_Click fills. Before any search, the view has
-                // no table.
+                // Sorts dtblGV, the list InitialDetails or btnSearch_Click bound last.
                 DataView dv = new DataView(dtblGV);
                 dv.Sort = e.SortExpression + " " + ConvertSortDirectionToSql(e.SortDirection);
                 GvMaster.DataSource = dv;
@@ -1002,15 +1001,13 @@ namespace LorvaFen
                 {
                     TextBox txtProductID = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductID"));
                     TextBox txtProductCode = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode"));
-                    TextBox txtProductName = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductName"));
+                    TextBox txtProductName = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtDescription"));
                     TextBox txtQuantity = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtQuantity"));
                     TextBox txtLoose = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtLoose"));
                     TextBox txtRate = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtRate"));
                     TextBox txtDiscountPer = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtDiscountPer"));
                     TextBox txtAmount = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtAmount"));
-                    // This row has nine values against ten columns, so every value sits one column
-                    // earlier than in the other rebuild loops.
-                    dtTemp.Rows.Add(txtOutWardId.Text.Trim(), txtProductID.Text.Trim(), txtProductCode.Text.Trim(), txtProductName.Text.Trim(), txtQuantity.Text.Trim(), txtLoose.Text.Trim(), txtRate.Text.ToString().Trim(), txtDiscountPer.Text.ToString().Trim(), txtAmount.Text.ToString().Trim());
+                    dtTemp.Rows.Add("0", txtOutWardId.Text.Trim(), txtProductID.Text.Trim(), txtProductCode.Text.Trim(), txtProductName.Text.Trim(), txtQuantity.Text.Trim(), txtLoose.Text.Trim(), txtRate.Text.ToString().Trim(), txtDiscountPer.Text.ToString().Trim(), txtAmount.Text.ToString().Trim());
 
                     // The check uses the total quantity box, not this row's quantity. The totals
                     // therefore only update once that box is non-empty.
