@@ -160,6 +160,91 @@ CREATE TABLE inwardstransaction (
 
 -- == issue 8: internal transfers ==
 
+-- Internal inward (InternalInwardTransaction): a transfer of stock from one branch to another.
+-- Ids are numbers from IdIncrement. branchid is the branch that saved it (its list), uid/luser the
+-- user. Each line keeps the stock snapshots the page computed; saving takes the line quantities off
+-- the From branch's stockmaster row and adds them to the To branch's; editing and deleting undo it.
+CREATE TABLE internalinwardmaster (
+    intinwid int PRIMARY KEY,
+    intinwdate date NOT NULL,
+    frombranchid int NOT NULL REFERENCES branchmaster,
+    tobranchid int NOT NULL REFERENCES branchmaster,
+    branchid int NOT NULL REFERENCES branchmaster,
+    uid int REFERENCES usermaster,
+    luser varchar(50)
+);
+
+CREATE TABLE internalinwardtransaction (
+    intinwid int NOT NULL REFERENCES internalinwardmaster ON DELETE CASCADE,
+    lineno int NOT NULL,
+    productid int NOT NULL REFERENCES productmaster,
+    balstock numeric,
+    quantity numeric NOT NULL,
+    openingqtyfrm numeric,
+    openingloosefrm numeric,
+    closingqtyfrm numeric,
+    closingloosefrm numeric,
+    openingqtyto numeric,
+    openinglooseto numeric,
+    closingqtyto numeric,
+    closinglooseto numeric,
+    PRIMARY KEY (intinwid, lineno)
+);
+
+-- Internal inwards (InternalInwardsTransaction): stock given out to branches, the branch chosen
+-- per line. Lines keep the product code and name as the page sends them. It moves no stock: the
+-- balance shown is the stock at hand (all branches) less what these lines have given out.
+CREATE TABLE internalinwardsmaster (
+    intinwid int PRIMARY KEY,
+    intinwdate date NOT NULL,
+    branchid int NOT NULL REFERENCES branchmaster,
+    uid int REFERENCES usermaster
+);
+
+CREATE TABLE internalinwardstransaction (
+    intinwid int NOT NULL REFERENCES internalinwardsmaster ON DELETE CASCADE,
+    lineno int NOT NULL,
+    productcode varchar(50),
+    productname varchar(200),
+    branchid int,
+    balstock numeric,
+    quantity numeric,
+    PRIMARY KEY (intinwid, lineno)
+);
+
+-- Internal sales (InternalSalesTransaction): a challan to another branch. Its lines are stored
+-- as they are added, before the header exists (lines without a header are removed on the page's
+-- next first load). branchid is the branch sent to, ownbranchid the sender; taxtype and
+-- paymentmode hold the list texts ("Amount"/"Percentage", "Cash"/"Cheque").
+CREATE TABLE internalsalesmaster (
+    inwardsid int PRIMARY KEY,
+    branchid int NOT NULL REFERENCES branchmaster,
+    ownbranchid int NOT NULL REFERENCES branchmaster,
+    inwardsdate date NOT NULL,
+    totalamt numeric,
+    transport numeric,
+    tax numeric,
+    taxtype varchar(20),
+    netamount numeric,
+    paymentmode varchar(20),
+    bankname varchar(100),
+    bankbranchname varchar(100),
+    chequeno varchar(30),
+    chequedate date
+);
+
+CREATE TABLE internalsalestransaction (
+    itid serial PRIMARY KEY,
+    inwardsid int NOT NULL,
+    productid int NOT NULL REFERENCES productmaster,
+    productcode varchar(50),
+    quantity numeric NOT NULL,
+    rate numeric NOT NULL,
+    discount numeric,
+    amount numeric,
+    UNIQUE (inwardsid, productid)
+);
+
 
 -- == issue 9: sales ==
 

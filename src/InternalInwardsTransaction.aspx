@@ -1,0 +1,113 @@
+<%@ Page Title="Internal Inwards" Language="C#" MasterPageFile="~/Main.Master" AutoEventWireup="true" CodeBehind="InternalInwardsTransaction.aspx.cs" Inherits="LorvaFen.InternalInwardsTransaction" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <cc1:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" EnablePartialRendering="false"></cc1:ToolkitScriptManager>
+    <asp:Panel ID="Panel2" runat="server">
+        <asp:UpdatePanel ID="UpdatePanel31" runat="server"><ContentTemplate>
+            <asp:Label ID="lblError1" runat="server"></asp:Label>
+        </ContentTemplate></asp:UpdatePanel>
+        <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+        <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate>
+            <asp:TextBox ID="txtInwardsIdSearch" runat="server"></asp:TextBox>
+            <cc1:TextBoxWatermarkExtender ID="txtBillNoSearch_TextBoxWatermarkExtender" runat="server" TargetControlID="txtInwardsIdSearch" WatermarkText="Id"></cc1:TextBoxWatermarkExtender>
+        </ContentTemplate></asp:UpdatePanel>
+        <asp:UpdatePanel ID="UpdatePanel5we" runat="server"><ContentTemplate>
+            <asp:LinkButton ID="lbAddRec" runat="server" OnClick="lbAddRec_Click">Add Record</asp:LinkButton>
+            <asp:HiddenField ID="HiddenField1" runat="server" OnValueChanged="HiddenField1_ValueChanged" />
+            <cc1:ModalPopupExtender ID="ModalPopupExtender2" runat="server" TargetControlID="HiddenField1" PopupControlID="Panel1"></cc1:ModalPopupExtender>
+        </ContentTemplate></asp:UpdatePanel>
+        <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
+            <asp:GridView ID="GvMaster" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+                OnPageIndexChanging="GvMaster_PageIndexChanging" OnSorting="GvMaster_Sorting">
+                <Columns>
+                    <asp:BoundField DataField="IntInwId" HeaderText="Id" SortExpression="IntInwId" />
+                    <asp:BoundField DataField="IntInwDate" HeaderText="Date" SortExpression="IntInwDate" />
+                    <asp:TemplateField>
+                        <ItemTemplate>
+                            <asp:ImageButton ID="btnEdit" runat="server" AlternateText="Edit" OnClick="btnEdit_Click" />
+                            <asp:ImageButton ID="btnDelete" runat="server" AlternateText="Delete" OnClick="btnDelete_Click" />
+                        </ItemTemplate>
+                    </asp:TemplateField>
+                </Columns>
+            </asp:GridView>
+        </ContentTemplate></asp:UpdatePanel>
+        <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate>
+            Go to page <asp:DropDownList ID="dpdGTP" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdGTP_SelectedIndexChanged"></asp:DropDownList>
+            Rows per page <asp:DropDownList ID="dpdRC" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdRC_SelectedIndexChanged"></asp:DropDownList>
+        </ContentTemplate></asp:UpdatePanel>
+    </asp:Panel>
+    <asp:UpdatePanel ID="UpdatePanel4dsds" runat="server"><ContentTemplate>
+        <asp:Panel ID="Panel1" runat="server">
+            <asp:Label ID="lblRecord" runat="server"></asp:Label>
+            <asp:Button ID="btnClose" runat="server" Text="Close" OnClick="btnClose_Click" />
+            <asp:UpdatePanel ID="UpdatePanel33" runat="server"><ContentTemplate>
+                <asp:Label ID="lblError" runat="server"></asp:Label>
+                <asp:Label ID="lblUserID" runat="server" style="display:none"></asp:Label>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate>
+                Id <asp:Label ID="lblInwardsId" runat="server"></asp:Label>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:Label ID="Label4" runat="server" Text="Date"></asp:Label>
+            <asp:UpdatePanel ID="UpdatePanelsdds4" runat="server"><ContentTemplate>
+                <asp:TextBox ID="txtDate" runat="server" OnTextChanged="txtDate_TextChanged"></asp:TextBox>
+                <cc1:CalendarExtender ID="txtDate_CalendarExtender" runat="server" TargetControlID="txtDate" Format="dd/MM/yyyy"></cc1:CalendarExtender>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate>
+                <asp:DropDownList ID="DropDownListFrom" runat="server" OnSelectedIndexChanged="DropDownListFrom_SelectedIndexChanged"></asp:DropDownList>
+                <asp:UpdatePanel ID="UpdatePanel23" runat="server"><ContentTemplate>
+                    <asp:DropDownList ID="DropDownListTo" runat="server"></asp:DropDownList>
+                    <asp:Panel ID="PanelProduct" runat="server">
+                        <asp:GridView ID="gvProducts" runat="server" AutoGenerateColumns="false" OnRowDataBound="gvProducts_RowDataBound">
+                            <Columns>
+                                <asp:TemplateField HeaderText="Product Code"><ItemTemplate>
+                                    <asp:TextBox ID="txtProductCode" runat="server" AutoPostBack="true" OnTextChanged="txtProductCode_TextChanged"></asp:TextBox>
+                                    <cc1:AutoCompleteExtender ID="txtProductCode_AutoCompleteExtender" runat="server" TargetControlID="txtProductCode" ServiceMethod="GetProductCode" MinimumPrefixLength="1"></cc1:AutoCompleteExtender>
+                                </ItemTemplate></asp:TemplateField>
+                                <asp:TemplateField HeaderText="Product Name"><ItemTemplate>
+                                    <asp:TextBox ID="txtProductName" runat="server" ReadOnly="true"></asp:TextBox>
+                                </ItemTemplate></asp:TemplateField>
+                                <asp:TemplateField HeaderText="Branch"><ItemTemplate>
+                                    <asp:DropDownList ID="dpdBranch" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdBranch_SelectedIndexChanged"></asp:DropDownList>
+                                </ItemTemplate></asp:TemplateField>
+                                <asp:TemplateField HeaderText="Balance"><ItemTemplate>
+                                    <asp:TextBox ID="txtBalStock" runat="server" ReadOnly="true" OnTextChanged="txtBalStock_TextChanged"></asp:TextBox>
+                                </ItemTemplate></asp:TemplateField>
+                                <asp:TemplateField HeaderText="Quantity"><ItemTemplate>
+                                    <asp:TextBox ID="txtQuantity" runat="server" AutoPostBack="true" OnTextChanged="txtQuantity_TextChanged"></asp:TextBox>
+                                </ItemTemplate></asp:TemplateField>
+                                <asp:TemplateField><ItemTemplate>
+                                    <asp:ImageButton ID="ImgBtnPlus" runat="server" AlternateText="+" OnClick="ImgBtnPlus_Click" />
+                                    <asp:ImageButton ID="ImgBtnDelete" runat="server" AlternateText="x" OnClick="ImgBtnDelete_Click" />
+                                </ItemTemplate></asp:TemplateField>
+                            </Columns>
+                        </asp:GridView>
+                    </asp:Panel>
+                </ContentTemplate></asp:UpdatePanel>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:HiddenField ID="HiddenField2" runat="server" />
+            <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate>
+                <asp:UpdatePanel ID="UpdatePanel30" runat="server"><ContentTemplate>
+                    <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+                    <asp:Button ID="btnCancel1" runat="server" Text="Cancel" OnClick="btnCancel1_Click1" />
+                </ContentTemplate></asp:UpdatePanel>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel12" runat="server"><ContentTemplate>
+                <asp:Label ID="lblITId" runat="server" style="display:none"></asp:Label>
+                <asp:Label ID="lblEditId" runat="server" style="display:none"></asp:Label>
+                <asp:Label ID="lblBranchId" runat="server" style="display:none"></asp:Label>
+                <asp:Label ID="lblluser" runat="server" style="display:none"></asp:Label>
+            </ContentTemplate></asp:UpdatePanel>
+            <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+                <asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" />
+            </ContentTemplate></asp:UpdatePanel>
+        </asp:Panel>
+    </ContentTemplate></asp:UpdatePanel>
+    <asp:UpdatePanel ID="UpdatePanel21" runat="server"><ContentTemplate>
+        <asp:LinkButton ID="lnkMsg" runat="server"></asp:LinkButton>
+        <cc1:ModalPopupExtender ID="ModalPopupExtenderMsg" runat="server" TargetControlID="lnkMsg" PopupControlID="PanelMessage"></cc1:ModalPopupExtender>
+        <asp:Panel ID="PanelMessage" runat="server">
+            <asp:Label ID="lblheader" runat="server"></asp:Label>
+            <asp:Label ID="lblMessage" runat="server"></asp:Label>
+            <asp:Button ID="Button1" runat="server" Text="OK" OnClick="Button1_Click" />
+        </asp:Panel>
+    </ContentTemplate></asp:UpdatePanel>
+</asp:Content>
