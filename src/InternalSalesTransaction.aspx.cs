@@ -1702,13 +1702,18 @@ namespace LorvaFen
                                 tempDT.Columns.Add("Tax", typeof(System.String));
                                 tempDT.Columns.Add("NetAmount", typeof(System.String));
                                 tempDT.Columns.Add("TaxType", typeof(System.String));
+                                tempDT.Columns.Add("PaymentMode", typeof(System.String));
+                                tempDT.Columns.Add("BankName", typeof(System.String));
+                                tempDT.Columns.Add("BankBranchName", typeof(System.String));
+                                tempDT.Columns.Add("ChequeNo", typeof(System.String));
+                                tempDT.Columns.Add("ChequeDate", typeof(System.String));
 
                                 for (int loop = 0; loop < drow.Length; loop++)
                                 {
-                                    // Copies the first nine columns by position. InitialDetails
+                                    // Copies the fourteen columns by position. InitialDetails
                                     // must return them in the same order as the column names added
                                     // above.
-                                    tempDT.Rows.Add(drow[loop][0], drow[loop][1], drow[loop][2], drow[loop][3], drow[loop][4], drow[loop][5], drow[loop][6], drow[loop][7], drow[loop][8]);
+                                    tempDT.Rows.Add(drow[loop][0], drow[loop][1], drow[loop][2], drow[loop][3], drow[loop][4], drow[loop][5], drow[loop][6], drow[loop][7], drow[loop][8], drow[loop][9], drow[loop][10], drow[loop][11], drow[loop][12], drow[loop][13]);
 
                                 }
                                 GvMaster.DataSource = tempDT;
@@ -1747,10 +1752,15 @@ namespace LorvaFen
                                 tempDT.Columns.Add("Tax", typeof(System.String));
                                 tempDT.Columns.Add("NetAmount", typeof(System.String));
                                 tempDT.Columns.Add("TaxType", typeof(System.String));
+                                tempDT.Columns.Add("PaymentMode", typeof(System.String));
+                                tempDT.Columns.Add("BankName", typeof(System.String));
+                                tempDT.Columns.Add("BankBranchName", typeof(System.String));
+                                tempDT.Columns.Add("ChequeNo", typeof(System.String));
+                                tempDT.Columns.Add("ChequeDate", typeof(System.String));
 
                                 for (int loop = 0; loop < drow.Length; loop++)
                                 {
-                                    tempDT.Rows.Add(drow[loop][0], drow[loop][1], drow[loop][2], drow[loop][3], drow[loop][4], drow[loop][5], drow[loop][6], drow[loop][7], drow[loop][8]);
+                                    tempDT.Rows.Add(drow[loop][0], drow[loop][1], drow[loop][2], drow[loop][3], drow[loop][4], drow[loop][5], drow[loop][6], drow[loop][7], drow[loop][8], drow[loop][9], drow[loop][10], drow[loop][11], drow[loop][12], drow[loop][13]);
 
                                 }
                                 GvMaster.DataSource = tempDT;
@@ -1788,10 +1798,15 @@ namespace LorvaFen
                                 tempDT.Columns.Add("Tax", typeof(System.String));
                                 tempDT.Columns.Add("NetAmount", typeof(System.String));
                                 tempDT.Columns.Add("TaxType", typeof(System.String));
+                                tempDT.Columns.Add("PaymentMode", typeof(System.String));
+                                tempDT.Columns.Add("BankName", typeof(System.String));
+                                tempDT.Columns.Add("BankBranchName", typeof(System.String));
+                                tempDT.Columns.Add("ChequeNo", typeof(System.String));
+                                tempDT.Columns.Add("ChequeDate", typeof(System.String));
 
                                 for (int loop = 0; loop < drow.Length; loop++)
                                 {
-                                    tempDT.Rows.Add(drow[loop][0], drow[loop][1], drow[loop][2], drow[loop][3], drow[loop][4], drow[loop][5], drow[loop][6], drow[loop][7], drow[loop][8]);
+                                    tempDT.Rows.Add(drow[loop][0], drow[loop][1], drow[loop][2], drow[loop][3], drow[loop][4], drow[loop][5], drow[loop][6], drow[loop][7], drow[loop][8], drow[loop][9], drow[loop][10], drow[loop][11], drow[loop][12], drow[loop][13]);
 
                                 }
                                 GvMaster.DataSource = tempDT;

@@ -18,6 +18,11 @@ namespace LorvaFen.Tests
             return code;
         }
 
+        private static string ProductId(string code)
+        {
+            return db.Scalar("SELECT productid FROM productmaster WHERE productcode = @p0", code).ToString();
+        }
+
         private static int Stock(string code, int branch)
         {
             return Convert.ToInt32(db.Scalar("SELECT st.quantity FROM stockmaster st JOIN productmaster p ON p.productid = st.productid WHERE p.productcode = @p0 AND st.branchid = @p1", code, branch));
@@ -86,6 +91,65 @@ namespace LorvaFen.Tests
             WebSession s = Line(NewTransfer("1", "2"), 0, a, "4").Click("btnSave");
             Assert.Equal("Quantity Should Less than Balance Stock!", s.Text("lblError"));
             Assert.Equal(new[] { 3, 0 }, new[] { Stock(a, 1), Stock(a, 2) });
+        }
+            [Fact]
+        public void InternalInwardsGivesStockToABranchAndLowersTheBalance()
+        {
+            string a = Product(30, 10), b = Product(8, 0);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("InternalInwardsTransaction.aspx").PostBack("lbAddRec");
+            string id = s.Text("lblInwardsId");
+            Type(s, 0, "txtProductCode", a);
+            Assert.Equal("40", s.Value("gvProducts_ctl02_txtBalStock_0"));
+            Type(Type(s, 0, "dpdBranch", "2"), 0, "txtQuantity", "5").Click("gvProducts$ctl02$ImgBtnPlus");
+            Type(Type(Type(s, 1, "txtProductCode", b), 1, "dpdBranch", "2"), 1, "txtQuantity", "3").Click("btnSave");
+            Assert.Contains(s.Rows("GvMaster"), r => r[0] == id);
+
+            Type(s.PostBack("lbAddRec"), 0, "txtProductCode", a);
+            Assert.Equal("35", s.Value("gvProducts_ctl02_txtBalStock_0"));
+            RowButton(s.PostBack("btnCancel1"), id, "Delete");
+            Assert.Equal("Record Deleted Succesfully!", s.Text("lblMessage"));
+            Assert.Empty(new InternalInwardsTransactionClass { LblInvNo = id }.GridDataTransaction().Rows);
+        }
+
+        [Fact]
+        public void InternalSalesChallanWithTransportAndTax()
+        {
+            string a = Product(0, 0), b = Product(0, 0), c = Product(0, 0);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("InternalSalesTransaction.aspx").PostBack("lbAddRec");
+            string id = s.Text("lblInwardsNo");
+            s.Set("dpdToBranch", "2").PostBack("dpdToBranch").Set("txtInwardDate", "03/02/2031");
+            Challan(s, a, "4", "25", "10");
+            Challan(s, b, "2", "50", "");
+            Assert.Equal("190", s.Value("txtTotAmt"));
+            s.Set("txtTransport", "10").PostBack("txtTransport").Set("txtTax", "5").PostBack("txtTax");
+            Assert.Equal("205", s.Value("txtNetAmount"));
+            s.Set("dpdTax", "Percentage").PostBack("dpdTax");
+            Assert.Equal("210", s.Value("txtNetAmount"));
+            s.Click("btnSave");
+            Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == "Second Branch" && r[3] == "210" && r[4] == "190");
+
+            // Edit: a third line raises the total, and the net follows.
+            Challan(RowButton(s, id, "Edit"), c, "1", "10", "");
+            Assert.Equal("220.5", s.Value("txtNetAmount"));
+            s.Click("btnSave");
+            Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[3] == "220.5" && r[4] == "200");
+
+            s.Set("txtInwardsDateSearch", "03/02/2031").Click("btnSearch");
+            Assert.Equal("", s.Text("lblError1"));
+            Assert.Contains(s.Rows("GvMaster"), r => r[0] == id);
+            RowButton(s, id, "Delete");
+            Assert.False(s.Rows("GvMaster").Any(r => r[0] == id));
+            Assert.Empty(new InternalSalesTransactionClass { LblInvNo = id }.GridDataTransaction().Rows);
+        }
+
+        // Adds a challan line as a user does: product, quantity, rate, discount, then Add.
+        private static WebSession Challan(WebSession s, string code, string quantity, string rate, string discount)
+        {
+            s.Set("dpdProductName", ProductId(code)).PostBack("dpdProductName");
+            Assert.Equal(code, s.Value("txtProductCode"));
+            s.Set("txtQuantity", quantity).PostBack("txtQuantity").Set("txtRate", rate).PostBack("txtRate");
+            if (discount != "") s.Set("txtDiscount", discount).PostBack("txtDiscount");
+            return s.Click("btnAddition");
         }
     }
 }
