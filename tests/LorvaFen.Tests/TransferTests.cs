@@ -69,9 +69,11 @@ namespace LorvaFen.Tests
             Line(s, 1, b, "4").Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == "Main Branch" && r[3] == "Second Branch");
             Assert.Equal(new[] { 13, 12, 6, 4 }, new[] { Stock(a, 1), Stock(a, 2), Stock(b, 1), Stock(b, 2) });
+            s.Get("StockMaster.aspx").Set("dpdSelectBranch", "2").PostBack("dpdSelectBranch").Set("dpdProduct", ProductId(a)).PostBack("dpdProduct");
+            Assert.Equal("12", s.Value("txtQuantity_0"));
 
             // Edit: the lines come back; a new quantity replaces the old one's effect.
-            RowButton(s, id, "Edit");
+            RowButton(s.Get("InternalInwardTransaction.aspx"), id, "Edit");
             Assert.Equal(a, s.Value("gvProducts_ctl02_txtProductCode_0"));
             Type(s, 0, "txtQuantity", "2").Click("btnSave");
             Assert.Equal(new[] { 18, 7, 6, 4 }, new[] { Stock(a, 1), Stock(a, 2), Stock(b, 1), Stock(b, 2) });
