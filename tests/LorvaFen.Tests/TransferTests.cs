@@ -140,7 +140,7 @@ namespace LorvaFen.Tests
             Assert.Equal("", s.Text("lblError1"));
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id);
             RowButton(s, id, "Delete");
-            Assert.False(s.Rows("GvMaster").Any(r => r[0] == id));
+            Assert.False(s.Has("GvMaster") && s.Rows("GvMaster").Any(r => r[0] == id));
             Assert.Empty(new InternalSalesTransactionClass { LblInvNo = id }.GridDataTransaction().Rows);
         }
 
