@@ -471,6 +471,7 @@ namespace LorvaFen
                 // Reloads the data from the store instead of using dtblGV, so a search or sort in
                 // effect is not kept when paging.
                 GvMaster.PageIndex = iPageIndex;                
+                objInternalInwardsTransactionClass.LblBranchId = lblBranchId.Text.ToString().Trim();
                 dtblGvMaster = objInternalInwardsTransactionClass.InitialDetails();
                 GvMaster.DataSource = dtblGvMaster;
                 GvMaster.DataBind();
