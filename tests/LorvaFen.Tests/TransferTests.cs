@@ -35,12 +35,10 @@ namespace LorvaFen.Tests
             return Type(s, row, "txtQuantity", quantity);
         }
 
-        // Types into the box of a grid row and posts it back (its AutoPostBack).
+        // Types into the box of a grid row (ids end in _row) and posts it back (its AutoPostBack).
         private static WebSession Type(WebSession s, int row, string box, string value)
         {
-            string name = "gvProducts$ctl" + (row + 2).ToString("00") + "$" + box;
-            string id = s.Doc.DocumentNode.Descendants().First(n => n.GetAttributeValue("name", "").EndsWith(name)).Id;
-            return s.Set(name, value).PostBack(id);
+            return s.Set(box + "_" + row, value).PostBack(box + "_" + row);
         }
 
         // Clicks the image button with the given text in the row of grid GvMaster whose first cell is id.
@@ -65,7 +63,7 @@ namespace LorvaFen.Tests
             WebSession s = NewTransfer("1", "2");
             string id = s.Text("lblInwardsId");
             Line(s, 0, a, "7");
-            Assert.Equal("20", s.Value("gvProducts_ctl02_txtBalStock_0"));
+            Assert.Equal("20", s.Value("txtBalStock_0"));
             Line(s, 1, b, "4").Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == "Main Branch" && r[3] == "Second Branch");
             Assert.Equal(new[] { 13, 12, 6, 4 }, new[] { Stock(a, 1), Stock(a, 2), Stock(b, 1), Stock(b, 2) });
@@ -74,7 +72,7 @@ namespace LorvaFen.Tests
 
             // Edit: the lines come back; a new quantity replaces the old one's effect.
             RowButton(s.Get("InternalInwardTransaction.aspx"), id, "Edit");
-            Assert.Equal(a, s.Value("gvProducts_ctl02_txtProductCode_0"));
+            Assert.Equal(a, s.Value("txtProductCode_0"));
             Type(s, 0, "txtQuantity", "2").Click("btnSave");
             Assert.Equal(new[] { 18, 7, 6, 4 }, new[] { Stock(a, 1), Stock(a, 2), Stock(b, 1), Stock(b, 2) });
 
@@ -101,13 +99,13 @@ namespace LorvaFen.Tests
             WebSession s = WebSession.LoginAs("admin", "admin").Get("InternalInwardsTransaction.aspx").PostBack("lbAddRec");
             string id = s.Text("lblInwardsId");
             Type(s, 0, "txtProductCode", a);
-            Assert.Equal("40", s.Value("gvProducts_ctl02_txtBalStock_0"));
-            Type(Type(s, 0, "dpdBranch", "2"), 0, "txtQuantity", "5").Click("gvProducts$ctl02$ImgBtnPlus");
+            Assert.Equal("40", s.Value("txtBalStock_0"));
+            Type(Type(s, 0, "dpdBranch", "2"), 0, "txtQuantity", "5").Click("ImgBtnPlus_0");
             Type(Type(Type(s, 1, "txtProductCode", b), 1, "dpdBranch", "2"), 1, "txtQuantity", "3").Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id);
 
             Type(s.PostBack("lbAddRec"), 0, "txtProductCode", a);
-            Assert.Equal("35", s.Value("gvProducts_ctl02_txtBalStock_0"));
+            Assert.Equal("35", s.Value("txtBalStock_0"));
             RowButton(s.PostBack("btnCancel1"), id, "Delete");
             Assert.Equal("Record Deleted Succesfully!", s.Text("lblMessage"));
             Assert.Empty(new InternalInwardsTransactionClass { LblInvNo = id }.GridDataTransaction().Rows);
