@@ -243,7 +243,7 @@ namespace LorvaFenLib
             return db.Execute("UPDATE outwardmaster SET deliverystatus = @p0, luser = @p2 WHERE outwardid::text = @p1", Chkdelvry, LblOutWardId, Luser);
         }
 
-        // The bill of sale LblOutWardId (printed from PaymentReceived; issue 13). The bill viewer
+        // The bill of sale LblOutWardId (printed from PaymentReceived and the sales reports). The bill viewer
         // (ReportViewer.aspx) shows two tables, settled here for every page that fills them:
         // WeltaraDS1 = the bill's header, one row (the columns of GetReport);
         // WeltaraDS2 = the bill's lines (the columns of GetReport1).

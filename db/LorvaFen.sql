@@ -2,7 +2,7 @@
 -- Loaded into a new database by start.sh and test.sh. Names are unquoted (lower case);
 -- the data layer aliases the columns to the names the pages read.
 
--- == issue 2: branches, employees, users, login times ==
+-- == branches, employees, users, login times ==
 
 CREATE TABLE branchmaster (
     branchid serial PRIMARY KEY,
@@ -40,7 +40,7 @@ INSERT INTO employeemaster (employeename, salary, branchid) VALUES ('Administrat
 INSERT INTO usermaster (userid, password, employeeid, authority, luser) VALUES ('admin', 'admin', 1, 'Admin', 'admin');
 
 
--- == issue 4: account groups, professions, product groups, companies ==
+-- == account groups, professions, product groups, companies ==
 
 -- The keys (group code, profession, company name, user id) are unique case-insensitively:
 -- the data layer's DuplicateRecord checks lower(key), leaving the edited record itself out.
@@ -80,7 +80,7 @@ CREATE TABLE companymaster (
 );
 
 
--- == issue 5: customers, references, suppliers, products, stock ==
+-- == customers, references, suppliers, products, stock ==
 
 -- References (who referred a customer or a sale). No page adds them: two are seeded.
 -- Customers store referenceid 0 and accgrpid 0 for "Select" (none), so neither is a foreign key;
@@ -161,7 +161,7 @@ CREATE TABLE stockmaster (
 );
 
 
--- == issue 6: salaries, miscellaneous expenses ==
+-- == salaries, miscellaneous expenses ==
 
 -- One row per employee and month; month is the page's "MMM-yyyy" text (e.g. 'Mar-2025').
 CREATE TABLE salarydetails (
@@ -190,7 +190,7 @@ CREATE TABLE miscexpenses (
 );
 
 
--- == issue 7: purchases ==
+-- == purchases ==
 
 -- Purchases: a header per purchase (id "P1", "P2", … from IdIncrement) and its product lines.
 -- Saving one adds the line quantities to stockmaster of its branch; editing and deleting take them off.
@@ -221,7 +221,7 @@ CREATE TABLE inwardstransaction (
 );
 
 
--- == issue 8: internal transfers ==
+-- == internal transfers ==
 
 -- Internal inward (InternalInwardTransaction): a transfer of stock from one branch to another.
 -- Ids are numbers from IdIncrement. branchid is the branch that saved it (its list), uid/luser the
@@ -309,7 +309,7 @@ CREATE TABLE internalsalestransaction (
 );
 
 
--- == issue 9: sales ==
+-- == sales ==
 
 -- Payment modes of a sale: the page compares the texts with "Cash" and "Credit".
 CREATE TABLE paymentmodemaster (
@@ -372,10 +372,7 @@ CREATE TABLE outwardtransaction (
 );
 
 
--- == issue 10: sales reports ==
-
-
--- == issue 11: sales returns ==
+-- == sales returns ==
 
 -- Sales returns: a header per return (outwardreturnid generated on insert; an edit saves the return
 -- again under its id) and its product lines. outwardid is the sale's outward id as typed (the page
@@ -422,7 +419,7 @@ CREATE TABLE outwardreturntransaction (
 );
 
 
--- == issue 12: quotations ==
+-- == quotations ==
 
 -- Quotations: a header per quotation and its product lines. A quotation changes no stock.
 -- quotationid is given by the page before the insert (IdIncrement = highest + 1). The customer is
@@ -468,7 +465,7 @@ CREATE TABLE quotationtransaction (
 );
 
 
--- == issue 13: payments received ==
+-- == payments received ==
 
 -- Receipts from customers: one row per instalment received against a sale (outwardid). amount is
 -- the sale's total as the page shows it; totalamtreceived and balanceamount are the running totals
@@ -494,7 +491,7 @@ CREATE TABLE paymentreceived (
 );
 
 
--- == issue 14: payments to suppliers ==
+-- == payments to suppliers ==
 
 -- Payments to suppliers: one row per instalment given against a purchase (inwardsid, no foreign
 -- key: editing a purchase deletes and re-adds its header). amount is the purchase's total as the
@@ -518,6 +515,3 @@ CREATE TABLE payments (
     chequeamount numeric,
     luser varchar(50)
 );
-
-
--- == end of schema ==

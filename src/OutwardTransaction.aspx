@@ -195,7 +195,7 @@
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="UpdatePanel21" runat="server"><ContentTemplate>
         <asp:LinkButton ID="lnkMsg" runat="server"></asp:LinkButton>
-        <cc1:ModalPopupExtender ID="ModalPopupExtenderMsg" runat="server" TargetControlID="lnkMsg" PopupControlID="PanelMessage"></cc1:ModalPopupExtender>
+        <cc1:ModalPopupExtender ID="ModalPopupExtenderMsg" runat="server" TargetControlID="lnkMsg" PopupControlID="PanelMessage" OkControlID="Button1"></cc1:ModalPopupExtender>
         <asp:Panel ID="PanelMessage" runat="server">
             <asp:Label ID="lblheader" runat="server"></asp:Label>
             <asp:Label ID="lblMessage" runat="server"></asp:Label>
