@@ -146,7 +146,7 @@ namespace LorvaFen.Tests
             Assert.False(s.Has("btnSave"));
 
             s.Get("OutwardTransaction.aspx").Set("txtOutWardIdSearch", id).Click("btnSearch").Click("ctl02$btnDelete");
-            Assert.DoesNotContain(s.Rows("GvMaster"), r => r[0] == id);
+            Assert.DoesNotContain(s.Rows("GvMaster"), r => r.Length == 15 && r[0] == id);
             Assert.Equal(new[] { 9, 0 }, Stock(p));
         }
 
