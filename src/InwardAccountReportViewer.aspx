@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="InwardAccountReportViewer.aspx.cs" Inherits="LorvaFen.InwardAccountReportViewer" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DataSetReportViewer.cs" Inherits="LorvaFen.DataSetReportViewer" ReportFile="InwardAccRpt.rpt" %>
 <%@ Register Assembly="CrystalDecisions" Namespace="CrystalDecisions.Web" TagPrefix="CR" %>
 <!DOCTYPE html>
 <html>

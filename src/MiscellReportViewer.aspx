@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="MiscellReportViewer.aspx.cs" Inherits="LorvaFen.MiscellReportViewer" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DataSetReportViewer.cs" Inherits="LorvaFen.DataSetReportViewer" ReportFile="MisclCrystalReport.rpt" %>
 <%@ Register Assembly="CrystalDecisions" Namespace="CrystalDecisions.Web" TagPrefix="CR" %>
 <!DOCTYPE html>
 <html>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PurchaseReportViewer.aspx.cs" Inherits="LorvaFen.PurchaseReportViewer" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DataSetReportViewer.cs" Inherits="LorvaFen.DataSetReportViewer" ReportFile="PurchaseCrystalReport.rpt" %>
 <%@ Register Assembly="CrystalDecisions" Namespace="CrystalDecisions.Web" TagPrefix="CR" %>
 <!DOCTYPE html>
 <html>

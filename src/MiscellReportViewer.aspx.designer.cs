@@ -1,8 +1,0 @@
-namespace LorvaFen
-{
-    public partial class MiscellReportViewer
-    {
-        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
-        protected global::CrystalDecisions.Web.CrystalReportViewer CrystalReportViewer1;
-    }
-}
