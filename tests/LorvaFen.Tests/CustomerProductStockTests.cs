@@ -3,17 +3,13 @@ using System.Data;
 using System.Linq;
 using LorvaFenLib;
 using Xunit;
+using static LorvaFen.Tests.WebSession;
 
 namespace LorvaFen.Tests
 {
     public class CustomerProductStockTests
     {
         private static readonly DBConnection db = new DBConnection();
-
-        private static string Unique(string prefix)
-        {
-            return prefix + DateTime.Now.Ticks.ToString().Substring(8);
-        }
 
         private static string[][] DataRows(WebSession s)
         {

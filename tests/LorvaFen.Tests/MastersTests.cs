@@ -1,16 +1,12 @@
 using System;
 using System.Linq;
 using Xunit;
+using static LorvaFen.Tests.WebSession;
 
 namespace LorvaFen.Tests
 {
     public class MastersTests
     {
-        private static string Unique(string prefix)
-        {
-            return prefix + DateTime.Now.Ticks.ToString().Substring(8);
-        }
-
         // The grid's rows below its header (a search shows too few rows for a pager).
         private static string[][] DataRows(WebSession s)
         {

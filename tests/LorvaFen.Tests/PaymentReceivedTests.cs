@@ -2,17 +2,13 @@ using System;
 using System.Linq;
 using LorvaFenLib;
 using Xunit;
+using static LorvaFen.Tests.WebSession;
 
 namespace LorvaFen.Tests
 {
     public class PaymentReceivedTests
     {
         private static readonly DBConnection db = new DBConnection();
-
-        private static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
 
         // A permanent customer, a product and a credit sale in branch 1 of 10 of it for 1000, by employee 1.
         private static string[] Sale()
@@ -31,17 +27,6 @@ namespace LorvaFen.Tests
         private static string[][] DataRows(WebSession s)
         {
             return s.Rows("GV").Skip(1).Where(r => r.Length > 2).ToArray();
-        }
-
-        private static string[][] Report(WebSession s, string table)
-        {
-            return s.Doc.DocumentNode.SelectNodes("//table[@data-table='" + table + "']//tr[td]")
-                .Select(r => r.SelectNodes("td").Select(c => c.InnerText).ToArray()).ToArray();
-        }
-
-        private static bool Shown(WebSession s)
-        {
-            return !s.Doc.DocumentNode.Descendants().First(n => n.Id.EndsWith("_Panel1")).GetAttributeValue("style", "").Contains("display:none");
         }
 
         // Opens the popup for the sale and types the amount received, as a user does.
@@ -83,9 +68,9 @@ namespace LorvaFen.Tests
             s.Set("Pay", "on").Click("btnSave");
             Assert.EndsWith("/PaymentReceived.aspx", s.Url);
             Assert.Equal(new[] { id, name, name, net, net }, new[] { s.Value("txtOutWardId"), s.Text("lblCustomerName"), s.Value("txtCustomerName"), s.Value("txtAmount"), s.Value("txtBalanceAmount") });
-            Assert.True(Shown(s));
+            Assert.True(s.Shown("Panel1"));
             s.Set("dpdPaymentMode", "Cash").PostBack("dpdPaymentMode").Set("txtAmountReceived", "100").PostBack("txtAmountReceived").Click("btnSave");
-            Assert.False(Shown(s.Get("PaymentReceived.aspx")));
+            Assert.False(s.Get("PaymentReceived.aspx").Shown("Panel1"));
         }
 
         [Fact]
@@ -117,8 +102,8 @@ namespace LorvaFen.Tests
             s.Set("txtOutwardIdSrch", sale[0]).Click("btnSearch").Click("btnPrint");
             Assert.Contains("openPopUp();", s.Html);
             s.Get("ReportViewer.aspx");
-            Assert.Equal(new[] { sale[0] + "|" + sale[2] + "|Credit|Administrator|1000" }, Report(s, "WeltaraDS1").Select(r => r[0] + "|" + r[2] + "|" + r[4] + "|" + r[5] + "|" + r[10]));
-            Assert.Equal(new[] { sale[3] + "|10|100|1000" }, Report(s, "WeltaraDS2").Select(r => r[1] + "|" + r[4] + "|" + r[6] + "|" + r[8]));
+            Assert.Equal(new[] { sale[0] + "|" + sale[2] + "|Credit|Administrator|1000" }, s.Report("WeltaraDS1").Select(r => r[0] + "|" + r[2] + "|" + r[4] + "|" + r[5] + "|" + r[10]));
+            Assert.Equal(new[] { sale[3] + "|10|100|1000" }, s.Report("WeltaraDS2").Select(r => r[1] + "|" + r[4] + "|" + r[6] + "|" + r[8]));
             Assert.Contains("Sample Market Road", s.Doc.DocumentNode.SelectSingleNode("//div[@data-name='Text4']").InnerText);
         }
 
@@ -130,13 +115,13 @@ namespace LorvaFen.Tests
             s.Get("NewAccountReport.aspx").Set("dpdBranchId", "1").Set("dpdCustName", sale[1]).Click("btnshowreport");
             Assert.EndsWith("/AccountReportViewer.aspx", s.Url);
             Assert.Equal(new[] { sale[2] + "|" + sale[0] + "|Sale|1000|", sale[2] + "|" + sale[0] + "|Receipt Cash||300" },
-                Report(s, "AccountDS").Select(r => r[0] + "|" + r[3] + "|" + r[4] + "|" + r[5] + "|" + r[6]));
+                s.Report("AccountDS").Select(r => r[0] + "|" + r[3] + "|" + r[4] + "|" + r[5] + "|" + r[6]));
             s.Get("NewAccountReport.aspx").Set("dpdBranchId", "2").Set("dpdCustName", sale[1]).Click("btnshowreport");
             Assert.Equal("No Record Found..", s.Text("lblError"));
 
             s.Get("RptIndivisualAcc.aspx");
             Assert.Contains("window.open('AccountReportViewer.aspx','_newtab');", s.Html);
-            Assert.Equal(2, Report(s.Get("AccountReportViewer.aspx"), "AccountDS").Count(r => r[0] == sale[2]));
+            Assert.Equal(2, s.Get("AccountReportViewer.aspx").Report("AccountDS").Count(r => r[0] == sale[2]));
 
             // The outstanding report (sales reports) shows the balance after the receipt.
             s.Get("NewOutstandingReport.aspx").Set("dpdBranchId", "1").PostBack("dpdBranchId");

@@ -121,13 +121,6 @@ namespace LorvaFen.Tests
             Assert.Equal(10, Stock(a));
         }
 
-        // The rows of a report table the viewer shows, as cell texts.
-        static string[][] Report(WebSession s, string table)
-        {
-            var rows = s.Doc.DocumentNode.SelectNodes("//table[@data-table='" + table + "']//tr[td]");
-            return rows == null ? new string[0][] : rows.Select(r => r.SelectNodes("./td").Select(c => System.Net.WebUtility.HtmlDecode(c.InnerText)).ToArray()).ToArray();
-        }
-
         [Fact]
         public void PurchaseReportListsTheBranchsPurchases()
         {
@@ -138,7 +131,7 @@ namespace LorvaFen.Tests
             Assert.Equal("No Record Found..", s.Text("lblError"));
             s.Set("dpdBranchId", "1").PostBack("dpdBranchId");
             Assert.EndsWith("/PurchaseReportViewer.aspx", s.Url);
-            Assert.Contains(Report(s, "PurchaseDS"), r => r[0] == id && r[2] == "Sup " + t && r[3] == "A" + t && r[5] == "3" && r[6] == "2");
+            Assert.Contains(s.Report("PurchaseDS"), r => r[0] == id && r[2] == "Sup " + t && r[3] == "A" + t && r[5] == "3" && r[6] == "2");
         }
 
         [Fact]
@@ -152,7 +145,7 @@ namespace LorvaFen.Tests
             WebSession s = WebSession.LoginAs("admin", "admin").Get("NewAnnualCreditorsReport.aspx");
             s.Set("dpdBranchId", "1").PostBack("dpdBranchId");
             Assert.EndsWith("/AnnualCreditorsReportViewer.aspx", s.Url);
-            Assert.Contains(Report(s, "AnnualCreditosDS"), r => r[0] == "2026" && r[1] == "Sup " + t && r[3] == "70" && r[4] == "30" && r[5] == "40");
+            Assert.Contains(s.Report("AnnualCreditosDS"), r => r[0] == "2026" && r[1] == "Sup " + t && r[3] == "70" && r[4] == "30" && r[5] == "40");
         }
 
         [Fact]

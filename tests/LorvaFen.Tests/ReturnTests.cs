@@ -3,17 +3,13 @@ using System.Data;
 using System.Linq;
 using LorvaFenLib;
 using Xunit;
+using static LorvaFen.Tests.WebSession;
 
 namespace LorvaFen.Tests
 {
     public class ReturnTests
     {
         static readonly DBConnection Db = new DBConnection();
-
-        static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
 
         static string Customer(string name)
         {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using LorvaFenLib;
 using Xunit;
+using static LorvaFen.Tests.WebSession;
 
 namespace LorvaFen.Tests
 {
@@ -26,11 +27,6 @@ namespace LorvaFen.Tests
         {
             DataTable dt = Db.GetTable("SELECT quantity, loose FROM stockmaster WHERE branchid = 1 AND productid = @p0", productId);
             return new[] { Convert.ToInt32(dt.Rows[0][0]), Convert.ToInt32(dt.Rows[0][1]) };
-        }
-
-        static string Unique(string prefix)
-        {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
         static int Customer(string name)

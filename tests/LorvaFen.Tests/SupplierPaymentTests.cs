@@ -2,17 +2,13 @@ using System;
 using System.Linq;
 using LorvaFenLib;
 using Xunit;
+using static LorvaFen.Tests.WebSession;
 
 namespace LorvaFen.Tests
 {
     public class SupplierPaymentTests
     {
         private static readonly DBConnection db = new DBConnection();
-
-        private static string Unique(string prefix)
-        {
-            return prefix + DateTime.Now.Ticks.ToString().Substring(8);
-        }
 
         // A supplier, a product and a purchase of 10 of it for 1000 from that supplier in branch 1.
         private static string[] Purchase()
@@ -31,17 +27,6 @@ namespace LorvaFen.Tests
             return s.Rows("GV").Skip(1).Where(r => r.Length > 2).ToArray();
         }
 
-        private static string[][] Report(WebSession s, string table)
-        {
-            return s.Doc.DocumentNode.SelectNodes("//table[@data-table='" + table + "']//tr[td]")
-                .Select(r => r.SelectNodes("td").Select(c => c.InnerText).ToArray()).ToArray();
-        }
-
-        private static bool Shown(WebSession s)
-        {
-            return !s.Doc.DocumentNode.Descendants().First(n => n.Id.EndsWith("_Panel1")).GetAttributeValue("style", "").Contains("display:none");
-        }
-
         // Opens the popup for the purchase and types the amount given, as a user does.
         private static WebSession Pay(WebSession s, string[] p, string amount)
         {
@@ -58,7 +43,7 @@ namespace LorvaFen.Tests
             Assert.Equal(new[] { "1000", p[1], "1000", "0" }, new[] { s.Value("txtAmount"), s.Text("lblSupplierID"), s.Value("txtBalanceAmount"), s.Value("txtTotalAmountReceived") });
             s.Set("dpdSupplierName", p[1]).Set("dpdPaymentMode", "Cash").Set("txtAmountGiven", "300").PostBack("txtAmountGiven");
             Assert.Equal("700", s.Value("txtBalanceAmount"));
-            Assert.False(Shown(s.Click("btnSave")));
+            Assert.False(s.Click("btnSave").Shown("Panel1"));
 
             // A further instalment from the grid's row of that purchase.
             s.Set("txtInwardsIdSrch", p[0]).Click("btnSearch").PostBack("GV", "Select$0");
@@ -89,7 +74,7 @@ namespace LorvaFen.Tests
             string id = s.Text("lblInwardsId");
             s.Click("btnSave");
             s.Get("Payments.aspx");
-            Assert.True(Shown(s));
+            Assert.True(s.Shown("Panel1"));
             Assert.Equal(new[] { id, "200", "200", "0" }, new[] { s.Value("txtInwardsId"), s.Value("txtAmount"), s.Value("txtBalanceAmount"), s.Value("txtTotalAmountReceived") });
         }
 
@@ -101,10 +86,10 @@ namespace LorvaFen.Tests
             s.Get("InwardAccountRpt.aspx").Set("dpdBranchId", "1").Set("dpdSupplierName1", p[1]).Click("btnShowReport");
             Assert.EndsWith("/InwardAccountReportViewer.aspx", s.Url);
             Assert.Equal(new[] { p[2] + "|" + p[0] + "|Purchase|1000|", p[2] + "|" + p[0] + "|Payment Cash||300" },
-                Report(s, "InwardAccDS").Select(r => r[0] + "|" + r[3] + "|" + r[4] + "|" + r[5] + "|" + r[6]));
+                s.Report("InwardAccDS").Select(r => r[0] + "|" + r[3] + "|" + r[4] + "|" + r[5] + "|" + r[6]));
             s.Get("InwardAccountReport.aspx");
             Assert.EndsWith("/InwardAccountReportViewer.aspx", s.Url);
-            Assert.Equal(2, Report(s, "InwardAccDS").Count(r => r[0] == p[2]));
+            Assert.Equal(2, s.Report("InwardAccDS").Count(r => r[0] == p[2]));
         }
 
         [Fact]
@@ -114,10 +99,10 @@ namespace LorvaFen.Tests
             WebSession s = Pay(WebSession.LoginAs("admin", "admin").Get("Payments.aspx"), p, "300").Click("btnSave");
             s.Get("NewSupplierOutstandingReport.aspx").Set("dpdBranchId", "1").PostBack("dpdBranchId");
             Assert.Contains("openPopUp();", s.Html);
-            Assert.Equal("1000|300|700", Report(s.Get("SupplierOutstandingReportViewer.aspx"), "SupplierOutstandingDS").Where(r => r[0] == p[2]).Select(r => r[1] + "|" + r[2] + "|" + r[3]).Single());
+            Assert.Equal("1000|300|700", s.Get("SupplierOutstandingReportViewer.aspx").Report("SupplierOutstandingDS").Where(r => r[0] == p[2]).Select(r => r[1] + "|" + r[2] + "|" + r[3]).Single());
             s.Get("Payments.aspx").Set("txtInwardsIdSrch", p[0]).Click("btnSearch").PostBack("GV", "Select$0").Set("txtAmountGiven", "700").PostBack("txtAmountGiven").Click("btnSave");
             s.Get("NewSupplierOutstandingReport.aspx").Set("dpdBranchId", "1").PostBack("dpdBranchId");
-            Assert.Equal("0", Report(s.Get("SupplierOutstandingReportViewer.aspx"), "SupplierOutstandingDS").Where(r => r[0] == p[2]).Select(r => r[3]).Single());
+            Assert.Equal("0", s.Get("SupplierOutstandingReportViewer.aspx").Report("SupplierOutstandingDS").Where(r => r[0] == p[2]).Select(r => r[3]).Single());
         }
 
         [Fact]
@@ -128,7 +113,7 @@ namespace LorvaFen.Tests
             s.Set("dpdProduct", p[3]).Set("dpdBranchId", "1").Click("btnshowreport0");
             Assert.Contains("openPopUp();", s.Html);
             Assert.Equal(new[] { p[0] + "|" + p[2] + "|10|100|1000" },
-                Report(s.Get("ProductWiseReportViewer.aspx"), "InwardProductWise").Select(r => r[3] + "|" + r[5] + "|" + r[6] + "|" + r[7] + "|" + r[8]));
+                s.Get("ProductWiseReportViewer.aspx").Report("InwardProductWise").Select(r => r[3] + "|" + r[5] + "|" + r[6] + "|" + r[7] + "|" + r[8]));
             s.Get("InwardProductWiseReport.aspx").Set("dpdProduct", p[3]).Set("dpdBranchId", "2").Click("btnshowreport0");
             Assert.Equal("No Record Found..", s.Text("lblError"));
         }

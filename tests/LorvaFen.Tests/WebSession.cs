@@ -81,6 +81,25 @@ namespace LorvaFen.Tests
                 .Select(c => WebUtility.HtmlDecode(c.InnerText).Trim()).ToArray()).ToList();
         }
 
+        // A name that no other test uses.
+        public static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        // The data rows of the table the report viewer shows for a DataSet table, as cell texts.
+        public string[][] Report(string table)
+        {
+            var rows = Doc.DocumentNode.SelectNodes("//table[@data-table='" + table + "']//tr[td]");
+            return rows == null ? new string[0][] : rows.Select(r => r.SelectNodes("./td").Select(c => WebUtility.HtmlDecode(c.InnerText)).ToArray()).ToArray();
+        }
+
+        // Whether the popup panel whose control ID is id is shown.
+        public bool Shown(string id)
+        {
+            return !Element(id).GetAttributeValue("style", "").Contains("display:none");
+        }
+
         public bool Has(string id)
         {
             return Find(id) != null;
