@@ -78,10 +78,9 @@ namespace LorvaFen.Tests
             Assert.EndsWith("/QuotationReportViewer.aspx", s.Url);
             Assert.Contains("Copy of CrystalReport1Q.rpt", s.Html);
             Assert.StartsWith("1/1,Sample Road", s.Doc.DocumentNode.SelectSingleNode("//div[@data-name='Text4']/span").InnerText);
-            var lines = s.Doc.DocumentNode.SelectNodes("//table[@data-table='QuotationDS']//tr[td]")
-                .Select(r => r.SelectNodes("td").Select(c => c.InnerText.Trim()).ToArray()).ToList();
+            var lines = s.Report("QuotationDS");
             var head = s.Doc.DocumentNode.SelectNodes("//table[@data-table='QuotationDS']//th").Select(h => h.InnerText.Trim()).ToList();
-            Assert.Equal(2, lines.Count);
+            Assert.Equal(2, lines.Length);
             Assert.Equal(new[] { d[2], "2", "200" }, new[] { "ProductCode", "Quantity", "Amount" }.Select(c => lines[0][head.IndexOf(c)]));
             Assert.Equal(new[] { d[3], "3", "75" }, new[] { "ProductCode", "Quantity", "Amount" }.Select(c => lines[1][head.IndexOf(c)]));
             Assert.Equal("275", lines[0][head.IndexOf("NetAmount")]);
