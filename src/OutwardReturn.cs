@@ -1097,9 +1097,7 @@ namespace LorvaFen
         protected void txtProductName_TextChanged(object sender, EventArgs e)
         {
             ModalPopupExtender2.Show();
-            // The sender is cast to DropDownList. If a TextBox raises this event, the cast throws
-            // before the try.
-            DropDownList mydl = (DropDownList)sender;
+            Control mydl = (Control)sender;
             GridViewRow grdRw = (GridViewRow)mydl.NamingContainer;
             TextBox txtQua = (TextBox)gvProducts.Rows[grdRw.RowIndex].FindControl("txtQuantity");
             TextBox txtRate = (TextBox)gvProducts.Rows[grdRw.RowIndex].FindControl("txtRate");

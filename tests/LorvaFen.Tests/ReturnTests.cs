@@ -103,7 +103,8 @@ namespace LorvaFen.Tests
             string cash = s.Value("txtOtherCust");
             Assert.StartsWith("Cash01" + DateTime.Now.ToString("ddMMyyyy") + "_", cash);
             s.Set("txtProductCode_0", a).PostBack("txtProductCode_0");
-            s.Set("txtQuantity_0", "3").PostBack("txtQuantity_0");
+            // A name typed in the line raises its TextChanged with the next postback.
+            s.Set("txtProductName_0", "typed").Set("txtQuantity_0", "3").PostBack("txtQuantity_0");
             s.Set("chkOtRDRtrn", "on").Click("btnSave");
             Assert.EndsWith("OutwardReturnReptViewer.aspx", s.Url);
             Assert.Contains("Sampletown", s.Html);
