@@ -17,7 +17,7 @@
             <cc1:ModalPopupExtender ID="ModalPopupExtender2" runat="server" TargetControlID="HiddenField1" PopupControlID="Panel1"></cc1:ModalPopupExtender>
         </ContentTemplate></asp:UpdatePanel>
         <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
-            <asp:GridView ID="GvMaster" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+            <asp:GridView ID="GvMaster" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
                 OnPageIndexChanging="GvMaster_PageIndexChanging" OnSorting="GvMaster_Sorting">
                 <Columns>
                     <asp:BoundField DataField="InwardsId" HeaderText="Inwards Id" SortExpression="InwardsId" />

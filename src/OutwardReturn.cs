@@ -1151,7 +1151,7 @@ namespace LorvaFen
         protected void btnReset_Click(object sender, EventArgs e)
         {
             lblError1.Text = "";
-            txtOutWardDate.Text = "";
+            txtOutWardIdSearch.Text = "";
             InitialDetails();
         }
 
@@ -1320,14 +1320,13 @@ namespace LorvaFen
                     double dqty = Convert.ToDouble(txtQuantity.Text);
                     double dLoose = Convert.ToDouble(txtLoose.Text);
                     double dDisc = Convert.ToDouble(txtDiscountPer.Text);
-                    // In this handler a non-zero loose count is priced as loose × rate, with no
-                    // division by Pcs. This is unlike txtQuantity_TextChanged. For example, loose
-                    // 3 at rate 120 gives 360.
-                    double damt = dLoose * drate;
+                    double damt = dqty * drate;
                     txtAmount.Text = damt.ToString();
                     if (txtLoose.Text != "0")
                     {
-                        damt = dLoose * drate;
+                        PcsCost = drate / Convert.ToDouble(Pcs);
+                        TotalPcsCost = PcsCost * dLoose;
+                        damt = dqty * drate + TotalPcsCost;
                         txtAmount.Text = damt.ToString();
                     }
                     if (txtLoose.Text == "0")

@@ -26,7 +26,7 @@
             <cc1:ModalPopupExtender ID="ModalPopupExtender2" runat="server" TargetControlID="HiddenField1" PopupControlID="Panel1"></cc1:ModalPopupExtender>
         </ContentTemplate></asp:UpdatePanel>
         <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
-            <asp:GridView ID="GvMaster" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+            <asp:GridView ID="GvMaster" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
                 OnPageIndexChanging="GvMaster_PageIndexChanging" OnSorting="GvMaster_Sorting" OnSelectedIndexChanged="GvMaster_SelectedIndexChanged" OnRowEditing="GvMaster_RowEditing">
                 <Columns>
                     <asp:BoundField DataField="OutWardId" HeaderText="Sales Id" SortExpression="OutWardId" />

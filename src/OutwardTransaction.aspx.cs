@@ -1158,6 +1158,18 @@ namespace LorvaFen
                     dtTemp.Rows.RemoveAt(rowID);
                     gvProducts.DataSource = dtTemp;
                     gvProducts.DataBind();
+                    double Qnty = 0, TotAmt = 0;
+                    foreach (DataRow dr in dtTemp.Rows)
+                    {
+                        if (dr["Quantity"].ToString().Trim() != "" && dr["Amount"].ToString().Trim() != "")
+                        {
+                            Qnty += Convert.ToDouble(dr["Quantity"]);
+                            TotAmt += Convert.ToDouble(dr["Amount"]);
+                        }
+                    }
+                    txtTotQuantity.Text = Qnty.ToString();
+                    txtTotalAmt.Text = TotAmt.ToString();
+                    txtDiscAmount_TextChanged(null, null);
                 }
             }
         }
@@ -1303,7 +1315,7 @@ namespace LorvaFen
         protected void btnReset_Click(object sender, EventArgs e)
         {
             lblError1.Text = "";
-            txtOutWardDate.Text = "";
+            txtOutWardIdSearch.Text = "";
 
             InitialDetails();
 

@@ -105,11 +105,13 @@ namespace LorvaFen.Tests
             s.Set("txtProductCode_0", a).PostBack("txtProductCode_0");
             // A name typed in the line raises its TextChanged with the next postback.
             s.Set("txtProductName_0", "typed").Set("txtQuantity_0", "3").PostBack("txtQuantity_0");
+            s.Set("txtLoose_0", "6").PostBack("txtLoose_0");
+            Assert.Equal("420", s.Value("txtAmount_0"));   // 3 units and 6 of 12 pieces at 120
             s.Set("chkOtRDRtrn", "on").Click("btnSave");
             Assert.EndsWith("OutwardReturnReptViewer.aspx", s.Url);
             Assert.Contains("Sampletown", s.Html);
             var cells = s.Doc.DocumentNode.SelectNodes("//table[@data-table='OutwardReturn']//tr").Select(r => r.InnerText).ToList();
-            Assert.Contains(cells, r => r.Contains(a) && r.Contains(cash) && r.Contains("360"));
+            Assert.Contains(cells, r => r.Contains(a) && r.Contains(cash) && r.Contains("420"));
         }
 
         [Fact]

@@ -91,7 +91,7 @@ namespace LorvaFen.Tests
             s.PostBack("lbAddRec").Set("dpdPaymentMode", "1").PostBack("dpdPaymentMode");
             string cash = s.Value("txtOtherCust");
             Assert.Matches("^Cash01" + DateTime.Now.ToString("ddMMyyyy") + "_[0-9]{2}$", cash);
-            Line(s, 0, a, "1").Click("btnSave");
+            Line(Line(s, 0, a, "1"), 1, b, "1").Click("ImgBtnDelete_1").Click("btnSave");   // the removed line leaves the totals
             Assert.Contains(s.Rows("GvMaster"), r => r[2] == cash && r[3] == "158");
             Assert.Equal(new[] { "17|0", "4|10" }, new[] { StockShown(s, a), StockShown(s, b) });
         }
@@ -154,7 +154,8 @@ namespace LorvaFen.Tests
             for (int i = 0; i < 5; i++) Sale("1", "0", p);
             WebSession s = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx");
             Assert.Equal(new List<int> { int.Parse(first) }, Ids(s.Set("txtOutWardIdSearch", first).Click("btnSearch")));
-            s.Click("btnReset").Set("dpdRC", "10").PostBack("dpdRC").Set("dpdRC", "5").PostBack("dpdRC");
+            Assert.Equal("", s.Click("btnReset").Value("txtOutWardIdSearch"));
+            s.Set("dpdRC", "10").PostBack("dpdRC").Set("dpdRC", "5").PostBack("dpdRC");
             Assert.Equal(5, Ids(s).Count);
             // The sort direction (a static of the page) turns at each sort.
             List<int> one = Ids(s.PostBack("GvMaster", "Sort$OutWardId")), other = Ids(s.PostBack("GvMaster", "Sort$OutWardId"));
