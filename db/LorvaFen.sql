@@ -211,7 +211,7 @@ CREATE TABLE inwardstransaction (
     lineno int NOT NULL,
     productid int NOT NULL REFERENCES productmaster,
     quantity numeric NOT NULL,
-    rate numeric NOT NULL,
+    rate numeric,              -- the page asks for no rate: a line may go without one
     amount numeric,
     openingquantity numeric,
     openingloose numeric,

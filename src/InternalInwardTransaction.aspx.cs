@@ -754,25 +754,25 @@ namespace LorvaFen
             // master page.
             lblUserID.Text = dtblUsername.Rows[0][0].ToString();
 
-            //If User Is Editing A Record, Update The Stock Of The Old Record First
-            if (lblheader.Text == "E")
-            {
-                // ProductCode and ProductName are removed before the table goes to update().
-                // FinalSaveGvProduct strips the same two columns from the rows it saves.
-                dttempEdit.Columns.Remove("ProductCode");
-                dttempEdit.Columns.Remove("ProductName");
-                objintinwclass.DttempEdit = dttempEdit;
-                objintinwclass.DpdfromDate = dpdfromDate.SelectedValue.Trim();
-                objintinwclass.DpdTo = dpdTo.SelectedValue.Trim();
-                objintinwclass.LblInvNo = lblInwardsId.Text.Trim();
-                objintinwclass.LblBranchId = lblBranchId.Text.ToString().Trim();
-                int availstock = objintinwclass.update();
-                dttempEdit.Clear();
-                lblheader.Text = "";
-            }
             
             if (valid == 'N')
             {
+                //If User Is Editing A Record, Update The Stock Of The Old Record First
+                if (lblheader.Text == "E")
+                {
+                    // ProductCode and ProductName are removed before the table goes to update().
+                    // FinalSaveGvProduct strips the same two columns from the rows it saves.
+                    dttempEdit.Columns.Remove("ProductCode");
+                    dttempEdit.Columns.Remove("ProductName");
+                    objintinwclass.DttempEdit = dttempEdit;
+                    objintinwclass.DpdfromDate = dpdfromDate.SelectedValue.Trim();
+                    objintinwclass.DpdTo = dpdTo.SelectedValue.Trim();
+                    objintinwclass.LblInvNo = lblInwardsId.Text.Trim();
+                    objintinwclass.LblBranchId = lblBranchId.Text.ToString().Trim();
+                    int availstock = objintinwclass.update();
+                    dttempEdit.Clear();
+                    lblheader.Text = "";
+                }
                 try
                 {
                     lblBranchId.Text = Session["BranchID"].ToString().Trim();

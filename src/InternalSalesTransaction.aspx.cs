@@ -61,7 +61,7 @@ namespace LorvaFen
             try
             {
 
-                DataTable dtblIssue = objInternalSalesTransaction.InitialDetails();
+                DataTable dtblIssue = dtblGV = objInternalSalesTransaction.InitialDetails();
                 GvMaster.DataSource = dtblIssue;
                 GvMaster.DataBind();
                 SetPageSize();
@@ -529,6 +529,7 @@ namespace LorvaFen
                 ID = objInternalSalesTransaction.IdIncrement();
                 lblInwardsNo.Text = ID;
                 lblRecord.Text = "Add Record";
+                lblEditId.Text = "";
                 ModalPopupExtender1.Show();
                 ProductName();
                 FromBranch();

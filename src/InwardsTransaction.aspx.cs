@@ -212,26 +212,6 @@ namespace LorvaFen
             }
             if (valid1 == 0)
             {
-                if (lblheader.Text == "E")
-                {
-                    objInwardsTransactionClass.Lblpayment = "P";
-                    objInwardsTransactionClass.LblInvNo = lblInwardsId.Text.ToString().Trim();
-                    objInwardsTransactionClass.TxtTotAmt = txtTotalAmt.Text.ToString().Trim();
-                    objInwardsTransactionClass.DpdSupplierName = dpdSupplierName.SelectedValue.ToString().Trim();
-
-                    dttempedit.Columns.Remove("ProductCode");
-                    dttempedit.Columns.Remove("ProductName");
-                    objInwardsTransactionClass.dtempedit = dttempedit;
-
-                    objInwardsTransactionClass.LblBranchId = Session["MainBranchID"].ToString();
-
-                    int updaterow = objInwardsTransactionClass.update();
-
-                    dttempedit.Clear();
-                    lblheader.Text = "";
-                }
-
-
                 RowDelete();
                
                 valid = ValidationForAddition();
@@ -250,6 +230,26 @@ namespace LorvaFen
 
                 if (valid == 'N')
                 {
+                    if (lblheader.Text == "E")
+                    {
+                        objInwardsTransactionClass.Lblpayment = "P";
+                        objInwardsTransactionClass.LblInvNo = lblInwardsId.Text.ToString().Trim();
+                        objInwardsTransactionClass.TxtTotAmt = txtTotalAmt.Text.ToString().Trim();
+                        objInwardsTransactionClass.DpdSupplierName = dpdSupplierName.SelectedValue.ToString().Trim();
+
+                        dttempedit.Columns.Remove("ProductCode");
+                        dttempedit.Columns.Remove("ProductName");
+                        objInwardsTransactionClass.dtempedit = dttempedit;
+
+                        objInwardsTransactionClass.LblBranchId = Session["MainBranchID"].ToString();
+
+                        int updaterow = objInwardsTransactionClass.update();
+
+                        dttempedit.Clear();
+                        lblheader.Text = "";
+                    }
+
+
                     try
                     {
 

@@ -97,6 +97,8 @@ namespace LorvaFen.Tests
             s.Click("btnEdit_0");
             Assert.Equal("Edit Record", s.Text("lblRecord"));
             Assert.Equal("A" + t, s.Value("txtProductCode_0"));
+            s.Set("dpdSupplierName", "0").Click("btnSave").Set("dpdSupplierName", sup);   // refused: the purchase stays
+            Assert.Equal(13, Stock(a));
             s.Set("txtQuantity_0", "5").PostBack("txtQuantity_0");
             Assert.Equal("10", s.Value("txtTotalAmt"));
             s.Click("btnSave");
@@ -168,7 +170,7 @@ namespace LorvaFen.Tests
         }
 
         [Fact]
-        public void LineWithoutQuantityOrRateIsRefused()
+        public void LineWithoutQuantityIsRefusedAndOneWithoutRateIsSaved()
         {
             string t = Tag();
             string sup = NewSupplier("Sup " + t), a = NewProduct("A" + t);
@@ -183,10 +185,8 @@ namespace LorvaFen.Tests
             Line(s, 0, "A" + t, "2", "");
             s.Click("ImgBtnPlus_0");
             Assert.Contains("alert('Please Fill The Details Of Current Row !')", s.Html);
-            s.Click("btnSave");
-            Assert.NotEqual("Record Added Succesfully", s.Text("lblError1"));
-            Assert.Equal(10, Stock(a));
-            Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM inwardsmaster WHERE supplierid = @p0::int", sup));
+            s.Click("btnSave");   // the page asks for no rate: the line is saved without one
+            Assert.Equal(12, Stock(a));
         }
     }
 }

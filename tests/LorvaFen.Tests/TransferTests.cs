@@ -73,6 +73,8 @@ namespace LorvaFen.Tests
             // Edit: the lines come back; a new quantity replaces the old one's effect.
             RowButton(s.Get("InternalInwardTransaction.aspx"), id, "Edit");
             Assert.Equal(a, s.Value("txtProductCode_0"));
+            Type(s, 0, "txtQuantity", "30").Click("btnSave");   // refused: the transfer and its stock stay
+            Assert.Equal(new[] { 13, 12 }, new[] { Stock(a, 1), Stock(a, 2) });
             Type(s, 0, "txtQuantity", "2").Click("btnSave");
             Assert.Equal(new[] { 18, 7, 6, 4 }, new[] { Stock(a, 1), Stock(a, 2), Stock(b, 1), Stock(b, 2) });
 
@@ -134,9 +136,15 @@ namespace LorvaFen.Tests
             s.Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[3] == "220.5" && r[4] == "200");
 
+            // A challan added after viewing another is saved as a new one.
+            string next = RowButton(s, id, "Edit").PostBack("lbAddRec").Text("lblInwardsNo");
+            Challan(s.Set("dpdToBranch", "2").PostBack("dpdToBranch").Set("txtInwardDate", "03/02/2031"), a, "1", "10", "").Click("btnSave");
+            Assert.Contains(s.Rows("GvMaster"), r => r[0] == next);
+
             s.Set("txtInwardsDateSearch", "03/02/2031").Click("btnSearch");
             Assert.Equal("", s.Text("lblError1"));
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id);
+            Assert.Equal("", s.PostBack("GvMaster", "Sort$NetAmount").Text("lblError1"));
             RowButton(s, id, "Delete");
             Assert.False(s.Has("GvMaster") && s.Rows("GvMaster").Any(r => r[0] == id));
             Assert.Empty(new InternalSalesTransactionClass { LblInvNo = id }.GridDataTransaction().Rows);
