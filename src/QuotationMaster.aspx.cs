@@ -449,7 +449,8 @@ namespace LorvaFen
                     btnothercust.Visible = true;
                     dpdCustID.Visible = true;
                   
-                    dpdCustID.SelectedItem.Text = row.Cells[2].Text.Trim().Replace("&nbsp;", "");
+                    dpdCustID.SelectedIndex = dpdCustID.Items.IndexOf(dpdCustID.Items.FindByText(row.Cells[2].Text.Trim().Replace("&nbsp;", "")));
+                    dpdCustID_SelectedIndexChanged(null, null);
                 }
                 txtDate.Text = row.Cells[1].Text.Trim().Replace("&nbsp;", "");
                 txtBillNo.Text = row.Cells[3].Text.Trim().Replace("&nbsp;", "");
@@ -462,6 +463,7 @@ namespace LorvaFen
                 txtTotQuantity.Text = row.Cells[9].Text.Trim().Replace("&nbsp;", "");
                 txtDisc.Text = row.Cells[10].Text.Trim().Replace("&nbsp;", "");
                 txtDiscAmount.Text = row.Cells[11].Text.Trim().Replace("&nbsp;", "");
+                total = txtDiscAmount.Text == "" ? 0 : Convert.ToDouble(txtDiscAmount.Text);
 
                 objQuatationMasterClass.LblquotationId = lblquotationId.Text.Trim();
 
@@ -1547,6 +1549,19 @@ namespace LorvaFen
                     dtTemp.Rows[rowID].Delete();
                     gvProducts.DataSource = dtTemp;
                     gvProducts.DataBind();
+                    double totalQuantity = 0;
+                    double totalAmount = 0;
+                    foreach (DataRow dr in dtTemp.Select())
+                    {
+                        if (dr["Amount"].ToString() != "")
+                        {
+                            totalQuantity = totalQuantity + Convert.ToDouble(dr["Quantity"]);
+                            totalAmount = totalAmount + Convert.ToDouble(dr["Amount"]);
+                        }
+                    }
+                    txtTotQuantity.Text = totalQuantity.ToString();
+                    txtTotalAmt.Text = totalAmount.ToString();
+                    txtNetTotal.Text = (totalAmount - total).ToString().Trim();
                 }
             }
         }
@@ -1667,10 +1682,10 @@ namespace LorvaFen
                 ModalPopupExtender2.Show();
                 double txtTotAmtD = Convert.ToDouble(txtTotalAmt.Text);
                 double txtDiscAmt = Convert.ToDouble(txtDiscAmount.Text);
-                total = Convert.ToDouble(txtTotAmtD - txtDiscAmt);
+                total = txtDiscAmt;
                 txtDiscAmount.Text = txtDiscAmt.ToString();
                 
-                txtNetTotal.Text = total.ToString().Trim();
+                txtNetTotal.Text = (txtTotAmtD - txtDiscAmt).ToString().Trim();
               
                
             }

@@ -106,17 +106,20 @@ namespace LorvaFen.Tests
             string[] d = Data();
             string id, id2;
             AddQuotation(d, out id).Click("btnSave");
-            WebSession s = AddQuotation(d, out id2).Click("btnSave").Get("QuotationMaster.aspx");
+            WebSession s = AddQuotation(d, out id2).Set("txtDiscAmount", "25").PostBack("txtDiscAmount");
+            Assert.Equal("275", Line(s, 1, "txtQuantity", "4").Value("txtNetTotal"));   // 300 less the discount
+            s.Click("btnSave").Get("QuotationMaster.aspx");
             s.Set("txtquotationIdSrch", id).Click("btnSearch");
             Assert.Equal(2, s.Rows("GvMaster").Count);
             ClickRow(s, id, "btnEdit");
             Assert.Equal(id, s.Text("lblquotationId"));
+            Assert.Equal("Hill Street 4", s.Value("txtAddress"));
             Assert.Equal("3", s.Value(Box(1, "txtQuantity")));
             Line(s, 1, "txtQuantity", "5");
             Assert.Equal("325", s.Value("txtTotalAmt"));
-            s.Click("btnSave");
-            Assert.Equal("325", ListRow(s, id)[4]);
-            Assert.Equal("7", ListRow(s, id)[9]);
+            s.Click("ImgBtnDelete_0").Click("btnSave");   // no discount of its own, and the removed line leaves the totals
+            Assert.Equal("125", ListRow(s, id)[4]);
+            Assert.Equal("5", ListRow(s, id)[9]);
 
             s.Get("QuotationMaster.aspx").Set("txtquotationIdSrch", id2).Click("btnSearch");
             ClickRow(s, id2, "btnDelete");
