@@ -577,6 +577,8 @@ namespace LorvaFen
                 txtAmountReceived.Text = row.Cells[5].Text.Trim().Replace("&nbsp;", "");
                 txtBalanceAmount.Text = row.Cells[6].Text.Trim().Replace("&nbsp;", "");
                 txtTotalAmtReceived.Text = row.Cells[7].Text.Trim().Replace("&nbsp;", "");
+                // The total as it stood before this receipt, so that a changed amount takes its place.
+                sTotalAmtReceived = (Convert.ToDouble(txtTotalAmtReceived.Text) - Convert.ToDouble(txtAmountReceived.Text)).ToString();
                 dpdPaymentMode.SelectedIndex = dpdPaymentMode.Items.IndexOf(dpdPaymentMode.Items.FindByText(row.Cells[8].Text.Trim().Replace("&nbsp;", "")));
                 txtBankName.Text = row.Cells[9].Text.Trim().Replace("&nbsp;", "");
                 txtBranchName.Text = row.Cells[10].Text.Trim().Replace("&nbsp;", "");

@@ -119,7 +119,6 @@ namespace LorvaFen
             {
                 if (Session["UserID"] == null) Response.Redirect("~/login.aspx");
 
-                txtDate.Text = DateTime.Now.ToShortDateString();
                 lblBranchId.Text = Session["BranchID"].ToString().Trim();
                 Response.Cache.SetExpires(DateTime.Now.AddDays(-1));
                 Response.Cache.SetValidUntilExpires(false);
@@ -176,7 +175,7 @@ namespace LorvaFen
                 txtInwardsId.Focus();
                 return 'Y';
             }
-            else if (Convert.ToInt32((txtTotalAmountReceived.Text.Trim())) > Convert.ToInt32((txtAmount.Text.Trim())))
+            else if (Convert.ToDouble((txtTotalAmountReceived.Text.Trim())) > Convert.ToDouble((txtAmount.Text.Trim())))
             {
                 lblError.Text = "Total received Amount Should not be greater than Total Amount!";
                 txtAmount.Focus();

@@ -85,10 +85,12 @@ namespace LorvaFen.Tests
             s.Set("txtCustNameSrch", DateTime.Now.ToString("dd-MMM-yyyy")).Click("btnSearchDateWise");
             Assert.Contains(DataRows(s), r => r[1] == sale[0]);
 
-            s.Set("txtOutwardIdSrch", sale[0]).Click("btnSearch").Click("btnEdit");
+            s.Get("PaymentReceived.aspx").Set("txtOutwardIdSrch", sale[0]).Click("btnSearch").Click("btnEdit");
             Assert.Equal(new[] { "View Record", sale[0], sale[2], "300", "700", "Cash" },
                 new[] { s.Text("lblRecord"), s.Value("txtOutWardId"), s.Text("lblCustomerName"), s.Value("txtAmountReceived"), s.Value("txtBalanceAmount"), s.Value("dpdPaymentMode") });
-            s.Click("btnClose").Set("txtOutwardIdSrch", sale[0]).Click("btnSearch").Click("btnDelete");
+            s.Set("txtAmountReceived", "250").PostBack("txtAmountReceived").Click("btnSave").Set("txtOutwardIdSrch", sale[0]).Click("btnSearch");
+            Assert.Equal(new[] { "250|750|250" }, DataRows(s).Select(r => r[5] + "|" + r[6] + "|" + r[7]));
+            s.Click("btnDelete");
             Assert.Equal(0, new PaymentReceivedClass { TxtOutwardIdSrch = sale[0] }.SearchRecord().Rows.Count);
         }
 

@@ -27,11 +27,13 @@ namespace LorvaFen.Tests
             return s.Rows("GV").Skip(1).Where(r => r.Length > 2).ToArray();
         }
 
+        private static readonly string Today = DateTime.Now.ToString("dd-MMM-yyyy");
+
         // Opens the popup for the purchase and types the amount given, as a user does.
         private static WebSession Pay(WebSession s, string[] p, string amount)
         {
             s.PostBack("lbAddRec").Set("txtInwardsId", p[0]).PostBack("txtInwardsId");
-            return s.Set("dpdSupplierName", p[1]).Set("dpdPaymentMode", "Cash").Set("txtAmountGiven", amount).PostBack("txtAmountGiven");
+            return s.Set("dpdSupplierName", p[1]).Set("dpdPaymentMode", "Cash").Set("txtDate", Today).Set("txtAmountGiven", amount).PostBack("txtAmountGiven");
         }
 
         [Fact]
@@ -41,7 +43,7 @@ namespace LorvaFen.Tests
             WebSession s = WebSession.LoginAs("admin", "admin").Get("Payments.aspx");
             s.PostBack("lbAddRec").Set("txtInwardsId", p[0]).PostBack("txtInwardsId");
             Assert.Equal(new[] { "1000", p[1], "1000", "0" }, new[] { s.Value("txtAmount"), s.Text("lblSupplierID"), s.Value("txtBalanceAmount"), s.Value("txtTotalAmountReceived") });
-            s.Set("dpdSupplierName", p[1]).Set("dpdPaymentMode", "Cash").Set("txtAmountGiven", "300").PostBack("txtAmountGiven");
+            s.Set("dpdSupplierName", p[1]).Set("dpdPaymentMode", "Cash").Set("txtDate", Today).Set("txtAmountGiven", "300").PostBack("txtAmountGiven");
             Assert.Equal("700", s.Value("txtBalanceAmount"));
             Assert.False(s.Click("btnSave").Shown("Panel1"));
 
@@ -56,7 +58,7 @@ namespace LorvaFen.Tests
             Assert.Equal(2, DataRows(s).Count(r => r[2] == p[0] && r[3] == p[2]));
             s.Set("txtSupplierNameSrch", p[2]).Click("btnSupplier");
             Assert.Equal(2, DataRows(s).Length);
-            s.Set("txtSupplierDateSrch", DateTime.Now.ToString("dd-MMM-yyyy")).Click("Date");
+            s.Set("txtSupplierDateSrch", Today).Click("Date");
             Assert.Equal(2, DataRows(s).Count(r => r[2] == p[0]));
 
             s.Set("txtInwardsIdSrch", p[0]).Click("btnSearch").Click("btnDelete");
@@ -70,12 +72,14 @@ namespace LorvaFen.Tests
             string[] p = Purchase();
             WebSession s = WebSession.LoginAs("admin", "admin").Get("InwardsTransaction.aspx").PostBack("lbAddRec");
             s.Set("dpdSupplierName", p[1]).Set("txtProductCode", db.Scalar("SELECT productcode FROM productmaster WHERE productid = @p0::int", p[3]).ToString()).PostBack("ctl02_txtProductCode_0");
-            s.Set("txtQuantity", "5").PostBack("ctl02_txtQuantity_0").Set("txtRate", "40").PostBack("ctl02_txtRate_0");
+            s.Set("txtQuantity", "3").PostBack("ctl02_txtQuantity_0").Set("txtRate", "2.5").PostBack("ctl02_txtRate_0");
             string id = s.Text("lblInwardsId");
             s.Click("btnSave");
             s.Get("Payments.aspx");
             Assert.True(s.Shown("Panel1"));
-            Assert.Equal(new[] { id, "200", "200", "0" }, new[] { s.Value("txtInwardsId"), s.Value("txtAmount"), s.Value("txtBalanceAmount"), s.Value("txtTotalAmountReceived") });
+            Assert.Equal(new[] { id, "7.5", "7.5", "0" }, new[] { s.Value("txtInwardsId"), s.Value("txtAmount"), s.Value("txtBalanceAmount"), s.Value("txtTotalAmountReceived") });
+            s.Set("dpdSupplierName", p[1]).Set("dpdPaymentMode", "Cash").Set("txtAmountGiven", "5").PostBack("txtAmountGiven");
+            Assert.False(s.Click("btnSave").Shown("Panel1"));   // a decimal total is paid
         }
 
         [Fact]
@@ -127,7 +131,8 @@ namespace LorvaFen.Tests
             Assert.False(s.Has("btnSave"));
             Assert.Equal("", s.Value("txtAmountGiven"));
             s = WebSession.LoginAs("admin", "admin").Get("Payments.aspx").PostBack("lbAddRec");
-            Assert.Equal("Enter Inward Id!", s.Click("btnSave").Text("lblError"));
+            Assert.Equal("Enter the Date!", s.Click("btnSave").Text("lblError"));
+            Assert.Equal("Enter Inward Id!", s.Set("txtDate", Today).Click("btnSave").Text("lblError"));
             Assert.Equal(0, new PaymentClass { TxtInwardsIdSrch = p[0] }.SearchRecord().Rows.Count);
         }
     }
