@@ -20,10 +20,10 @@
             <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
                 DataKeyNames="AccGrpId" OnPageIndexChanging="GV_PageIndexChanging" OnSorting="GV_Sorting">
                 <Columns>
-                    <asp:BoundField DataField="AccGrpId" HeaderText="Id" SortExpression="AccGrpId" />
-                    <asp:BoundField DataField="GroupCode" HeaderText="Group Code" SortExpression="GroupCode" />
-                    <asp:BoundField DataField="GroupName" HeaderText="Group Name" SortExpression="GroupName" />
-                    <asp:BoundField DataField="GroupDetails" HeaderText="Details" SortExpression="GroupDetails" />
+                    <asp:BoundField DataField="AccGrpId" HeaderText="Id" SortExpression="AccGrpId" HtmlEncode="false" />
+                    <asp:BoundField DataField="GroupCode" HeaderText="Group Code" SortExpression="GroupCode" HtmlEncode="false" />
+                    <asp:BoundField DataField="GroupName" HeaderText="Group Name" SortExpression="GroupName" HtmlEncode="false" />
+                    <asp:BoundField DataField="GroupDetails" HeaderText="Details" SortExpression="GroupDetails" HtmlEncode="false" />
                     <asp:TemplateField HeaderText="Edit"><ItemTemplate>
                         <asp:ImageButton ID="btnEdit" runat="server" AlternateText="Edit" OnClick="btnEdit_Click" />
                     </ItemTemplate></asp:TemplateField>

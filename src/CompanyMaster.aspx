@@ -21,17 +21,17 @@
                 DataKeyNames="CompanyID" OnPageIndexChanging="GV_PageIndexChanging" OnSorting="GV_Sorting"
                 OnSelectedIndexChanged="GV_SelectedIndexChanged" OnSelectedIndexChanging="GV_SelectedIndexChanging">
                 <Columns>
-                    <asp:BoundField DataField="CompanyName" HeaderText="Company Name" SortExpression="CompanyName" />
-                    <asp:BoundField DataField="Address" HeaderText="Address" SortExpression="Address" />
-                    <asp:BoundField DataField="City" HeaderText="City" SortExpression="City" />
-                    <asp:BoundField DataField="PinCode" HeaderText="Pin Code" SortExpression="PinCode" />
-                    <asp:BoundField DataField="TelephoneNo" HeaderText="Telephone No" SortExpression="TelephoneNo" />
-                    <asp:BoundField DataField="Mobile" HeaderText="Mobile" SortExpression="Mobile" />
-                    <asp:BoundField DataField="Fax" HeaderText="Fax" SortExpression="Fax" />
-                    <asp:BoundField DataField="Email" HeaderText="Email" SortExpression="Email" />
-                    <asp:BoundField DataField="TIN" HeaderText="TIN" SortExpression="TIN" />
-                    <asp:BoundField DataField="LBT" HeaderText="LBT" SortExpression="LBT" />
-                    <asp:BoundField DataField="VAT" HeaderText="VAT" SortExpression="VAT" />
+                    <asp:BoundField DataField="CompanyName" HeaderText="Company Name" SortExpression="CompanyName" HtmlEncode="false" />
+                    <asp:BoundField DataField="Address" HeaderText="Address" SortExpression="Address" HtmlEncode="false" />
+                    <asp:BoundField DataField="City" HeaderText="City" SortExpression="City" HtmlEncode="false" />
+                    <asp:BoundField DataField="PinCode" HeaderText="Pin Code" SortExpression="PinCode" HtmlEncode="false" />
+                    <asp:BoundField DataField="TelephoneNo" HeaderText="Telephone No" SortExpression="TelephoneNo" HtmlEncode="false" />
+                    <asp:BoundField DataField="Mobile" HeaderText="Mobile" SortExpression="Mobile" HtmlEncode="false" />
+                    <asp:BoundField DataField="Fax" HeaderText="Fax" SortExpression="Fax" HtmlEncode="false" />
+                    <asp:BoundField DataField="Email" HeaderText="Email" SortExpression="Email" HtmlEncode="false" />
+                    <asp:BoundField DataField="TIN" HeaderText="TIN" SortExpression="TIN" HtmlEncode="false" />
+                    <asp:BoundField DataField="LBT" HeaderText="LBT" SortExpression="LBT" HtmlEncode="false" />
+                    <asp:BoundField DataField="VAT" HeaderText="VAT" SortExpression="VAT" HtmlEncode="false" />
                     <asp:TemplateField HeaderText="Edit"><ItemTemplate>
                         <asp:ImageButton ID="btnEdit" runat="server" AlternateText="Edit" OnClick="btnEdit_Click" />
                     </ItemTemplate></asp:TemplateField>

@@ -20,7 +20,7 @@
             <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
                 DataKeyNames="ProfessionID" OnPageIndexChanging="GV_PageIndexChanging" OnSorting="GV_Sorting">
                 <Columns>
-                    <asp:BoundField DataField="Profession" HeaderText="Profession" SortExpression="Profession" />
+                    <asp:BoundField DataField="Profession" HeaderText="Profession" SortExpression="Profession" HtmlEncode="false" />
                     <asp:TemplateField HeaderText="Edit"><ItemTemplate>
                         <asp:ImageButton ID="btnEdit" runat="server" AlternateText="Edit" OnClick="btnEdit_Click" />
                     </ItemTemplate></asp:TemplateField>

@@ -20,11 +20,11 @@
             <asp:GridView ID="GV" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="5"
                 DataKeyNames="UId" OnPageIndexChanging="GV_PageIndexChanging" OnSorting="GV_Sorting">
                 <Columns>
-                    <asp:BoundField DataField="UserId" HeaderText="User Id" SortExpression="UserId" />
-                    <asp:BoundField DataField="EmployeeName" HeaderText="Salesman Name" SortExpression="EmployeeName" />
-                    <asp:BoundField DataField="Authority" HeaderText="Authority" SortExpression="Authority" />
-                    <asp:BoundField DataField="LUser" HeaderText="Saved By" SortExpression="LUser" />
-                    <asp:BoundField DataField="UId" HeaderText="Id" SortExpression="UId" />
+                    <asp:BoundField DataField="UserId" HeaderText="User Id" SortExpression="UserId" HtmlEncode="false" />
+                    <asp:BoundField DataField="EmployeeName" HeaderText="Salesman Name" SortExpression="EmployeeName" HtmlEncode="false" />
+                    <asp:BoundField DataField="Authority" HeaderText="Authority" SortExpression="Authority" HtmlEncode="false" />
+                    <asp:BoundField DataField="LUser" HeaderText="Saved By" SortExpression="LUser" HtmlEncode="false" />
+                    <asp:BoundField DataField="UId" HeaderText="Id" SortExpression="UId" HtmlEncode="false" />
                     <asp:TemplateField HeaderText="Edit"><ItemTemplate>
                         <asp:ImageButton ID="btnEdit" runat="server" AlternateText="Edit" OnClick="btnEdit_Click" />
                     </ItemTemplate></asp:TemplateField>

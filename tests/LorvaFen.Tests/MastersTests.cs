@@ -18,15 +18,15 @@ namespace LorvaFen.Tests
         {
             string code = Unique("AG");
             WebSession s = WebSession.LoginAs("admin", "admin").Get("AccountGroupMaster.aspx").PostBack("lbAddRec");
-            s.Set("txtGroupCode", code + "a").Set("txtName", "Debtors").Click("btnSave");
+            s.Set("txtGroupCode", code + "a").Set("txtName", "Debtors & Creditors").Click("btnSave");
             s.Set("txtGroupCode", code + "b").Set("txtName", "Creditors").Click("btnSave");
             s.Set("txtGroupAccountSrch", code.ToLower()).Click("btnSearch");
             Assert.Equal(new[] { code + "a", code + "b" }, DataRows(s).Select(r => r[1]));
 
-            s.Click("btnEdit").Set("txtName", "Sundry Debtors").Click("btnSave");
+            s.Click("btnEdit").Set("txtDetails", "Trade").Click("btnSave");   // the name, copied from the list, is kept as it is
             s.Set("txtGroupAccountSrch", code).Click("btnSearch").Click("ctl03$btnDelete");
             s.Set("txtGroupAccountSrch", code).Click("btnSearch");
-            Assert.Equal(new[] { code + "a|Sundry Debtors" }, DataRows(s).Select(r => r[1] + "|" + r[2]));
+            Assert.Equal(new[] { code + "a|Debtors & Creditors|Trade" }, DataRows(s).Select(r => r[1] + "|" + r[2] + "|" + r[3]));
         }
 
         [Fact]
