@@ -33,5 +33,11 @@ namespace LorvaFen
             }
         }
 
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            rptDoc.Close();
+            rptDoc.Dispose();
+        }
+
     }
 }

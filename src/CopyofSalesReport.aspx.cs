@@ -45,8 +45,8 @@ namespace LorvaFen
         protected void btnshowreport_Click(object sender, EventArgs e)
         {
             objOutwardTransaction.LblBranchId = dpdBranchId1.SelectedValue.ToString().Trim();
-
-
+            objOutwardTransaction.TxtFromdate = txtFromdate.Text.Trim();
+            objOutwardTransaction.TxtToDate = txtToDate.Text.Trim();
 
             DataTable dtblreport = objOutwardTransaction.GetNewSalesReport();
             if (dtblreport.Rows.Count > 0)

@@ -27,5 +27,11 @@ namespace LorvaFen
                 CrystalReportViewer1.Zoom(100);
             }
         }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            rptDoc.Close();
+            rptDoc.Dispose();
+        }
     }
 }

@@ -46,6 +46,12 @@ namespace LorvaFen
 
         }
 
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            rptDoc.Close();
+            rptDoc.Dispose();
+        }
+
         protected void btnview_Click(object sender, EventArgs e)
         {          
 

@@ -51,6 +51,13 @@ namespace CrystalDecisions.CrystalReports.Engine
             tables.Clear();
             tables.Add(dataTable);
         }
+
+        // Lets go of the loaded report and its data.
+        public void Close()
+        {
+            FileName = null;
+            tables.Clear();
+        }
     }
 
     // Base of the generated report wrappers; they override these three properties.
