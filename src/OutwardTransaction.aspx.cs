@@ -16,24 +16,27 @@ namespace LorvaFen
     {
         InwardsTransactionClass objInwardsTransactionClass = new InwardsTransactionClass();
 
-        static DataTable dtblGV;
+        DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         DataTable dtblGvMaster = new DataTable();
         DataTable dtblDetails = new DataTable();
         LorvaFenLib.OutwardTransactionClass objOutwardTransaction = new LorvaFenLib.OutwardTransactionClass();
         LorvaFenLib.VatMasterClass oVatMasterClass = new VatMasterClass();
         double PcsCost, Amount, DiscountCal;
-        static int Pcs ;
+        int Pcs { get { return ViewState["Pcs"] == null ? 0 : (int)ViewState["Pcs"]; } set { ViewState["Pcs"] = value; } }
         double TotalPcsCost;
-        static int Quantity1;
+        int Quantity1 { get { return ViewState["Quantity1"] == null ? 0 : (int)ViewState["Quantity1"]; } set { ViewState["Quantity1"] = value; } }
         DataTable dbGvTran = new DataTable();
         DataTable dbGvMaster = new DataTable();
         static SqlCommand cmdGV;
         static string strFilterOptions, flgAED, ID;
-        static bool flgSortDir;
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         static Boolean flgTextCase;
         double TotalAmount, Transport, Tax, Taxtotal, LableValueTax, NetAmt, NetAmount, NetPrice;
         char valid;
-        static double OpeningQty, ClosingQty, OpeningLoose, ClosingLoose;
+        double OpeningQty { get { return ViewState["OpeningQty"] == null ? 0 : (double)ViewState["OpeningQty"]; } set { ViewState["OpeningQty"] = value; } }
+        double ClosingQty { get { return ViewState["ClosingQty"] == null ? 0 : (double)ViewState["ClosingQty"]; } set { ViewState["ClosingQty"] = value; } }
+        double OpeningLoose { get { return ViewState["OpeningLoose"] == null ? 0 : (double)ViewState["OpeningLoose"]; } set { ViewState["OpeningLoose"] = value; } }
+        double ClosingLoose { get { return ViewState["ClosingLoose"] == null ? 0 : (double)ViewState["ClosingLoose"]; } set { ViewState["ClosingLoose"] = value; } }
         static double DiscAmount;
         LorvaFenLib.CustomerMasterClass oCustomerMaster = new CustomerMasterClass();
         double Total = 0;
@@ -648,8 +651,8 @@ namespace LorvaFen
                 {
                     txtPId.Text = dtProdTemp.Rows[0][0].ToString().Trim();
                     txtPName.Text = dtProdTemp.Rows[0][1].ToString().Trim();
-                    txtRate.Text = dtProdTemp.Rows[0][0].ToString().Trim();
-                    Pcs = Convert.ToInt32(dtProdTemp.Rows[0][2].ToString().Trim());
+                    txtRate.Text = dtProdTemp.Rows[0][2].ToString().Trim();
+                    Pcs = Convert.ToInt32(dtProdTemp.Rows[0][3].ToString().Trim());
                     ViewState["Pcs"] = Pcs;
 
                     if (txtDisc.Text == "")
@@ -1418,6 +1421,8 @@ namespace LorvaFen
                         btnSave.Visible = false;
                         return;
                     }
+                    // A quantity within stock shows Save again, but not in the view of a saved sale (lblEditId set).
+                    btnSave.Visible = lblEditId.Text == "";
                 }
                 else
                 {
@@ -1894,7 +1899,7 @@ namespace LorvaFen
                     double Q = Convert.ToDouble(txtQ.Text.Trim());
                     double L = Convert.ToDouble(txtL.Text.Trim());
                     double DiscountPer = Convert.ToDouble(txtDiscountPer.Text.Trim());
-                    double tot = Math.Round(Q + L) * R;
+                    double tot = Math.Round(Q * R + (L == 0 ? 0 : R / Pcs * L));
                     double disc = Math.Round(Convert.ToDouble(tot - (tot * DiscountPer / 100)));
                     txtA.Text = disc.ToString();
                 }
@@ -2569,7 +2574,7 @@ namespace LorvaFen
         {
             objOutwardTransaction.LblBranchId = lblBranchId.Text.Trim();
             objOutwardTransaction.ChkDelivrysrch = chkDelivrysrch.Text.Trim();
-            DataTable dt = objOutwardTransaction.SearchDelivery();
+            DataTable dt = dtblGV = objOutwardTransaction.SearchDelivery();
             GvMaster.DataSource = dt;
             GvMaster.DataBind();
 

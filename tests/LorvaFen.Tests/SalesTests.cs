@@ -157,7 +157,7 @@ namespace LorvaFen.Tests
             Assert.Equal("", s.Click("btnReset").Value("txtOutWardIdSearch"));
             s.Set("dpdRC", "10").PostBack("dpdRC").Set("dpdRC", "5").PostBack("dpdRC");
             Assert.Equal(5, Ids(s).Count);
-            // The sort direction (a static of the page) turns at each sort.
+            // The sort direction turns at each sort.
             List<int> one = Ids(s.PostBack("GvMaster", "Sort$OutWardId")), other = Ids(s.PostBack("GvMaster", "Sort$OutWardId"));
             Assert.Equal(one.OrderBy(i => i * (one[0] < one[1] ? 1 : -1)), one);
             Assert.Equal(other.OrderBy(i => i * (one[0] < one[1] ? -1 : 1)), other);
@@ -170,6 +170,37 @@ namespace LorvaFen.Tests
         }
 
         [Fact]
+        public void LoosePiecesArePricedAsPiecesWhenTheRateChanges()
+        {
+            string code = Unique("SC");
+            Product(code, 12, 10, 0, 40);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx").PostBack("lbAddRec");
+            Type(Line(s, 0, code, "3"), 0, "txtLoose", "6");
+            Assert.Equal("140", Cell(s, 0, "txtAmount"));
+            Assert.Equal("168", Cell(Type(s, 0, "txtRate", "48"), 0, "txtAmount"));   // 3 x 48 and 6 of 12 pieces
+        }
+
+        // Two users at once: each keeps the pieces per unit of their own line and their own list to sort.
+        [Fact]
+        public void TwoUsersKeepTheirOwnPiecesAndList()
+        {
+            string a = Unique("SU"), b = Unique("SV");
+            int p = Product(a, 12, 10, 0, 120);
+            Product(b, 10, 10, 0, 100);
+            string first = Sale("1", "0", p);
+            Sale("1", "0", p);
+            WebSession one = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx");
+            WebSession two = WebSession.LoginAs("admin", "admin").Get("OutwardTransaction.aspx");
+            two.Set("txtOutWardIdSearch", first).Click("btnSearch");
+            Assert.True(Ids(one.PostBack("GvMaster", "Sort$OutWardId")).Count > 1);
+
+            Type(Line(one.PostBack("lbAddRec"), 0, a, "1"), 0, "txtLoose", "6");
+            Assert.Equal("180", Cell(one, 0, "txtAmount"));
+            Type(Type(two.PostBack("lbAddRec"), 0, "txtProductCode", b), 0, "txtLoose", "5");
+            Assert.Equal("300", Cell(Type(one, 0, "txtQuantity", "2"), 0, "txtAmount"));   // 2 x 120 and 6 of 12 pieces
+        }
+
+        [Fact]
         public void QuantityAboveStockAndRepeatedProductAreRefused()
         {
             string code = Unique("SR");
@@ -178,6 +209,7 @@ namespace LorvaFen.Tests
             Line(s, 0, code, "4");
             Assert.Equal("Quantity Should Be Less Than Stock Quantity", s.Text("lblError"));
             Assert.False(s.Has("btnSave"));
+            Assert.True(Type(s, 0, "txtQuantity", "2").Has("btnSave"));   // corrected to what the stock holds
 
             s.Get("OutwardTransaction.aspx").PostBack("lbAddRec");
             Line(Line(s, 0, code, "1"), 1, code, "1").Click("btnSave");
