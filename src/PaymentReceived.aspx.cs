@@ -929,22 +929,31 @@ namespace LorvaFen
         /// </summary>
         protected void txtAmountReceived_TextChanged(object sender, EventArgs e)
         {
-            // A box showing "0" means a fresh receipt. sTotalAmtReceived may still be unset or
-            // hold an earlier outward's total, so it is forced to "0" before adding.
-            if (txtTotalAmtReceived.Text.Trim() == "0")
-                sTotalAmtReceived = "0";
-            txtTotalAmtReceived.Text = (Convert.ToDouble(sTotalAmtReceived.Trim()) + Convert.ToDouble(txtAmountReceived.Text.Trim())).ToString().Trim();
-            txtBalanceAmount.Text = (Convert.ToDouble(txtAmount.Text.Trim()) - Convert.ToDouble(txtTotalAmtReceived.Text.Trim())).ToString().Trim();
-            if (Convert.ToDouble(txtBalanceAmount.Text.Trim()) < 0)
+            try
             {
-                btnSave.Visible = false;
-                lblError.Text = "Check Received Amount!";
-                txtAmountReceived.Text = "";
-                txtAmountReceived.Focus();
+                // A box showing "0" or nothing means a fresh receipt. sTotalAmtReceived may still be
+                // unset or hold an earlier outward's total, so it is forced to "0" before adding.
+                if (txtTotalAmtReceived.Text.Trim() == "0" || txtTotalAmtReceived.Text.Trim() == "")
+                    sTotalAmtReceived = "0";
+                txtTotalAmtReceived.Text = (Convert.ToDouble(sTotalAmtReceived.Trim()) + Convert.ToDouble(txtAmountReceived.Text.Trim())).ToString().Trim();
+                txtBalanceAmount.Text = (Convert.ToDouble(txtAmount.Text.Trim()) - Convert.ToDouble(txtTotalAmtReceived.Text.Trim())).ToString().Trim();
+                if (Convert.ToDouble(txtBalanceAmount.Text.Trim()) < 0)
+                {
+                    btnSave.Visible = false;
+                    lblError.Text = "Check Received Amount!";
+                    txtAmountReceived.Text = "";
+                    txtAmountReceived.Focus();
+                }
+                else
+                {
+                    btnSave.Visible = true;
+                }
             }
-            else
+            catch (Exception ex)
             {
-                btnSave.Visible = true;
+                if (Session["UserId"] == null)
+                    Response.Redirect("~/login.aspx");
+                lblError.Text = ex.Message.ToString().Trim();
             }
         }
 

@@ -131,6 +131,15 @@ namespace LorvaFen.Tests
         }
 
         [Fact]
+        public void AmountReceivedThatIsNoNumberOrComesBeforeTheSaleDoesNotFailThePage()
+        {
+            WebSession s = Receive(WebSession.LoginAs("admin", "admin").Get("PaymentReceived.aspx"), Sale(), "abc");
+            Assert.Equal("Input string was not in a correct format.", s.Text("lblError"));
+            s.Get("PaymentReceived.aspx").PostBack("lbAddRec").Set("txtAmount", "1000").Set("txtAmountReceived", "400").PostBack("txtAmountReceived");
+            Assert.Equal(new[] { "600", "400" }, new[] { s.Value("txtBalanceAmount"), s.Value("txtTotalAmtReceived") });
+        }
+
+        [Fact]
         public void ReceiptAboveTheTotalOrWithoutDateIsRefused()
         {
             string[] sale = Sale();
