@@ -159,7 +159,10 @@ namespace LorvaFen.Tests
         private WebSession Post(Dictionary<string, string> form)
         {
             string action = WebUtility.HtmlDecode(Doc.DocumentNode.SelectSingleNode("//form").GetAttributeValue("action", ""));
-            return Load(client.PostAsync(new Uri(new Uri(Url), action), new FormUrlEncodedContent(form)).Result);
+            // Encoded by hand: FormUrlEncodedContent refuses a value over 65519 characters, as a
+            // view state holding a page's list table soon is.
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            return Load(client.PostAsync(new Uri(new Uri(Url), action), new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
         }
 
         private WebSession Load(HttpResponseMessage r)
