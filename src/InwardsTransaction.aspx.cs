@@ -25,7 +25,7 @@ namespace LorvaFen
         DataTable dtTemp = new DataTable();
         double Total = 0;
 
-        private static DataTable dtblGV;
+        private DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         private DataTable dtblGvMaster;
         private DataTable dtblDetails;
         private DataTable dbGvTran;
@@ -43,7 +43,7 @@ namespace LorvaFen
         private double NetAmount;
         private double NetPrice;
         private char valid;
-        private static DataTable dttempedit = new DataTable();
+        private DataTable dttempedit { get { return ViewState["dttempedit"] == null ? new DataTable() : (DataTable)ViewState["dttempedit"]; } set { ViewState["dttempedit"] = value; } }
 
         public Main Master
         {
@@ -585,7 +585,7 @@ namespace LorvaFen
             }
         }
 
-        private static bool flgSortDir;
+        private bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         private string ConvertSortDirectionToSql(SortDirection sortDirection)
         {
             string newSortDirection = String.Empty;
@@ -860,7 +860,7 @@ namespace LorvaFen
                 double ClosingQty = CurrentQty + PreQty;
                 txtClosingQty.Text = ClosingQty.ToString();
 
-                double ClosingLoose = OpeningLoose - CurrentLoose;
+                double ClosingLoose = CurrentLoose - OpeningLoose;
                 txtClosingLoose.Text = ClosingLoose.ToString();
                 
                

@@ -124,6 +124,47 @@ namespace LorvaFen.Tests
         }
 
         [Fact]
+        public void TwoUsersSortAndEditTheirOwnPurchases()
+        {
+            string t = Tag();
+            string sup = NewSupplier("Sup " + t), a = NewProduct("A" + t), b = NewProduct("B" + t);
+            string idA = SavePurchase(sup, a, "3", "2"), idB = SavePurchase(sup, b, "4", "3");
+            WebSession s1 = WebSession.LoginAs("admin", "admin").Get("InwardsTransaction.aspx");
+            WebSession s2 = WebSession.LoginAs("admin", "admin").Get("InwardsTransaction.aspx");
+
+            // Each sorts the list it holds, the first sort ascending (an empty total first), whatever the other did.
+            s2.Set("txtInwardsIdSearch", idB).Click("btnSearch");
+            double least = Convert.ToDouble(db.Scalar("SELECT MIN(totalamount) FROM inwardsmaster WHERE branchid = 1"));
+            Func<WebSession, bool> ascending = w => w.Rows("GvMaster")[1][4] == "" || double.Parse(w.Rows("GvMaster")[1][4]) == least;
+            s1.PostBack("GvMaster", "Sort$TotalAmount");
+            Assert.True(s1.Rows("GvMaster").Skip(1).Count(r => r.Length == 7) > 1);
+            Assert.True(ascending(s1));
+            Assert.True(ascending(s2.Click("btnreset").PostBack("GvMaster", "Sort$TotalAmount")));
+
+            // Both edit at once; each edit is saved.
+            s1.Set("txtInwardsIdSearch", idA).Click("btnSearch").Click("btnEdit_0");
+            s2.Set("txtInwardsIdSearch", idB).Click("btnSearch").Click("btnEdit_0");
+            s1.Set("txtQuantity_0", "5").PostBack("txtQuantity_0").Click("btnSave");
+            Assert.Equal("Record Added Succesfully", s1.Text("lblError1"));
+            s2.Set("txtQuantity_0", "6").PostBack("txtQuantity_0").Click("btnSave");
+            Assert.Equal("Record Added Succesfully", s2.Text("lblError1"));
+            Assert.Equal(new[] { 15, 16 }, new[] { Stock(a), Stock(b) });
+        }
+
+        [Fact]
+        public void EditedLineKeepsTheLoosePiecesInStock()
+        {
+            string t = Tag();
+            string sup = NewSupplier("Sup " + t), a = NewProduct("A" + t);
+            db.Execute("UPDATE stockmaster SET loose = 3 WHERE productid = @p0::int", a);
+            string id = SavePurchase(sup, a, "3", "2");
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("InwardsTransaction.aspx");
+            s.Set("txtInwardsIdSearch", id).Click("btnSearch").Click("btnEdit_0");
+            s.Set("txtQuantity_0", "5").PostBack("txtQuantity_0");
+            Assert.Equal(new[] { "3", "3" }, new[] { s.Value("txtOpeningLoose_0"), s.Value("txtClosingLoose_0") });
+        }
+
+        [Fact]
         public void PurchaseReportListsTheBranchsPurchases()
         {
             string t = Tag();
