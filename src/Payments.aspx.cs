@@ -15,16 +15,16 @@ namespace LorvaFen
     public partial class Payments : System.Web.UI.Page
     {
         PaymentClass oPaymentClass = new PaymentClass();
-        private static DataTable dtblGV;
+        private DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         private DataTable dtblDetails;
         private static SqlCommand cmdGV;
         private static string strFilterOptions;
-        private static string flgAED;
-        private static Boolean flgSortDir;
+        private string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
+        private Boolean flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         private static Boolean flgTextCase;
         private char valid;
         private static string sBalanceAmount;
-        private static string sTotalAmtReceived;
+        private string sTotalAmtReceived { get { return (string)ViewState["sTotalAmtReceived"]; } set { ViewState["sTotalAmtReceived"] = value; } }
 
         protected void InitialDetails()
         {
@@ -300,7 +300,9 @@ namespace LorvaFen
                 txtAmountGiven.Text = row.Cells[6].Text.Trim().Replace("&nbsp;", "");
                 txtBalanceAmount.Text = row.Cells[7].Text.Trim().Replace("&nbsp;", "");
                 txtTotalAmountReceived.Text = row.Cells[8].Text.Trim().Replace("&nbsp;", "");
-                dpdPaymentMode.SelectedItem.Text = row.Cells[9].Text.Trim().Replace("&nbsp;", "");
+                // The total as it stood before this payment, so that a changed amount takes its place.
+                sTotalAmtReceived = (Convert.ToDouble(txtTotalAmountReceived.Text) - Convert.ToDouble(txtAmountGiven.Text)).ToString();
+                dpdPaymentMode.SelectedIndex = dpdPaymentMode.Items.IndexOf(dpdPaymentMode.Items.FindByText(row.Cells[9].Text.Trim().Replace("&nbsp;", "")));
                 txtBankName.Text = row.Cells[10].Text.Trim().Replace("&nbsp;", "");
                 txtBranchName.Text = row.Cells[11].Text.Trim().Replace("&nbsp;", "");
                 txtChequeNo.Text = row.Cells[12].Text.Trim().Replace("&nbsp;", "");
@@ -607,20 +609,28 @@ namespace LorvaFen
 
         protected void txtAmountGiven_TextChanged(object sender, EventArgs e)
         {
-            if (txtTotalAmountReceived.Text.Trim() == "0") sTotalAmtReceived = "0";
-            txtTotalAmountReceived.Text = (Convert.ToDouble((sTotalAmtReceived.Trim())) + Convert.ToDouble((txtAmountGiven.Text.Trim()))).ToString().Trim();
-            txtBalanceAmount.Text = (Convert.ToDouble((txtAmount.Text.Trim())) - Convert.ToDouble((txtTotalAmountReceived.Text.Trim()))).ToString().Trim();
-            if (Convert.ToDouble((txtBalanceAmount.Text.Trim())) < 0)
+            try
             {
-                btnSave.Visible = false;
-                lblError.Text = "Check Received Amount!";
-                txtAmountGiven.Text = "";
-                txtAmountGiven.Focus();
+                if (txtTotalAmountReceived.Text.Trim() == "0") sTotalAmtReceived = "0";
+                txtTotalAmountReceived.Text = (Convert.ToDouble((sTotalAmtReceived.Trim())) + Convert.ToDouble((txtAmountGiven.Text.Trim()))).ToString().Trim();
+                txtBalanceAmount.Text = (Convert.ToDouble((txtAmount.Text.Trim())) - Convert.ToDouble((txtTotalAmountReceived.Text.Trim()))).ToString().Trim();
+                if (Convert.ToDouble((txtBalanceAmount.Text.Trim())) < 0)
+                {
+                    btnSave.Visible = false;
+                    lblError.Text = "Check Received Amount!";
+                    txtAmountGiven.Text = "";
+                    txtAmountGiven.Focus();
+                }
+                else
+                {
+                    lblError.Text = "";
+                    btnSave.Visible = true;
+                }
             }
-            else
+            catch (Exception ex)
             {
-                lblError.Text = "";
-                btnSave.Visible = true;
+                if (Session["UserId"] == null) Response.Redirect("~/login.aspx");
+                lblError.Text = ex.Message.ToString().Trim();
             }
         }
 

@@ -83,6 +83,52 @@ namespace LorvaFen.Tests
         }
 
         [Fact]
+        public void TwoUsersKeepTheirOwnListTotalAndMode()
+        {
+            string[] p1 = Purchase(), p2 = Purchase();
+            Pay(WebSession.LoginAs("admin", "admin").Get("Payments.aspx"), p1, "100").Click("btnSave");
+            Pay(WebSession.LoginAs("admin", "admin").Get("Payments.aspx"), p2, "300").Click("btnSave");
+            WebSession s1 = WebSession.LoginAs("admin", "admin").Get("Payments.aspx");
+            WebSession s2 = WebSession.LoginAs("admin", "admin").Get("Payments.aspx");
+            s1.Set("txtInwardsIdSrch", p1[0]).Click("btnSearch");
+            s2.Set("txtInwardsIdSrch", p2[0]).Click("btnSearch");
+            Assert.Equal(new[] { p1[0] }, DataRows(s1.PostBack("GV", "Sort$AmountGiven")).Select(r => r[2]));
+
+            // A further instalment on each user's purchase; the other views a payment meanwhile.
+            s1.PostBack("GV", "Select$0");
+            s2.PostBack("GV", "Select$0");
+            s1.Set("txtAmountGiven", "200").PostBack("txtAmountGiven");
+            Assert.Equal(new[] { "300", "700" }, new[] { s1.Value("txtTotalAmountReceived"), s1.Value("txtBalanceAmount") });
+            s2.Click("btnEdit_0");
+            Assert.False(s1.Click("btnSave").Shown("Panel1"));
+            Assert.Equal(1, Convert.ToInt32(db.Scalar("SELECT COUNT(*) FROM payments WHERE inwardsid = @p0 AND amountgiven = 200 AND totalamountreceived = 300", p1[0])));
+        }
+
+        [Fact]
+        public void ViewedChequePaymentKeepsItsModeAndTakesANewAmount()
+        {
+            string[] p = Purchase();
+            db.Execute("INSERT INTO payments (inwardsid, supplierid, paymentdate, amount, amountgiven, balanceamount, totalamountreceived, paymentmode, bankname, branchname, chequeno, chequedate, chequeamount) " +
+                "VALUES (@p0, @p1::int, now(), 1000, 300, 700, 300, 'Cheque', 'Bank', 'Town', 'C1', now(), 300)", p[0], p[1]);
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("Payments.aspx");
+            s.Set("txtInwardsIdSrch", p[0]).Click("btnSearch").Click("btnEdit_0");
+            Assert.Equal("Select|Cash|Cheque", string.Join("|", s.Doc.DocumentNode.SelectNodes("//select[contains(@name,'dpdPaymentMode')]/option").Select(o => o.InnerText)));
+            Assert.Equal(new[] { "Cheque", "C1" }, new[] { s.Value("dpdPaymentMode"), s.Value("txtChequeNo") });
+
+            // A cleared amount leaves the page as it was; a changed one takes the place of the one viewed.
+            Assert.True(s.Set("txtAmountGiven", "").PostBack("txtAmountGiven").Shown("Panel1"));
+            s.Set("txtAmountGiven", "400").PostBack("txtAmountGiven");
+            Assert.Equal(new[] { "400", "600" }, new[] { s.Value("txtTotalAmountReceived"), s.Value("txtBalanceAmount") });
+            s.Click("btnSave");
+            Assert.Equal("400|600|400|Cheque|C1", string.Join("|", db.GetTable("SELECT amountgiven, balanceamount, totalamountreceived, paymentmode, chequeno FROM payments WHERE inwardsid = @p0", p[0]).Rows[0].ItemArray));
+
+            // An amount typed before any purchase is looked up.
+            s.PostBack("lbAddRec").Set("txtAmountGiven", "100").PostBack("txtAmountGiven");
+            Assert.True(s.Shown("Panel1"));
+            Assert.Equal("Enter Inward Id!", s.Set("txtDate", Today).Click("btnSave").Text("lblError"));
+        }
+
+        [Fact]
         public void SupplierAccountListsPurchasesAndPayments()
         {
             string[] p = Purchase();
