@@ -109,16 +109,16 @@ namespace LorvaFen
         protected System.Web.UI.WebControls.Button Button1;
         /// <summary>
         /// Every static field on this page is shared by all requests and sessions in the
-        /// application domain, not kept per user. That includes the sort direction, search results,
-        /// discount total, pieces-per-unit and edit flag.
+        /// application domain, not kept per user. The sort direction, search results, discount
+        /// total, pieces-per-unit and edit flag are kept per user in ViewState.
         /// </summary>
-        private static DataTable dtblGV;
+        private DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         private DataTable dtblGvMaster;
         private DataTable dtblDetails;
-        private static String flgAd;
-        private static double total;
+        private String flgAd { get { return (string)ViewState["flgAd"]; } set { ViewState["flgAd"] = value; } }
+        private double total { get { return ViewState["total"] == null ? 0 : (double)ViewState["total"]; } set { ViewState["total"] = value; } }
         private static DataTable tempedit;
-        private static int Pcs;
+        private int Pcs { get { return ViewState["Pcs"] == null ? 0 : (int)ViewState["Pcs"]; } set { ViewState["Pcs"] = value; } }
         private double TotalPcsCost;
         private double PcsCost;
         private DataTable dbGvTran;
@@ -127,7 +127,7 @@ namespace LorvaFen
         private static string strFilterOptions;
         private static string flgAED;
         private static string ID;
-        private static bool flgSortDir;
+        private bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         private static bool flgTextCase;
         private double TotalAmount;
         private double Transport;
@@ -563,8 +563,8 @@ namespace LorvaFen
                 ModalPopupExtender2.Show();
                 lblEditId.Text = "";
 
-                // Resets the static discount accumulator so a new return does not inherit the last
-                // one's discount.
+                // Resets the discount total so a new return does not inherit the last one's
+                // discount.
                 total = 0;
                 txtTotalAmtReceived.Text = "0";
                 txtBalanceAmt.Text = "0";
@@ -754,7 +754,7 @@ namespace LorvaFen
             try
             {
                 // flgSortDir is flipped by ConvertSortDirectionToSql, so each sort click
-                // alternates ascending and descending for every user.
+                // alternates ascending and descending.
                 if (flgSortDir == true) e.SortDirection = SortDirection.Descending;
                 else e.SortDirection = SortDirection.Ascending;
                 // Sorts dtblGV, the list InitialDetails or btnSearch_Click bound last.
@@ -1066,13 +1066,13 @@ namespace LorvaFen
                         {
                             TextBox txtProductID1 = gvRow.FindControl("txtProductID") as TextBox;
                             TextBox txtProductCode1 = gvRow.FindControl("txtProductCode") as TextBox;
-                            TextBox txtProductName1 = gvRow.FindControl("txtProductName") as TextBox;
+                            TextBox txtProductName1 = gvRow.FindControl("txtDescription") as TextBox;
                             TextBox txtQuantity1 = gvRow.FindControl("txtQuantity") as TextBox;
                             TextBox txtLoose1 = gvRow.FindControl("txtLoose") as TextBox;
                             TextBox txtRate1 = gvRow.FindControl("txtRate") as TextBox;
                             TextBox txtDiscountPer1 = gvRow.FindControl("txtDiscountPer") as TextBox;
                             TextBox txtAmount1 = gvRow.FindControl("txtAmount") as TextBox;
-                            dtTemp.Rows.Add(txtOutWardId.Text.ToString().Trim(), txtProductID1.Text.Trim(), txtProductCode1.Text.Trim(), txtProductName1.Text.Trim(), txtQuantity1.Text.ToString().Trim(), txtLoose1.Text.Trim(), txtRate1.Text.ToString().Trim(), txtDiscountPer1.Text.Trim(), txtAmount1.Text.ToString().Trim());
+                            dtTemp.Rows.Add("0", txtOutWardId.Text.ToString().Trim(), txtProductID1.Text.Trim(), txtProductCode1.Text.Trim(), txtProductName1.Text.Trim(), txtQuantity1.Text.ToString().Trim(), txtLoose1.Text.Trim(), txtRate1.Text.ToString().Trim(), txtDiscountPer1.Text.Trim(), txtAmount1.Text.ToString().Trim());
                         }
                         // Eight values, so the last two columns of the new blank row stay null.
                         dtTemp.Rows.Add("", "", "", "", "", "", "", "");
@@ -1184,10 +1184,13 @@ namespace LorvaFen
                     double damt = dqty * drate;
                     if (txtLoose.Text != "0")
                     {
-                        // Loose pieces are priced as a fraction of the unit rate. Pcs is the
-                        // pieces-per-unit count, set by txtLoose_TextChanged from column 3 of the
-                        // product data. For example, rate 120 with Pcs 12 gives 10 per piece, and
-                        // qty 2 + loose 3 gives 240 + 30 = 270.
+                        // Loose pieces are priced as a fraction of the unit rate. Pcs is the line's
+                        // pieces-per-unit count, column 3 of its product data, as in
+                        // txtLoose_TextChanged. For example, rate 120 with Pcs 12 gives 10 per
+                        // piece, and qty 2 + loose 3 gives 240 + 30 = 270.
+                        objOutwardReturn.TxtProductCode = ((TextBox)gvProducts.Rows[grdRw.RowIndex].FindControl("txtProductCode")).Text.Trim();
+                        DataTable dtblProduct = objOutwardReturn.GetProductData();
+                        if (dtblProduct.Rows.Count > 0) Pcs = Convert.ToInt32(dtblProduct.Rows[0][3].ToString().Trim());
                         PcsCost = drate / Convert.ToDouble(Pcs);
                         TotalPcsCost = PcsCost * dLoose;
                         damt = dqty * drate + TotalPcsCost;
@@ -1309,8 +1312,7 @@ namespace LorvaFen
                 DataTable dtblProduct = objOutwardReturn.GetProductData();
                 if (dtblProduct.Rows.Count > 0)
                 {
-                    // Refreshes the shared Pcs value from column 3 of the product row. Other rows
-                    // and other users' later quantity changes will divide by it.
+                    // Refreshes Pcs from column 3 of the line's product row before it divides.
                     Pcs = Convert.ToInt32(dtblProduct.Rows[0][3].ToString().Trim());
                 }
                 if (txtQuantity.Text != "" && txtLoose.Text != "" && txtRate.Text != "")
@@ -1498,13 +1500,20 @@ namespace LorvaFen
                     double drate1 = Convert.ToDouble(txt.Text);
                     double damt = Convert.ToDouble(txtAmount.Text);
 
-                    // total is static and only reset in lbAddRec_Click. Each discount change adds
-                    // this line's discount on top of earlier ones. For example, an amount of 243
-                    // at 10% adds 24.3, which rounds to 24 when total was 0.
-                    total = total + (damt * (drate1) / 100);
-                    // The running discount is rounded to a whole number after every addition, not
-                    // once at the end.
-                    total = Math.Round(total);
+                    // Each discount change sums every line's discount afresh, so a line changed
+                    // twice counts once. For example, an amount of 243 at 10% adds 24.3, which
+                    // rounds to 24.
+                    total = 0;
+                    foreach (GridViewRow gvr in gvProducts.Rows)
+                    {
+                        TextBox txtDiscountPer1 = (TextBox)gvr.FindControl("txtDiscountPer");
+                        TextBox txtAmount1 = (TextBox)gvr.FindControl("txtAmount");
+                        if (txtDiscountPer1.Text.Trim() != "" && txtAmount1.Text.Trim() != "")
+                            total = total + (Convert.ToDouble(txtAmount1.Text) * Convert.ToDouble(txtDiscountPer1.Text) / 100);
+                        // The running discount is rounded to a whole number after every
+                        // addition, not once at the end.
+                        total = Math.Round(total);
+                    }
 
                     txtDiscAmount.Text = total.ToString();
                 }
@@ -1513,8 +1522,8 @@ namespace LorvaFen
                     txtAmount.Text = "";
                     lblError.Text = "Please Fill Quantity & Loose";
                 }
-                // The net total is the grid total minus the accumulated discount. If the grid
-                // total box is empty, this throws and the message goes to lblError.
+                // The net total is the grid total minus the lines' discount. If the grid total
+                // box is empty, this throws and the message goes to lblError.
                 txtNetTotal.Text = (Convert.ToDouble(txtTotalAmt.Text.Trim()) - total).ToString().Trim();
             }
             catch (Exception ex)
@@ -1568,9 +1577,9 @@ namespace LorvaFen
             {
                 ModalPopupExtender2.Show();
                 TextBox txt = (TextBox)gvProducts.Rows[gvrow.RowIndex].FindControl("txtAmount");
-                // An empty amount box, such as the blank entry row, makes Convert throw, and this
-                // handler has no catch.
-                sumretn = sumretn + Convert.ToDouble(txt.Text.Trim());
+                // An empty amount box, such as the blank entry row, is skipped.
+                if (txt.Text.Trim() != "")
+                    sumretn = sumretn + Convert.ToDouble(txt.Text.Trim());
                 txtTotalAmt.Text = sumretn.ToString();
 
             }
@@ -1757,9 +1766,8 @@ namespace LorvaFen
         {
             ModalPopupExtender2.Show();
             if (txtTotalAmtReceived.Text.Trim() == "0") sTotalAmtReceived = "0";
-            // The total received is the previous running amount plus this entry. sTotalAmtReceived
-            // is static and only reset when the box reads "0". If it is still null, Trim throws.
-            txtTotalAmtReceived.Text = (Convert.ToDouble(sTotalAmtReceived.Trim()) + Convert.ToDouble(txtAmtRcvd.Text.Trim())).ToString().Trim();
+            // The total received is the running amount in its box plus this entry.
+            txtTotalAmtReceived.Text = (Convert.ToDouble(txtTotalAmtReceived.Text.Trim()) + Convert.ToDouble(txtAmtRcvd.Text.Trim())).ToString().Trim();
             // The balance is the current net minus this payment. The net box is then overwritten
             // with the balance, so a second entry subtracts from the already reduced figure. For
             // example, net 245 with 100 received leaves 145 in both boxes.
@@ -1771,11 +1779,12 @@ namespace LorvaFen
         {
 
 
-            // Clearing the discount first restores the net to the gross total. The Convert below
-            // still throws on the empty text, and nothing catches it here.
+            // Clearing the discount first restores the net to the gross total, and the discount
+            // reads as 0.
             if (txtDiscAmount.Text.Trim() == "")
             {
                 txtNetTotal.Text = txtTotalAmt.Text.Trim();
+                txtDiscAmount.Text = "0";
 
             }
             ModalPopupExtender2.Show();

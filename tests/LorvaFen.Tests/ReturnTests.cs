@@ -66,6 +66,17 @@ namespace LorvaFen.Tests
             return s.Rows("GvMaster").Skip(1).FirstOrDefault(r => r[0] == returnId);
         }
 
+        static WebSession Search(string outwardId)
+        {
+            return WebSession.LoginAs("admin", "admin").Get("OutwardReturn.aspx").Set("txtOutWardIdSearch", outwardId).Click("btnSearch");
+        }
+
+        // The outward id and total of each return the list shows.
+        static string[] Listed(WebSession s)
+        {
+            return s.Rows("GvMaster").Skip(1).Where(r => r.Length == 14).Select(r => r[1] + " " + r[7]).ToArray();
+        }
+
         [Fact]
         public void AddCreditReturnForOneProductOfASaleListsIt()
         {
@@ -193,6 +204,68 @@ namespace LorvaFen.Tests
             s.Set("dpdPaymentMode", "1").PostBack("dpdPaymentMode");
             Assert.Equal("Cash01" + today + "_42", s.Value("txtOtherCust"));
             Assert.Equal(1, new OutwardReturnClass { Lblcash = "Cash01" + today + "_41" }.cash().Rows.Count);
+        }
+
+        // Each user's edit, search and sort stay that user's while another user works on the page.
+        [Fact]
+        public void TwoUsersEditSearchAndSortTheirOwnReturns()
+        {
+            string cid = Customer(Unique("Cust ")), pa = Product(Unique("RH"), 120);
+            string sale = Sale(cid, pa, Product(Unique("RI"), 500));
+            string x = Return(sale, cid, pa, "1", "100").LblOutWardReturnId, y = Return(sale, cid, pa, "2", "200").LblOutWardReturnId;
+            WebSession a = Search(sale), b = Search(sale);
+            a.Click("btnEdit_" + a.Rows("GvMaster").Skip(1).ToList().FindIndex(r => r[0] == x));
+            b.Click("btnEdit_" + b.Rows("GvMaster").Skip(1).ToList().FindIndex(r => r[0] == y));
+            a.Set("txtQuantity_0", "5").PostBack("txtQuantity_0").Click("btnSave");
+            Assert.Equal(new[] { "5", "2" }, new[] { x, y }.Select(id => new OutwardReturnClass { LblOutWardReturnId = id }.GridDataTransaction().Rows[0]["Quantity"].ToString()));
+
+            Return("1", cid, pa, "1", "50");
+            a = Search(sale);
+            b = Search("1");
+            a.PostBack("GvMaster", "Sort$TotAmt");
+            b.PostBack("GvMaster", "Sort$TotAmt");
+            Assert.Equal(new[] { sale + " 200", sale + " 600" }, Listed(a));
+            a.PostBack("GvMaster", "Sort$TotAmt");
+            Assert.Equal(new[] { sale + " 600", sale + " 200" }, Listed(a));
+        }
+
+        // The plus button keeps each line in its own boxes; loose pieces are priced by the line's
+        // own product, whoever priced another; a discount changed twice counts once; an amount
+        // typed while the blank row stands totals the lines.
+        [Fact]
+        public void LineEditsPriceAndTotalEachLineOnce()
+        {
+            string a = Unique("RN"), b = Unique("RO");
+            Product(a, 120);
+            Db.Execute("UPDATE productmaster SET pcsctn = 6 WHERE productid = @p0::int", Product(b, 60));
+            WebSession s = AddForm("1"), other = AddForm("1");
+            s.Set("txtProductCode_0", a).PostBack("txtProductCode_0").Set("txtQuantity_0", "1").PostBack("txtQuantity_0");
+            s.Set("txtLoose_0", "6").PostBack("txtLoose_0");
+            other.Set("txtProductCode_0", b).PostBack("txtProductCode_0").Set("txtLoose_0", "3").PostBack("txtLoose_0");
+            s.Set("txtQuantity_0", "2").PostBack("txtQuantity_0");
+            Assert.Equal("300", s.Value("txtAmount_0"));   // 2 units and 6 of 12 pieces at 120
+            s.Set("txtProductName_0", "typed").Click("ImgBtnPlus_0");
+            Assert.Equal(new[] { a, "Name " + a, "2", "6", "300" }, new[] { "txtProductCode_0", "txtDescription_0", "txtQuantity_0", "txtLoose_0", "txtAmount_0" }.Select(s.Value));
+            s.Set("txtProductCode_1", b).PostBack("txtProductCode_1").Set("txtQuantity_1", "1").PostBack("txtQuantity_1").Set("txtLoose_1", "3").PostBack("txtLoose_1");
+            s.Set("txtQuantity_0", "3").PostBack("txtQuantity_0");
+            Assert.Equal(new[] { "420", "90" }, new[] { s.Value("txtAmount_0"), s.Value("txtAmount_1") });
+            s.Set("txtDiscountPer_0", "20").PostBack("txtDiscountPer_0").Set("txtDiscountPer_0", "10").PostBack("txtDiscountPer_0");
+            Assert.Equal(new[] { "42", "468" }, new[] { s.Value("txtDiscAmount"), s.Value("txtNetTotal") });
+            s.Set("txtAmount_1", "100").PostBack("txtAmount_1");
+            Assert.Equal("520", s.Value("txtTotalAmt"));
+        }
+
+        [Fact]
+        public void ClearedDiscountAndSecondReceiptTotalTheReturn()
+        {
+            string a = Unique("RS");
+            Product(a, 120);
+            WebSession s = AddForm("1");
+            s.Set("txtProductCode_0", a).PostBack("txtProductCode_0").Set("txtQuantity_0", "2").PostBack("txtQuantity_0");
+            s.Set("txtDiscAmount", "30").PostBack("txtDiscAmount").Set("txtDiscAmount", "").PostBack("txtDiscAmount");
+            Assert.Equal(new[] { "0", "240" }, new[] { s.Value("txtDiscAmount"), s.Value("txtNetTotal") });
+            s.Set("txtAmtRcvd", "100").PostBack("txtAmtRcvd").Set("txtAmtRcvd", "50").PostBack("txtAmtRcvd");
+            Assert.Equal(new[] { "150", "90" }, new[] { s.Value("txtTotalAmtReceived"), s.Value("txtBalanceAmt") });
         }
     }
 }
