@@ -13,11 +13,11 @@ namespace LorvaFen
     public partial class MiscelleneousExpances : System.Web.UI.Page
     {
         LorvaFenLib.MiscelleneousExpancesClass oMiscelleneousExpances = new MiscelleneousExpancesClass();
-        private static DataTable dtblGV;
+        private DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         private DataTable dtblDetails;
         static SqlCommand cmdGV;
         private static string strFilterOptions;
-        private static string flgAED;
+        private string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
         private static Boolean flgSortDir;
         private static Boolean flgTextCase;
         private char valid;
@@ -273,7 +273,8 @@ namespace LorvaFen
             try
             {
                 GV.PageIndex = iPageIndex;
-                dtblGV = oMiscelleneousExpances.InitialDetails();
+                oMiscelleneousExpances.TxtExpanseDateSrch = txtExpanseDateSrch.Text.Trim();
+                dtblGV = txtExpanseDateSrch.Text.Trim() == "" ? oMiscelleneousExpances.InitialDetails() : oMiscelleneousExpances.SearchRecord();
                 GV.DataSource = dtblGV;
                 GV.DataBind();
             }

@@ -23,13 +23,14 @@ namespace LorvaFen
         int Days, PresentDay, TotalSal,flgAdd;
         double PerDay, ActualSal;
         /// <summary>
-        /// dtblGV, cmdGV, strFilterOptions, flgAED, flgSortDir and flgTextCase are static, so one
-        /// value is shared by every user and request in the application.
+        /// dtblGV, cmdGV, strFilterOptions, flgSortDir and flgTextCase are static, so one value is
+        /// shared by every user and request in the application. flgAED is each user's own.
         /// </summary>
         static DataTable dtblGV;
         DataTable dtblDetails;
         static SqlCommand cmdGV;
-        static string strFilterOptions, flgAED;
+        static string strFilterOptions;
+        string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
         static bool flgSortDir;
         static bool flgTextCase=false;
         char valid;
@@ -314,8 +315,8 @@ namespace LorvaFen
             try
             {
                 GvSal.PageIndex = iPageIndex;
-                dtblGV = oSalaryDetails.GetEmpDetails();
-                GvSal.DataSource = dtblGV;
+                dtblDetails = oSalaryDetails.GetEmpDetails();
+                GvSal.DataSource = dtblDetails;
                 GvSal.DataBind();
             }
             catch (Exception ex)
@@ -527,14 +528,14 @@ namespace LorvaFen
             int flgValid;
             if (txtPresentDays.Text != "")
             {
-                int presentDays = Convert.ToInt32(txtPresentDays.Text.Trim());
+                bool isDays = int.TryParse(txtPresentDays.Text.Trim(), out int presentDays);
                 // lblProfessionID holds the day count of the chosen month, set by
                 // txtMonthDate_TextChanged or GetDaysForEdit. If it is empty, Convert throws and
                 // this handler has no catch.
                 int monthDays = Convert.ToInt32(lblProfessionID.Text.Trim());
-                // Present days may equal the month's length but not exceed it. Zero is accepted
-                // and gives a total of zero.
-                if (presentDays > monthDays)
+                // Present days must be a whole number and may equal the month's length but not
+                // exceed it. Zero is accepted and gives a total of zero.
+                if (!isDays || presentDays > monthDays)
                 {
                     lblError.Text = "Please Enter Proper Present Days ";
                     txtPresentDays.Text = "";

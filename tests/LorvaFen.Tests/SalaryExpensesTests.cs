@@ -36,6 +36,8 @@ namespace LorvaFen.Tests
             WebSession s = WebSession.LoginAs("admin", "admin").Get("SalaryDetails.aspx").PostBack("lbAddRec");
             s.Set("txtMonthDate", "20/03/2031").PostBack("txtMonthDate");
             int ravi = RowOf(s, "GvSal", "Ravi " + tag), meena = RowOf(s, "GvSal", "Meena " + tag);
+            s.Set(InRow("GvSal", ravi, "txtPresentDays"), "2x").PostBack(InRow("GvSal", ravi, "txtPresentDays"));
+            Assert.Equal("Please Enter Proper Present Days", s.Text("lblError"));
             s.Set(InRow("GvSal", ravi, "txtPresentDays"), "20").PostBack(InRow("GvSal", ravi, "txtPresentDays"));
             s.Set(InRow("GvSal", meena, "txtPresentDays"), "31").PostBack(InRow("GvSal", meena, "txtPresentDays"));
             Assert.Equal("20000", s.Value(InRow("GvSal", ravi, "txtTotalSal")));
@@ -45,6 +47,7 @@ namespace LorvaFen.Tests
             Assert.Equal("Record Saved Succesfully!", s.Text("lblMessage"));
             int month = RowOf(s, "GV", "Mar-2031");
             s.Click(InRow("GV", month, "btnEdit"));
+            WebSession.LoginAs("admin", "admin").Get("SalaryDetails.aspx").PostBack("lbAddRec"); // another user's add leaves this an edit
             ravi = RowOf(s, "GvSal", "Ravi " + tag);
             Assert.Equal("20", s.Value(InRow("GvSal", ravi, "txtPresentDays")));
             s.Set(InRow("GvSal", ravi, "txtPresentDays"), "10").PostBack(InRow("GvSal", ravi, "txtPresentDays"));
@@ -95,6 +98,29 @@ namespace LorvaFen.Tests
             s.Click("btnReset").Click(InRow("GV", RowOf(s, "GV", "Tea " + tag), "btnDelete"));
             Assert.Equal(-1, RowOf(s, "GV", "Tea " + tag));
             Assert.True(RowOf(s, "GV", "Ink " + tag) >= 0);
+        }
+
+        // A user's search stays through another user's page load, a sort and a page change; an edit
+        // stays an edit while another user opens the page.
+        [Fact]
+        public void ExpensesSearchAndEditStayWithTheirUser()
+        {
+            string tag = WebSession.Unique("Pg");
+            Func<string, string, MiscelleneousExpancesClass> expense = (date, text) => new MiscelleneousExpancesClass { FAED = "A", TxtDate = date, TxtDescription = text,
+                TxtAmount = "10", DpdPaymentMode = "Cash", TxtBankName = "", TxtBranchName = "", TxtChequeNo = "", TxtChequeDate = "", TxtChequeAmount = "", LblBranchId = "1" };
+            for (int i = 0; i < 12; i++) expense("17-Sep-2034", tag + i.ToString("00")).AddEditDeleteRecord();
+            expense("18-Sep-2034", tag + "03a").AddEditDeleteRecord();
+            Func<WebSession, string[][]> shown = w => w.Rows("GV").Skip(1).Where(r => r.Length == 10).ToArray();
+
+            WebSession s = WebSession.LoginAs("admin", "admin").Get("MiscelleneousExpances.aspx").Set("txtExpanseDateSrch", "17-Sep-2034").Click("btnSearch");
+            WebSession.LoginAs("admin", "admin").Get("MiscelleneousExpances.aspx");
+            Assert.Equal(10, shown(s.PostBack("GV", "Sort$Description")).Count(r => r[1] == "17-Sep-2034" && r[2].StartsWith(tag)));
+            Assert.Equal(new[] { tag + "01", tag + "00" }, shown(s.PostBack("GV", "Page$2")).Select(r => r[2]));
+
+            s.Click(InRow("GV", 0, "btnEdit"));
+            WebSession.LoginAs("admin", "admin").Get("MiscelleneousExpances.aspx");
+            s.Set("txtAmount", "25").Click("btnSave");
+            Assert.Equal("13 145.00", db.Scalar("SELECT count(*) || ' ' || sum(amount) FROM miscexpenses WHERE description LIKE @p0", tag + "%"));
         }
 
         [Fact]
