@@ -17,11 +17,11 @@ namespace LorvaFen
         DataTable dtTemp = new DataTable();
         DataTable dtstock = new DataTable();
         /// <summary>
-        /// These statics are shared by every request and every user of the application. When a
-        /// lookup finds no pieces value, Pcs keeps whatever an earlier request left in it, or 0 at
-        /// start, and 0 blocks every save.
+        /// Pcs is set by each request from its product's lookup. When the lookup finds no pieces
+        /// value, Pcs stays 0, and 0 blocks the save. The statics are shared by every request and
+        /// every user of the application.
         /// </summary>
-        static int Pcs;
+        int Pcs;
         static string strFilterOptions;
         static string flgAED;
         static string ID;
@@ -123,21 +123,22 @@ namespace LorvaFen
             DataTable dt = new DataTable();
             dt = objStockMaster.GetProductData();
 
-            // Column 3 of the product row holds the pieces per unit. An empty value leaves Pcs
-            // unchanged.
+            // Column 3 of the product row holds the pieces per unit. No row or an empty value
+            // leaves Pcs at 0.
             if (dt.Rows.Count > 0 && dt.Rows[0][3].ToString() != "")
                 Pcs = Convert.ToInt32(dt.Rows[0][3].ToString());
 
             // An empty box becomes "0" so Convert.ToInt32 does not throw on it. Non-numeric text
-            // still throws, and this happens outside the try block.
+            // fails the box's validator, so Page.IsValid stops it before Convert.ToInt32.
             if (txtLoose.Text.Trim() == "")
             {
                 txtLoose.Text = "0";
             }
 
-            // A save happens only when loose is below the pieces per unit. With Pcs 12, loose 11
-            // is saved and loose 12 is not. A failed check gives no message here.
-            if (Convert.ToInt32(txtLoose.Text.Trim()) < Pcs)
+            // A save happens only when the boxes hold whole numbers and loose is below the pieces
+            // per unit. With Pcs 12, loose 11 is saved and loose 12 is not. A failed check gives no
+            // message here beyond the validators'.
+            if (Page.IsValid && Convert.ToInt32(txtLoose.Text.Trim()) < Pcs)
             {
                 int Amt = objStockMaster.UpdateStockMaster();
 
@@ -205,9 +206,9 @@ namespace LorvaFen
                 txtQuantity.Text = "0";
             }
 
-            // Loose at or above the pieces per unit is rejected without saving. With Pcs 12, loose
-            // 12 is rejected.
-            if (Convert.ToInt32(txtQnt.Text.Trim()) >= Pcs)
+            // A box that is no whole number, or loose at or above the pieces per unit, is rejected
+            // without saving. With Pcs 12, loose 12 is rejected.
+            if (!Page.IsValid || Convert.ToInt32(txtQnt.Text.Trim()) >= Pcs)
             {
 
                 lblError.Text = "Enter Proper Loose";

@@ -172,5 +172,26 @@ namespace LorvaFen.Tests
             Assert.Equal("0|0", row["Quantity"] + "|" + row["Loose"]);
             Assert.Equal(db.Scalar("SELECT count(*) FROM branchmaster"), db.Scalar("SELECT count(*) FROM stockmaster WHERE productid = @p0::int", id));
         }
+
+        // A box that is no whole number is refused with the page's message, and a product deleted
+        // since the page showed it is refused by its own (missing) pieces per unit.
+        [Fact]
+        public void StockMasterRefusesNonNumbersAndAProductGoneSinceShown()
+        {
+            string id = Product(Unique("Sn"), "12", null), gone = Product(Unique("Sg"), "12", null);
+            WebSession s = WebSession.LoginAs("admin", "admin");
+            Func<string, WebSession> choose = p => s.Get("StockMaster.aspx").Set("dpdProduct", p).PostBack("dpdProduct");
+            choose(id).Set("txtLoose", "5").PostBack("gvProducts_ctl02_txtLoose_0");
+            choose(id).Set("txtLoose", "1.5").PostBack("gvProducts_ctl02_txtLoose_0");
+            Assert.Equal("Enter Proper Loose", s.Text("lblError"));
+            choose(id).Set("txtQuantity", "x").PostBack("gvProducts_ctl02_txtQuantity_0");
+            Assert.Contains("Enter Proper Quantity", s.Text("gvProducts"));
+            Assert.Equal(new[] { "0", "5" }, new[] { choose(id).Value("gvProducts_ctl02_txtQuantity_0"), s.Value("gvProducts_ctl02_txtLoose_0") });
+
+            choose(gone);
+            db.Execute("DELETE FROM productmaster WHERE productid = @p0::int", gone);
+            s.Set("txtLoose", "5").PostBack("gvProducts_ctl02_txtLoose_0");
+            Assert.Equal("Enter Proper Loose", s.Text("lblError"));
+        }
     }
 }
