@@ -22,8 +22,8 @@ namespace LorvaFen
 
         #region global variables for GridBinding
         private static string strFilterOptions;
-        private static string flgAED;
-        private static bool flgSortDir;
+        private string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
+        private bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         private static bool flgTextCase;
         char valid;
         #endregion global variables for GridBinding

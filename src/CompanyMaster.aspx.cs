@@ -15,23 +15,24 @@ namespace LorvaFen
     {
         CompanyMasterClass oCompanyMaster = new CompanyMasterClass();
         /// <summary>
-        /// Static fields are shared by every user and request in the application, not kept per page
-        /// or per session. The grid table, command, add/edit flag and sort flag set by one user's
-        /// request are seen by the next request of any user.
+        /// The grid table, add/edit flag and sort flag are kept in the page's view state, so each
+        /// user's page has its own; the static fields are shared by every user and request.
         /// </summary>
-        static DataTable dtblGV;
+        DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         DataTable dtblDetails;
         static SqlCommand cmdGV;
         /// <summary>
         /// flgAED holds "A" for add and "E" for edit; btnDelete_Click passes "D" straight to the
         /// business object without setting this field.
         /// </summary>
-        static string strFilterOptions, flgAED;
+        static string strFilterOptions;
+        string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
         /// <summary>
         /// flgSortDir is flipped by ConvertSortDirectionToSql each time a sort runs, so every click
         /// on a header reverses the order set by the previous click.
         /// </summary>
-        static bool flgSortDir, flgTextCase;
+        static bool flgTextCase;
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         char valid;
 
         // --------

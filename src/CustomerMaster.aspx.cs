@@ -17,15 +17,15 @@ namespace LorvaFen
     {
         CustomerMasterClass oCustomerMaster = new CustomerMasterClass();
         /// <summary>
-        /// These fields are static, so one value is held for the whole application and every user
-        /// of this page reads and writes the same list, mode and sort flag between requests.
+        /// The list, mode and sort flag are kept in the page's view state, so each user's page has
+        /// its own between requests; the static fields hold one value for the whole application.
         /// </summary>
-        static DataTable dtblGV;
+        DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         private DataTable dtblDetails;
         static SqlCommand cmdGV;
         static string strFilterOptions;
-        static string flgAED;
-        static bool flgSortDir;
+        string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         static bool flgTextCase;
         char valid;
 
@@ -323,7 +323,7 @@ namespace LorvaFen
                 lblCustomerID.Text = GV.DataKeys[gvr.RowIndex]["CustomerID"].ToString().Trim();
                 #region Initialization
                 string strType;
-                // Grid cells hold HTML-encoded text and an empty cell renders as "&nbsp;", which
+                // Grid cells hold the text unencoded and an empty cell renders as "&nbsp;", which
                 // is stripped so blank fields stay blank. The cell indexes must follow the grid's
                 // column order.
                 txtCustomerName.Text = gvr.Cells[0].Text.Trim().Replace("&nbsp;", "");
@@ -441,7 +441,7 @@ namespace LorvaFen
         {
             try
             {
-                // The direction comes from the shared flag rather than the grid, so each sort
+                // The direction comes from the page's flag rather than the grid, so each sort
                 // click alternates ASC, DESC, ASC whichever column is clicked.
                 if (flgSortDir == true)
                     e.SortDirection = SortDirection.Descending;

@@ -20,8 +20,8 @@ namespace LorvaFen
         DataTable dtblDetails;
         static SqlCommand cmdGV;        
         static string strFilterOptions;
-        static string flgAED;
-        static bool flgSortDir;
+        string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         static bool flgTextCase;
         char valid;
         protected void InitialDetails()

@@ -15,8 +15,9 @@ namespace LorvaFen
         static DataTable dtblGV;
         DataTable dtblDetails;
         static SqlCommand cmdGV; bool flgImg = false;
-        static string strFilterOptions, flgAED; static string filename;
-        static bool flgSortDir;
+        static string strFilterOptions; static string filename;
+        string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         static bool flgTextCase = false; char valid;
 
         #endregion

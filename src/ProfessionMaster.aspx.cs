@@ -26,8 +26,9 @@ namespace LorvaFen
         ProfessionMasterClass oProfessionMaster = new ProfessionMasterClass();
         static DataTable dtblGV ; DataTable dtblDetails;
         static SqlCommand cmdGV; 
-        static string strFilterOptions, flgAED;
-        static bool flgSortDir;
+        static string strFilterOptions;
+        string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         static bool flgTextCase;
         char valid;
 

@@ -23,8 +23,8 @@ namespace LorvaFen
 
         static SqlCommand cmdGV;
         static string strFilterOptions;
-        static string flgAED = "";
-        static Boolean flgSortDir = true;
+        string flgAED { get { return (string)ViewState["flgAED"] ?? ""; } set { ViewState["flgAED"] = value; } }
+        Boolean flgSortDir { get { return ViewState["flgSortDir"] == null || (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         static Boolean flgTextCase = false;
 
         Char valid = 'N';

@@ -12,14 +12,14 @@ namespace LorvaFen
     {
         UserMasterClass oUserMaster = new UserMasterClass();
 
-        static DataTable dtblGV = null;
+        DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         static DataTable dtblFillCombo = null;
         DataTable dtblDetails = null;
         static SqlCommand cmdGV = null;
         static string strFilterOptions = null;
-        static string flgAED = null;                // use to flag Add or Edit mode "A" or "E".
+        string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }                // use to flag Add or Edit mode "A" or "E".
         static string sMenus = "";
-        static bool flgSortDir;                   // use to change the sorting flag dynamically while using sorting SP
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }                   // use to change the sorting flag dynamically while using sorting SP
         static bool flgTextCase = false;            //use to flag the change index text case of the textbox
         char valid;
 

@@ -122,6 +122,47 @@ namespace LorvaFen.Tests
             Assert.Equal("Enter the Company name!", s.Text("lblError"));
         }
 
+        // Two users at once: while one edits a record, the other opens Add and closes it; the edit still
+        // updates that record (no copy, no "Record Exist!"). {0} in an edit stands for the record's key.
+        [Theory]
+        [InlineData("AccountGroupMaster.aspx", "txtGroupAccountSrch", "INSERT INTO accountgroupmaster (groupcode, groupname) VALUES (@p0, 'G')", "txtDetails=Edited", 3, "Edited")]
+        [InlineData("ProductGroupMaster.aspx", "txtGroupProductSrch", "INSERT INTO productgroupmaster (groupcode, groupname) VALUES (@p0, 'G')", "txtDetails=Edited", 3, "Edited")]
+        [InlineData("ProfessionMaster.aspx", "txtProfessionSrch", "INSERT INTO professionmaster (profession) VALUES (@p0)", "txtProfession={0}z", 0, "{0}z")]
+        [InlineData("UserMaster.aspx", "txtUserIdSrch", "INSERT INTO usermaster (userid, password, employeeid, authority) VALUES (@p0, 'pw', 1, 'User')",
+            "dpdAuthority=Admin;txtPassword=pw;txtRePassword=pw", 2, "Admin")]
+        [InlineData("CompanyMaster.aspx", "txtCompanyNameSrch", "DELETE FROM companymaster; INSERT INTO companymaster (companyname, address) VALUES (@p0, '1 Road')", "txtCity=Pune", 2, "Pune")]
+        [InlineData("CustomerMaster.aspx", "txtCustomerNameSrch", "INSERT INTO customermaster (customername, address, mobile) VALUES (@p0, '1 Road', '98')", "txtCity=Pune", 2, "Pune")]
+        [InlineData("SupplierMaster.aspx", "txtSupplierNameSrch", "WITH g AS (INSERT INTO accountgroupmaster (groupcode, groupname) VALUES (@p0, @p0) RETURNING accgrpid) "
+            + "INSERT INTO suppliermaster (suppliername, accgrpid, address, mobile, creditperiod) SELECT @p0, accgrpid, '1 Lane', '97', 30 FROM g", "txtCity=Delhi", 2, "Delhi")]
+        [InlineData("ProductMaster.aspx", "txtProductCodeSrch", "WITH g AS (INSERT INTO productgroupmaster (groupcode, groupname) VALUES (@p0, @p0) RETURNING id) "
+            + "INSERT INTO productmaster (productcode, productname, groupid, uom, pcsctn, price) SELECT @p0, 'Lamp', id, 'PCS', 12, 40 FROM g", "txtProductDescription=Lamp 2", 1, "Lamp 2")]
+        public void EditSavesAsEditWhileAnotherUserAdds(string page, string search, string seed, string edits, int cell, string expected)
+        {
+            string key = Unique("Tw");
+            new LorvaFenLib.DBConnection().Execute(seed, key);
+            WebSession a = WebSession.LoginAs("admin", "admin").Get(page).Set(search, key).Click("btnSearch").Click("btnEdit");
+            WebSession.LoginAs("admin", "admin").Get(page).PostBack("lbAddRec").Click("btnClose");
+            foreach (string[] f in edits.Split(';').Select(f => string.Format(f, key).Split('=')))
+                a.Set(f[0], f[1]);
+            a.Click("btnSave").Set(search, key).Click("btnSearch");
+            Assert.Equal(new[] { string.Format(expected, key) }, DataRows(a).Select(r => r[cell]));
+        }
+
+        // Each user's sort works on that user's own list, in that user's own order: another user's
+        // sort and search before it change neither.
+        [Theory]
+        [InlineData("UserMaster.aspx", "txtUserIdSrch", "INSERT INTO usermaster (userid, password, employeeid, authority) VALUES (@p0, 'pw', 1, 'User')", "UId", 0, "admin")]
+        [InlineData("CompanyMaster.aspx", "txtCompanyNameSrch", "DELETE FROM companymaster; INSERT INTO companymaster (companyname, address) VALUES ('Sort Co', '1 Road')", "CompanyName", 0, "Sort Co")]
+        [InlineData("CustomerMaster.aspx", "txtCustomerNameSrch", "INSERT INTO customermaster (customername, type) VALUES (@p0, 'P'), (@p0 || 'b', 'T')", "Type", 14, "P")]
+        public void SortShowsOwnListWhileAnotherUserSearchesAndSorts(string page, string search, string seed, string sort, int cell, string expectedFirst)
+        {
+            string key = Unique("So");
+            new LorvaFenLib.DBConnection().Execute(seed, key);
+            WebSession b = WebSession.LoginAs("admin", "admin").Get(page);
+            WebSession.LoginAs("admin", "admin").Get(page).PostBack("GV", "Sort$" + sort).Set(search, key).Click("btnSearch");
+            Assert.Equal(expectedFirst, DataRows(b.PostBack("GV", "Sort$" + sort))[0][cell]);
+        }
+
         [Fact]
         public void PageMethodsAnswerMatchingNames()
         {
