@@ -24,6 +24,8 @@ namespace LorvaFen
             }
             catch (Exception ex)
             {
+                if (this.Session["UserID"] == null)
+                    this.Response.Redirect("~/login.aspx");
                 lblerror.Text = ex.Message;
             }
         }
@@ -32,7 +34,7 @@ namespace LorvaFen
         {
             oUserMaster.LUser = this.Session["UserID"].ToString().Trim();
             DataTable dtblPwd = oUserMaster.VisibleMenus();
-            if (dtblPwd.Rows[0]["Authority"].ToString().Trim() == "User")
+            if (dtblPwd.Rows.Count == 0 || dtblPwd.Rows[0]["Authority"].ToString().Trim() == "User")
             {
                 Admin.Visible = false;
                 Masters.Visible = false;

@@ -33,6 +33,20 @@ namespace LorvaFen.Tests
             Assert.True(s.Has("Sales") && s.Has("StockMaster"));
         }
 
+        // A page without its own login check goes to login through the menu; a user whose row is gone
+        // (deleted while logged in) gets no admin menus.
+        [Fact]
+        public void MenuWithoutLoginGoesToLoginAndWithoutUserRowHidesAdminMenus()
+        {
+            Assert.EndsWith("/login.aspx", new WebSession().Get("Menu.aspx").Url);
+            string user = WebSession.Unique("gone");
+            var db = new LorvaFenLib.DBConnection();
+            db.Execute("INSERT INTO usermaster (userid, password, employeeid, authority) VALUES (@p0, 'pw', 1, 'User')", user);
+            WebSession s = WebSession.LoginAs(user, "pw");
+            db.Execute("DELETE FROM usermaster WHERE userid = @p0", user);
+            Assert.False(s.Get("Menu.aspx").Has("Admin") || s.Has("Masters") || s.Has("Salary"));
+        }
+
         [Fact]
         public void LogoutReturnsToLogin()
         {
