@@ -183,6 +183,7 @@ namespace LorvaFen
                 txtGroupCode.Text = gr1.Cells[1].Text.Trim().Replace("&nbsp;", "");
                 txtName.Text = gr1.Cells[2].Text.Trim().Replace("&nbsp;", "");
                 txtDetails.Text = gr1.Cells[3].Text.Trim().Replace("&nbsp;", "");
+                lblGroupProductOld.Text = txtGroupCode.Text.Trim();
                 Panel1.Visible = true;
                 ModalPopupExtender1.Show();
                 
