@@ -20,8 +20,8 @@ namespace LorvaFen
         DataTable dtblDetails;
         static SqlCommand cmdGV;        
         static string strFilterOptions;
-        static string flgAED;
-        static bool flgSortDir;
+        string flgAED { get { return (string)ViewState["flgAED"]; } set { ViewState["flgAED"] = value; } }
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         static bool flgTextCase;
         char valid;
         protected void InitialDetails()
@@ -183,6 +183,7 @@ namespace LorvaFen
                 txtGroupCode.Text = gr1.Cells[1].Text.Trim().Replace("&nbsp;", "");
                 txtName.Text = gr1.Cells[2].Text.Trim().Replace("&nbsp;", "");
                 txtDetails.Text = gr1.Cells[3].Text.Trim().Replace("&nbsp;", "");
+                lblGroupProductOld.Text = txtGroupCode.Text.Trim();
                 Panel1.Visible = true;
                 ModalPopupExtender1.Show();
                 
