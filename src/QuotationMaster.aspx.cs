@@ -18,18 +18,18 @@ namespace LorvaFen
          LorvaFenLib.OutwardTransactionClass objOutwardTransaction = new LorvaFenLib.OutwardTransactionClass();
          LorvaFenLib.CustomerMasterClass oCustomerMaster = new LorvaFenLib.CustomerMasterClass();
 
-        static DataTable dtblGV;
+        DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         DataTable dtblGvMaster;
         DataTable dtblDetails;
         double PcsCost;
         double Amount;
         double DiscountCal;
-        static int Pcs;
+        int Pcs { get { return ViewState["Pcs"] == null ? 0 : (int)ViewState["Pcs"]; } set { ViewState["Pcs"] = value; } }
         double TotalPcsCost;
         DataTable dt = new DataTable();
         DataTable dtTemp = new DataTable();
         double Total = 0;
-        static double total = 0;
+        double total { get { return ViewState["total"] == null ? 0 : (double)ViewState["total"]; } set { ViewState["total"] = value; } }
 
         DataTable dbGvTran;
         DataTable dbGvMaster;
@@ -37,8 +37,8 @@ namespace LorvaFen
         static SqlCommand cmdGV;
         static string strFilterOptions;
         static string flgAED;
-        static string ID;
-        static bool flgSortDir;
+        string ID { get { return (string)ViewState["ID"]; } set { ViewState["ID"] = value; } }
+        bool flgSortDir { get { return ViewState["flgSortDir"] != null && (bool)ViewState["flgSortDir"]; } set { ViewState["flgSortDir"] = value; } }
         static bool flgTextCase;
         double TotalAmount;
         double Transport;
@@ -51,7 +51,7 @@ namespace LorvaFen
         char valid;
         string uladdress;
         string thaddress;
-        static string sTotalAmtReceived = "0";  
+        string sTotalAmtReceived { get { return ViewState["sTotalAmtReceived"] == null ? "0" : (string)ViewState["sTotalAmtReceived"]; } set { ViewState["sTotalAmtReceived"] = value; } }
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -655,7 +655,14 @@ namespace LorvaFen
                 TextBox txtLoose = (TextBox)gvProducts.Rows[tRowindex1.RowIndex].FindControl("txtLoose");
                 TextBox txtRate = (TextBox)gvProducts.Rows[tRowindex1.RowIndex].FindControl("txtRate");
                 TextBox txtAmount = (TextBox)gvProducts.Rows[tRowindex1.RowIndex].FindControl("txtAmount");
+                TextBox txtProductCode1 = (TextBox)gvProducts.Rows[tRowindex1.RowIndex].FindControl("txtProductCode");
 
+                objQuatationMasterClass.TxtProductCode = txtProductCode1.Text.Trim();
+                DataTable dtProduct = objQuatationMasterClass.GetProductData();
+                if (dtProduct.Rows.Count > 0)
+                {
+                    Pcs = Convert.ToInt32(dtProduct.Rows[0][2].ToString().Trim());
+                }
 
                 if (textBox.Text != "" && txtRate.Text != "")
                 {
@@ -758,7 +765,7 @@ namespace LorvaFen
 
                     if (txtQuantity.Text != "0" || txtLoose.Text != "0")
                     {
-                        totalQuantity = totalQuantity + Convert.ToDouble(txtQuantity.Text.Trim());
+                        totalQuantity = totalQuantity + (txtQuantity.Text.Trim() == "" ? 0 : Convert.ToDouble(txtQuantity.Text.Trim()));
                         if (txtAmount.Text != "")
                         {
                             totalAmount = totalAmount + Convert.ToDouble(txtAmount.Text.Trim());
@@ -864,13 +871,13 @@ namespace LorvaFen
 
                     
 
-                        Amount =  loose* rate;
+                        Amount =  qty* rate;
                         txtAmount.Text = Amount.ToString();
                     if (textBox.Text != "0")
                     {
                         double PCS1 = Convert.ToDouble(Pcs);
                         PcsCost = rate / PCS1;
-                        Amount = loose * rate;
+                        Amount = qty * rate + TotalPcsCost;
                         txtAmount.Text = Amount.ToString();
 
                     }
@@ -936,8 +943,8 @@ namespace LorvaFen
 
                     if (txtQuantity.Text != "" || txtLoose.Text != "")
                     {
-                        totalQuantity = totalQuantity + Convert.ToDouble(txtQuantity.Text);
-                        totalAmount = totalAmount + Convert.ToDouble(txtAmount.Text);
+                        totalQuantity = totalQuantity + (txtQuantity.Text == "" ? 0 : Convert.ToDouble(txtQuantity.Text));
+                        totalAmount = totalAmount + (txtAmount.Text == "" ? 0 : Convert.ToDouble(txtAmount.Text));
                         txtTotQuantity.Text = totalQuantity.ToString();
                         txtTotalAmt.Text = totalAmount.ToString();
                     }
@@ -986,6 +993,14 @@ namespace LorvaFen
                 TextBox txtLoose = (TextBox)gvProducts.Rows[tRowindex.RowIndex].FindControl("txtLoose");
                 TextBox txtRate = (TextBox)gvProducts.Rows[tRowindex.RowIndex].FindControl("txtRate");
                 TextBox txtAmount = (TextBox)gvProducts.Rows[tRowindex.RowIndex].FindControl("txtAmount");
+                TextBox txtProductCode1 = (TextBox)gvProducts.Rows[tRowindex.RowIndex].FindControl("txtProductCode");
+
+                objQuatationMasterClass.TxtProductCode = txtProductCode1.Text.Trim();
+                DataTable dtProduct = objQuatationMasterClass.GetProductData();
+                if (dtProduct.Rows.Count > 0)
+                {
+                    Pcs = Convert.ToInt32(dtProduct.Rows[0][2].ToString().Trim());
+                }
 
                 if (txtQuantity.Text != ""  &&  txtRate.Text != "" )
                 {
@@ -1003,14 +1018,15 @@ namespace LorvaFen
 
                     DiscountCal = Convert.ToDouble(Amount - Amount * disc / 100);
 
-                    total = Math.Round(total + (Amount * disc / 100));
+                    double discOld = Convert.ToDouble(((DataTable)ViewState["Minus"]).Rows[tRowindex.RowIndex][7]);
+                    total = Math.Round(total + (Amount * (disc - discOld) / 100));
                     txtDiscAmount.Text = total.ToString();
 
                     if (txtLoose.Text != "0")
                     {
                         double PCS1 = Convert.ToDouble(Pcs);
                         PcsCost = rate / PCS1;
-                        Amount = (loose * rate) ;
+                        Amount = qty * rate + PcsCost * loose;
                         txtAmount.Text = Amount.ToString();
 
                     }
@@ -1074,7 +1090,7 @@ namespace LorvaFen
 
                     if (txtQuantity.Text != "0" || txtLoose.Text != "0")
                     {
-                        totalQuantity = totalQuantity + Convert.ToDouble(txtQuantity.Text.Trim());
+                        totalQuantity = totalQuantity + (txtQuantity.Text.Trim() == "" ? 0 : Convert.ToDouble(txtQuantity.Text.Trim()));
                         totalAmount = totalAmount + Convert.ToDouble(txtAmount.Text.Trim());
                         txtTotQuantity.Text = totalQuantity.ToString();
                         txtTotalAmt.Text = totalAmount.ToString();
@@ -1149,6 +1165,7 @@ namespace LorvaFen
                 foreach (GridViewRow gvDetails in gvProducts.Rows)
                 {
 
+                    TextBox txtProductCode1 = (TextBox)gvProducts.Rows[gvDetails.RowIndex].FindControl("txtProductCode");
                     TextBox txtProductName1 = (TextBox)gvProducts.Rows[gvDetails.RowIndex].FindControl("txtProductName");
                     TextBox txtDescription1 = (TextBox)gvProducts.Rows[gvDetails.RowIndex].FindControl("txtDescription");
                     TextBox txtQuantity1 = (TextBox)gvProducts.Rows[gvDetails.RowIndex].FindControl("txtQuantity");
@@ -1158,11 +1175,11 @@ namespace LorvaFen
                     TextBox txtAmount1 = (TextBox)gvProducts.Rows[gvDetails.RowIndex].FindControl("txtAmount");
 
 
-                    dtTemp.Rows.Add(lblquotationId.Text.Trim(), txtProductCode.Text.Trim(), txtProductName1.Text.Trim(), txtDescription1.Text.Trim(), txtQuantity1.Text.Trim(), txtLoose1.Text.Trim(), txtRate1.Text.Trim(), txtDiscountPer1.Text.Trim(), txtAmount1.Text.Trim());
+                    dtTemp.Rows.Add(lblquotationId.Text.Trim(), txtProductCode1.Text.Trim(), txtProductName1.Text.Trim(), txtDescription1.Text.Trim(), txtQuantity1.Text.Trim(), txtLoose1.Text.Trim(), txtRate1.Text.Trim(), txtDiscountPer1.Text.Trim(), txtAmount1.Text.Trim());
 
                     if (txtQuantity1.Text != "0" || txtLoose1.Text != "0")
                     {
-                        totalQuantity = totalQuantity + Convert.ToDouble(txtQuantity1.Text);
+                        totalQuantity = totalQuantity + (txtQuantity1.Text == "" ? 0 : Convert.ToDouble(txtQuantity1.Text));
                         totalAmount = totalAmount + Convert.ToDouble(txtAmount1.Text);
                         txtTotQuantity.Text = totalQuantity.ToString();
                         txtTotalAmt.Text = totalAmount.ToString();
@@ -1555,7 +1572,7 @@ namespace LorvaFen
                     {
                         if (dr["Amount"].ToString() != "")
                         {
-                            totalQuantity = totalQuantity + Convert.ToDouble(dr["Quantity"]);
+                            totalQuantity = totalQuantity + (dr["Quantity"].ToString() == "" ? 0 : Convert.ToDouble(dr["Quantity"]));
                             totalAmount = totalAmount + Convert.ToDouble(dr["Amount"]);
                         }
                     }
@@ -1596,10 +1613,11 @@ namespace LorvaFen
             {
                 ModalPopupExtender2.Show();
                 TextBox txtAmount = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtAmount");
-                total = total + Convert.ToDouble(txtAmount.Text.Trim());
+                total = total + (txtAmount.Text.Trim() == "" ? 0 : Convert.ToDouble(txtAmount.Text.Trim()));
                 txtTotalAmt.Text = total.ToString();
+                ((DataTable)ViewState["Minus"]).Rows[row.RowIndex][8] = txtAmount.Text.Trim();
             }
-
+            txtNetTotal.Text = (total - this.total).ToString().Trim();
         }
 
         protected void ImgBtnPlus_Click(object sender, ImageClickEventArgs e)
@@ -1803,10 +1821,10 @@ namespace LorvaFen
             ModalPopupExtender2.Show();
             if (txttotalAmtRcvd.Text.Trim() == "0")
                 sTotalAmtReceived = "0";
-            txttotalAmtRcvd.Text = (Convert.ToDouble(sTotalAmtReceived.Trim()) + Convert.ToDouble(txtAmtReceived.Text.Trim())).ToString().Trim();
-            txtBalanceAmt.Text = (Convert.ToDouble(txtNetTotal.Text.Trim()) - Convert.ToDouble(txtAmtReceived.Text.Trim())).ToString().Trim();
+            txttotalAmtRcvd.Text = (Convert.ToDouble(sTotalAmtReceived.Trim()) + (txtAmtReceived.Text.Trim() == "" ? 0 : Convert.ToDouble(txtAmtReceived.Text.Trim()))).ToString().Trim();
+            txtBalanceAmt.Text = (Convert.ToDouble(txtNetTotal.Text.Trim()) - Convert.ToDouble(txttotalAmtRcvd.Text.Trim())).ToString().Trim();
 
-            txtNetTotal.Text = txtBalanceAmt.Text.Trim();
+            sTotalAmtReceived = txttotalAmtRcvd.Text.Trim();
         }
     }
 }

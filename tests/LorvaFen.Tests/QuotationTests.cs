@@ -107,10 +107,13 @@ namespace LorvaFen.Tests
             string id, id2;
             AddQuotation(d, out id).Click("btnSave");
             WebSession s = AddQuotation(d, out id2).Set("txtDiscAmount", "25").PostBack("txtDiscAmount");
+            WebSession other = WebSession.LoginAs("admin", "admin").Get("QuotationMaster.aspx").PostBack("lbAddRec");   // another user's new quotation
             Assert.Equal("275", Line(s, 1, "txtQuantity", "4").Value("txtNetTotal"));   // 300 less the discount
             s.Click("btnSave").Get("QuotationMaster.aspx");
             s.Set("txtquotationIdSrch", id).Click("btnSearch");
             Assert.Equal(2, s.Rows("GvMaster").Count);
+            other.Get("QuotationMaster.aspx");
+            Assert.Equal(2, Grid(s, "Sort$QuotationId").Rows("GvMaster").Count);   // the sort keeps this user's search
             ClickRow(s, id, "btnEdit");
             Assert.Equal(id, s.Text("lblquotationId"));
             Assert.Equal("Hill Street 4", s.Value("txtAddress"));
@@ -133,6 +136,53 @@ namespace LorvaFen.Tests
             Grid(s, "Page$2");
             Assert.Equal(Db.Scalar("SELECT quotationid FROM quotationmaster WHERE branchid = 1 ORDER BY quotationid OFFSET 10 LIMIT 1").ToString(),
                 s.Rows("GvMaster")[1][0]);
+        }
+
+        // Saved lines of quotation id as code, quantity, amount.
+        private static string[] Lines(string id)
+        {
+            return Db.GetTable("SELECT productcode, quantity, amount FROM quotationtransaction WHERE quotationid = @p0 ORDER BY qtid", int.Parse(id))
+                .Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]).ToArray();
+        }
+
+        [Fact]
+        public void LoosePiecesDiscountsAndPaymentsPriceTheQuotation()
+        {
+            string[] d = Data();
+            string id;
+            WebSession s = AddQuotation(d, out id);
+            Assert.Equal("250", Line(s, 0, "txtLoose", "5").Value(Box(0, "txtAmount")));      // 2 units and 5 of 10 pieces at 100
+            Assert.Equal("87.5", Line(s, 1, "txtLoose", "6").Value(Box(1, "txtAmount")));     // 3 units and 6 of 12 pieces at 25
+            Assert.Equal("350", Line(s, 0, "txtQuantity", "3").Value(Box(0, "txtAmount")));   // its own 10 pieces a unit
+            Assert.Equal("350", Line(s, 0, "txtDiscountPer", "10").Value(Box(0, "txtAmount")));
+            Line(s, 0, "txtDiscountPer", "20");
+            Assert.Equal("70", s.Value("txtDiscAmount"));   // 20% of 350, not 10% and 20% added
+            Assert.Equal("367.5", s.Value("txtNetTotal"));
+            s.Set("txtAmtReceived", "100").PostBack("txtAmtReceived").Set("txtAmtReceived", "50").PostBack("txtAmtReceived");
+            Assert.Equal("150", s.Value("txttotalAmtRcvd"));
+            Assert.Equal("217.5", s.Value("txtBalanceAmt"));
+            Assert.Equal("367.5", s.Value("txtNetTotal"));
+            Assert.Equal("150", s.Set("txtAmtReceived", "").PostBack("txtAmtReceived").Value("txttotalAmtRcvd"));   // a cleared box adds nothing
+            s.Click("btnSave");
+            Assert.Equal("367.5", ListRow(s, id)[4]);
+            Assert.Equal(new[] { d[2] + " 3 350", d[3] + " 3 87.5" }, Lines(id));
+        }
+
+        [Fact]
+        public void EmptyBoxesAndAChangedCodeKeepEveryLine()
+        {
+            string[] d = Data();
+            string id, c = "QC" + d[2].Substring(2);
+            Db.Execute("INSERT INTO productmaster (productcode, productname, pcsctn, price) VALUES (@p0, 'Washer', 10, 10)", c);
+            WebSession s = AddQuotation(d, out id);
+            Assert.Equal("255", Line(s, 0, "txtAmount", "180").Value("txtTotalAmt"));   // the blank last line counts nothing
+            Line(s, 0, "txtProductCode", c).Click("btnSave");
+            Assert.Equal(new[] { c + " 2 180", d[3] + " 3 75" }, Lines(id));
+            Line(s = AddQuotation(d, out id), 0, "txtQuantity", "");
+            Assert.Equal("270", Line(s, 1, "txtAmount", "70").Value("txtNetTotal"));
+            s.Click("btnSave");
+            Assert.Equal(new[] { d[2] + "  200", d[3] + " 3 70" }, Lines(id));   // the typed amount is the line's
+            Assert.Equal("270", ListRow(s, id)[4]);
         }
 
         [Fact]
