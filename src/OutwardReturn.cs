@@ -1768,11 +1768,9 @@ namespace LorvaFen
             if (txtTotalAmtReceived.Text.Trim() == "0") sTotalAmtReceived = "0";
             // The total received is the running amount in its box plus this entry.
             txtTotalAmtReceived.Text = (Convert.ToDouble(txtTotalAmtReceived.Text.Trim()) + Convert.ToDouble(txtAmtRcvd.Text.Trim())).ToString().Trim();
-            // The balance is the current net minus this payment. The net box is then overwritten
-            // with the balance, so a second entry subtracts from the already reduced figure. For
-            // example, net 245 with 100 received leaves 145 in both boxes.
-            txtBalanceAmt.Text = (Convert.ToDouble(txtNetTotal.Text.Trim()) - Convert.ToDouble(txtAmtRcvd.Text.Trim())).ToString().Trim();
-            txtNetTotal.Text = txtBalanceAmt.Text.Trim();
+            // The balance is the net minus the total received; the net is kept, as it is saved.
+            // For example, net 245 with 100 and then 50 received leaves a balance of 95.
+            txtBalanceAmt.Text = (Convert.ToDouble(txtNetTotal.Text.Trim()) - Convert.ToDouble(txtTotalAmtReceived.Text.Trim())).ToString().Trim();
         }
 
         protected void txtDiscAmount_TextChanged(object sender, EventArgs e)

@@ -871,7 +871,7 @@ namespace LorvaFen
 
                     
 
-                        Amount =  qty* rate;
+                        Amount =  loose* rate;
                         txtAmount.Text = Amount.ToString();
                     if (textBox.Text != "0")
                     {

@@ -101,7 +101,7 @@ namespace LorvaFen.Tests
             s.Click("btnSave");
             Assert.Equal("Record Added Succesfully", s.Text("lblError"));
             string[] row = s.Rows("GvMaster").Skip(1).First(r => r[1] == sale);
-            Assert.Equal(new[] { cust, "116", "240", "2", "100", "116", "24" }, new[] { row[3], row[5], row[7], row[8], row[9], row[10], row[12] });
+            Assert.Equal(new[] { cust, "216", "240", "2", "100", "116", "24" }, new[] { row[3], row[5], row[7], row[8], row[9], row[10], row[12] });
         }
 
         [Fact]
@@ -265,7 +265,7 @@ namespace LorvaFen.Tests
             s.Set("txtDiscAmount", "30").PostBack("txtDiscAmount").Set("txtDiscAmount", "").PostBack("txtDiscAmount");
             Assert.Equal(new[] { "0", "240" }, new[] { s.Value("txtDiscAmount"), s.Value("txtNetTotal") });
             s.Set("txtAmtRcvd", "100").PostBack("txtAmtRcvd").Set("txtAmtRcvd", "50").PostBack("txtAmtRcvd");
-            Assert.Equal(new[] { "150", "90" }, new[] { s.Value("txtTotalAmtReceived"), s.Value("txtBalanceAmt") });
+            Assert.Equal(new[] { "150", "90", "240" }, new[] { s.Value("txtTotalAmtReceived"), s.Value("txtBalanceAmt"), s.Value("txtNetTotal") });
         }
     }
 }
