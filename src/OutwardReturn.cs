@@ -619,9 +619,8 @@ namespace LorvaFen
                 {
                     txtOtherCust.Visible = false;
                     dpdCustomerID.Visible = true;
-                    // This overwrites the display text of whichever item is currently selected,
-                    // then uses that text to look up the customer id.
-                    dpdCustomerID.SelectedItem.Text = row.Cells[3].Text.Trim().Replace("&nbsp;", "");
+                    // Selects the customer by its name, then uses that text to look up its id.
+                    dpdCustomerID.SelectedIndex = dpdCustomerID.Items.IndexOf(dpdCustomerID.Items.FindByText(row.Cells[3].Text.Trim().Replace("&nbsp;", "")));
                     objOutwardReturn.DpdCustomerID = dpdCustomerID.SelectedItem.Text;
                     DataTable dt = objOutwardReturn.SelectCustID();
                     if (dt.Rows.Count > 0)

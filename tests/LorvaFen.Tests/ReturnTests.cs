@@ -102,6 +102,10 @@ namespace LorvaFen.Tests
             Assert.Equal("Record Added Succesfully", s.Text("lblError"));
             string[] row = s.Rows("GvMaster").Skip(1).First(r => r[1] == sale);
             Assert.Equal(new[] { cust, "216", "240", "2", "100", "116", "24" }, new[] { row[3], row[5], row[7], row[8], row[9], row[10], row[12] });
+            // Viewing it selects its customer and leaves the list's first item as it was.
+            s.Get("OutwardReturn.aspx").Click("btnEdit_" + s.Rows("GvMaster").Skip(1).ToList().FindIndex(r => r[1] == sale));
+            Assert.Equal(cid, s.Value("dpdCustomerID"));
+            Assert.StartsWith("Select", s.Text("dpdCustomerID"));
         }
 
         [Fact]
