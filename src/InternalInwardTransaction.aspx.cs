@@ -19,12 +19,13 @@ namespace LorvaFen
     {
         /// <summary>
         /// The fields marked static are shared by every request and every user in the application,
-        /// not per page instance. The others are rebuilt on each postback.
+        /// not per page instance. Those kept in ViewState belong to this user's page; the others are
+        /// rebuilt on each postback.
         /// </summary>
         DataTable dt = new DataTable();
         DataTable dtTemp = new DataTable();
         double Total = 0;
-        static DataTable dtblGV;
+        DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         InternalInwardTransactionClass objintinwclass = new InternalInwardTransactionClass();
         int InwStock;
         int IntInwStock;
@@ -37,7 +38,7 @@ namespace LorvaFen
         /// This holds a copy of the transaction rows loaded by btnEdit_Click. btnSave_Click hands
         /// it to update() before the new rows are saved.
         /// </summary>
-        static DataTable dttempEdit;
+        DataTable dttempEdit { get { return (DataTable)ViewState["dttempEdit"]; } set { ViewState["dttempEdit"] = value; } }
         static SqlCommand cmdGV;
         static string strFilterOptions;
         static string flgAED;
@@ -46,8 +47,13 @@ namespace LorvaFen
         double Taxtotal, LableValueTax;
         double NetAmt, NetAmount, NetPrice;
         static bool flgSortDir, flgTextCase;
-        static double OpeningQtyfrm, ClosingQtyfrm, OpeningLoosefrm, ClosingLoosefrm;
-        static double CurrentQtyfrm, CurrentLooseTo, OpeningLooseto, OpeningQtyTo;
+        static double ClosingQtyfrm, ClosingLoosefrm;
+        double OpeningQtyfrm { get { return ViewState["OpeningQtyfrm"] == null ? 0 : (double)ViewState["OpeningQtyfrm"]; } set { ViewState["OpeningQtyfrm"] = value; } }
+        double OpeningLoosefrm { get { return ViewState["OpeningLoosefrm"] == null ? 0 : (double)ViewState["OpeningLoosefrm"]; } set { ViewState["OpeningLoosefrm"] = value; } }
+        static double CurrentLooseTo;
+        double CurrentQtyfrm { get { return ViewState["CurrentQtyfrm"] == null ? 0 : (double)ViewState["CurrentQtyfrm"]; } set { ViewState["CurrentQtyfrm"] = value; } }
+        double OpeningLooseto { get { return ViewState["OpeningLooseto"] == null ? 0 : (double)ViewState["OpeningLooseto"]; } set { ViewState["OpeningLooseto"] = value; } }
+        double OpeningQtyTo { get { return ViewState["OpeningQtyTo"] == null ? 0 : (double)ViewState["OpeningQtyTo"]; } set { ViewState["OpeningQtyTo"] = value; } }
         static double ClosingQtyTo, ClosingLooseTo;
         char valid;
 
@@ -288,7 +294,7 @@ namespace LorvaFen
                 objintinwclass.DpdTo = dpdTo.SelectedValue.ToString().Trim(); 
 
                 // The From-branch opening figures are only updated when a stock row exists.
-                // Otherwise the static fields keep the values left by an earlier request.
+                // Otherwise the fields keep the values left by this user's earlier request.
                 if (dbCheckAvailStockFrom.Rows.Count > 0)
                 {
                     if (dbCheckAvailStockFrom.Rows[0][2].ToString() != "")

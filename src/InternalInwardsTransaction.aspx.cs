@@ -20,7 +20,7 @@ namespace LorvaFen
              get { return (Main)base.Master; }
         }
 
-        private static DataTable dtblGV;
+        private DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
 
 
         private int InwStock = 0;

@@ -94,6 +94,51 @@ namespace LorvaFen.Tests
             Assert.Equal("Quantity Should Less than Balance Stock!", s.Text("lblError"));
             Assert.Equal(new[] { 3, 0 }, new[] { Stock(a, 1), Stock(a, 2) });
         }
+
+        [Fact]
+        public void InternalInwardEditsOfTwoUsersKeepApart()
+        {
+            string a = Product(20, 5), b = Product(10, 0);
+            db.Execute("UPDATE stockmaster SET loose = 9 WHERE branchid = 2 AND productid = @p0::int", ProductId(b));
+            WebSession s = NewTransfer("1", "2"), t = NewTransfer("1", "2");
+            Type(s, 0, "txtProductCode", a);
+            Type(t, 0, "txtProductCode", b);
+            Type(s, 0, "txtQuantity", "3");
+            Assert.Equal(new[] { "20", "17", "5", "8", "2" }, new[] { s.Value("txtOpeningQtyfrm_0"), s.Value("txtClosingQtyfrm_0"),
+                s.Value("txtOpeningQtyTo_0"), s.Value("txtClosingQtyto_0"), s.Value("txtOpeningLooseto_0") });
+            string x = s.Text("lblInwardsId");
+            s.Click("btnSave");
+            t = NewTransfer("1", "2");
+            string y = t.Text("lblInwardsId");
+            Line(t, 0, b, "4").Click("btnSave");
+
+            // Both edit at once; each save gives back its own transfer and moves the new quantity.
+            RowButton(s, x, "Edit");
+            RowButton(t, y, "Edit");
+            Type(s, 0, "txtQuantity", "5").Click("btnSave");
+            Type(t, 0, "txtQuantity", "6").Click("btnSave");
+            Assert.Equal(new[] { 15, 10, 4, 6 }, new[] { Stock(a, 1), Stock(a, 2), Stock(b, 1), Stock(b, 2) });
+        }
+
+        // A user of branch 2 loading a list does not change what a user of branch 1 sorts.
+        [Fact]
+        public void TransferListsSortTheUsersOwnBranch()
+        {
+            db.Execute("WITH e AS (INSERT INTO employeemaster (employeename, branchid) SELECT 'Clerk Two', 2 WHERE NOT EXISTS (SELECT 1 FROM usermaster WHERE userid = 'clerk2') " +
+                "RETURNING employeeid) INSERT INTO usermaster (userid, password, employeeid, authority) SELECT 'clerk2', 'clerk2', employeeid, 'User' FROM e");
+            foreach (var page in new[] { new[] { "InternalInwardTransaction.aspx", "internalinwardmaster", "frombranchid, tobranchid, " },
+                                         new[] { "InternalInwardsTransaction.aspx", "internalinwardsmaster", "" } })
+            {
+                foreach (int branch in new[] { 1, 2 })
+                    db.Execute("INSERT INTO " + page[1] + " (intinwid, intinwdate, " + page[2] + "branchid) SELECT COALESCE(MAX(intinwid), 0) + 1, current_date, " +
+                        (page[2] == "" ? "" : "1, 2, ") + "@p0::int FROM " + page[1], branch);
+                WebSession s = WebSession.LoginAs("admin", "admin").Get(page[0]);
+                WebSession.LoginAs("clerk2", "clerk2").Get(page[0]);
+                var ids = s.PostBack("GvMaster", "Sort$IntInwId").Rows("GvMaster").Where(r => r.Length > 0 && r[0].All(char.IsDigit) && r[0] != "").Select(r => r[0]).ToList();
+                Assert.NotEmpty(ids);
+                Assert.All(ids, id => Assert.Equal(1, Convert.ToInt32(db.Scalar("SELECT branchid FROM " + page[1] + " WHERE intinwid::text = @p0", id))));
+            }
+        }
             [Fact]
         public void InternalInwardsGivesStockToABranchAndLowersTheBalance()
         {
