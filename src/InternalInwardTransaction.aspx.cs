@@ -653,7 +653,8 @@ namespace LorvaFen
             foreach (GridViewRow gvRowOne in gvProducts.Rows)
             {
                 TextBox txtQuantityCol = (TextBox)gvProducts.Rows[gvRowOne.RowIndex].FindControl("txtQuantity");
-                if (txtQuantityCol.Text.Trim() == "")
+                // The quantity moves whole units of stock, so it must be a whole number.
+                if (txtQuantityCol.Text.Trim() == "" || !int.TryParse(txtQuantityCol.Text, out _))
                 {
                     flgQuantity = 'Y';
                     break;
@@ -825,8 +826,8 @@ namespace LorvaFen
         /// <summary>
         /// For each grid row, this re-reads both branches' stock for the product, recomputes
         /// opening and closing quantities, and writes the result into ViewState["Minus"] without
-        /// the code and name columns. Any exception is swallowed, and whatever dtTemp holds at that
-        /// point is still stored.
+        /// the code and name columns. An exception is passed on to btnSave_Click, which shows it and
+        /// saves nothing.
         /// </summary>
         public void FinalSaveGvProduct()
         {
@@ -898,7 +899,7 @@ namespace LorvaFen
                         txtOpeningQtyfrm.Text = OpeningQtyfrm.ToString();
                         txtClosingQtyfrm.Text = ClosingQtyfrm.ToString();
                         // This reads row 0 whether or not the From lookup returned rows. It throws
-                        // when that lookup is empty, and the catch then ends the loop.
+                        // when that lookup is empty, and the save then stops.
                         txtClosingLoosefrm.Text = dbCheckAvailStockFrom.Rows[0][3].ToString();
 
                         double ClosingQtyTo = OpeningQtyTo + CurrentQtyfrm;
@@ -924,6 +925,7 @@ namespace LorvaFen
             }
             catch (Exception ex)
             {
+                throw;
             }
             this.ViewState["Minus"] = dtTemp;
         }

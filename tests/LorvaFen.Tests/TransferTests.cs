@@ -92,6 +92,13 @@ namespace LorvaFen.Tests
             string a = Product(3, 0);
             WebSession s = Line(NewTransfer("1", "2"), 0, a, "4").Click("btnSave");
             Assert.Equal("Quantity Should Less than Balance Stock!", s.Text("lblError"));
+            Type(s, 0, "txtQuantity", "2.5").Click("btnSave");   // stock moves in whole units
+            Assert.Equal("Please Fill The Quantity!", s.Text("lblError"));
+            // A date the database refuses, then the corrected one: the retry says why it fails
+            // rather than saving the transfer without its line.
+            Type(s, 0, "txtQuantity", "2").Set("txtDate", "31/02/2031").Click("btnSave").Set("txtDate", "03/02/2031").Click("btnSave");
+            Assert.NotEqual("", s.Text("lblError1"));
+            Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM internalinwardmaster WHERE intinwid::text = @p0", s.Text("lblInwardsId")));
             Assert.Equal(new[] { 3, 0 }, new[] { Stock(a, 1), Stock(a, 2) });
         }
 
