@@ -570,7 +570,7 @@ namespace LorvaFen
                 BlankFieldsInwardsMaster();
                 ModalPopupExtender2.Hide();
                 HiddenField2.Value = "XYZ";
-                Response.Redirect("InwardsTransaction.aspx");
+                Response.Redirect("InternalInwardsTransaction.aspx");
             }
             catch (Exception ex)
             {
@@ -592,7 +592,7 @@ namespace LorvaFen
                 flgAED = "A";
                 ModalPopupExtender2.Hide();
                 HiddenField2.Value = "XYZ";
-                Response.Redirect("InwardsTransaction.aspx");
+                Response.Redirect("InternalInwardsTransaction.aspx");
             }
             catch (Exception ex)
             {
@@ -861,8 +861,8 @@ namespace LorvaFen
         /// <returns></returns>
         public char ValidationForAddition()
         {
-            // A grid that is empty counts as invalid. A single blank entry row still passes.
-            if (gvProducts.Rows.Count < 1)
+            // A grid that is empty, or whose first row has no product code yet, counts as invalid.
+            if (gvProducts.Rows.Count < 1 || (gvProducts.Rows[0].FindControl("txtProductCode") as TextBox).Text.Trim() == "")
             {
                 lblError.Text = "Please fill atleast One Product Information";
                 return 'Y';
@@ -1308,8 +1308,8 @@ namespace LorvaFen
             }
 
 
-            // Walks every grid row, including the one being edited, to pass the balance down to
-            // rows that repeat this product code.
+            // Walks the grid rows, so that this row's balance follows the other rows that repeat
+            // this product code.
             foreach (GridViewRow GvRow in gvProducts.Rows)
             {
                 TextBox txtgvProductCode = gvProducts.Rows[GvRow.RowIndex].FindControl("txtProductCode") as TextBox;
@@ -1334,12 +1334,11 @@ namespace LorvaFen
                     OldQuantity = 0;
                 }
                 strrowproductcode = txtgvProductCode.Text;
-                if (strsecproductcode == strrowproductcode)
+                if (strsecproductcode == strrowproductcode && GvRow.RowIndex != gvrow.RowIndex)
                 {
-                    // Remaining balance after earlier rows that use the same code: that row's
+                    // Remaining balance after the other rows that use the same code: that row's
                     // balance minus its quantity. For example, balance 100 and quantity 30 gives
-                    // 70. If several rows match, the last one wins, and the edited row also
-                    // matches itself.
+                    // 70. If several rows match, the last one wins; the edited row is skipped.
                     NewQuantity = OldBalStock - OldQuantity;
                     txtBalStock.Text = Convert.ToString(NewQuantity);
                 }

@@ -151,11 +151,16 @@ namespace LorvaFen.Tests
         {
             string a = Product(30, 10), b = Product(8, 0);
             WebSession s = WebSession.LoginAs("admin", "admin").Get("InternalInwardsTransaction.aspx").PostBack("lbAddRec");
-            string id = s.Text("lblInwardsId");
+            Assert.EndsWith("/InternalInwardsTransaction.aspx", s.Click("btnClose").Url);
+            string id = s.PostBack("lbAddRec").Click("btnSave").Text("lblInwardsId");   // refused: no product yet
+            Assert.Equal("Please Fill Mandatory Field", s.Text("lblError"));
+            Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM internalinwardsmaster WHERE intinwid::text = @p0", id));
             Type(s, 0, "txtProductCode", a);
             Assert.Equal("40", s.Value("txtBalStock_0"));
             Type(Type(s, 0, "dpdBranch", "2"), 0, "txtQuantity", "5").Click("ImgBtnPlus_0");
-            Type(Type(Type(s, 1, "txtProductCode", b), 1, "dpdBranch", "2"), 1, "txtQuantity", "3").Click("btnSave");
+            Assert.Equal("35", Type(Type(s, 1, "txtProductCode", a), 1, "txtQuantity", "3").Value("txtBalStock_1"));   // less the line above
+            Assert.Equal("8", Type(s, 1, "txtProductCode", b).Value("txtBalStock_1"));   // a corrected code: the line's own quantity is not taken off
+            Type(s, 1, "dpdBranch", "2").Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id);
 
             Type(s.PostBack("lbAddRec"), 0, "txtProductCode", a);
