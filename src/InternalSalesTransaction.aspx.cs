@@ -40,8 +40,12 @@ namespace LorvaFen
         char valid;
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Requires Session["BranchID"] on every request. A missing value throws here, before
-            // any handler's try block.
+            // A user without a session goes back to the login page before Session["BranchID"],
+            // which every request needs, is read.
+            if (Session["UserId"] == null)
+            {
+                Response.Redirect("Login.aspx");
+            }
             lblBranchId.Text = (string)(Session["BranchID"].ToString().Trim());
             if (!IsPostBack)
             {
@@ -736,10 +740,11 @@ namespace LorvaFen
         {
             try
             {
-                GvMaster.PageIndex = e.NewPageIndex;
-                DataTable dtblIssue = objInternalSalesTransaction.InitialDetails();
-                GvMaster.DataSource = dtblIssue;
-                GvMaster.DataBind();
+                GvTansaction.PageIndex = e.NewPageIndex;
+                objInternalSalesTransaction.LblInvNo = lblInwardsNo.Text;
+                DataTable dtblIssue = objInternalSalesTransaction.GridDataTransaction();
+                GvTansaction.DataSource = dtblIssue;
+                GvTansaction.DataBind();
             }
             catch (Exception ex)
             {
@@ -801,7 +806,8 @@ namespace LorvaFen
                 {
                     e.SortDirection = System.Web.UI.WebControls.SortDirection.Ascending;
                 }
-                DataView dataView = new DataView(dtblGV);
+                objInternalSalesTransaction.LblInvNo = lblInwardsNo.Text;
+                DataView dataView = new DataView(objInternalSalesTransaction.GridDataTransaction());
                 dataView.Sort = e.SortExpression + " " + ConvertSortDirectionToSql(e.SortDirection);
 
                 GvTansaction.DataSource = dataView;
@@ -1624,8 +1630,8 @@ namespace LorvaFen
 
         protected void dpdTax_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Recomputes only when transport is filled and the type is "Percentage". In all other
-            // cases the net shown is left unchanged.
+            // The block below covers a filled transport with "Percentage". DpdTaxSelectedIndexChangeCode
+            // then recomputes the net for whichever type is chosen, with or without transport.
             if (txtTransport.Text != "")
             {
                 if (dpdTax.SelectedItem.Text == "Percentage")
@@ -1642,6 +1648,7 @@ namespace LorvaFen
 
                 }
             }
+            DpdTaxSelectedIndexChangeCode();
         }
 
         protected void dpdToBranch_SelectedIndexChanged(object sender, EventArgs e)

@@ -174,6 +174,7 @@ namespace LorvaFen.Tests
         public void InternalSalesChallanWithTransportAndTax()
         {
             string a = Product(0, 0), b = Product(0, 0), c = Product(0, 0);
+            Assert.True(new WebSession().Get("InternalSalesTransaction.aspx").Has("txtUserId"));   // no session: the login page
             WebSession s = WebSession.LoginAs("admin", "admin").Get("InternalSalesTransaction.aspx").PostBack("lbAddRec");
             string id = s.Text("lblInwardsNo");
             s.Set("dpdToBranch", "2").PostBack("dpdToBranch").Set("txtInwardDate", "03/02/2031");
@@ -184,6 +185,8 @@ namespace LorvaFen.Tests
             Assert.Equal("205", s.Value("txtNetAmount"));
             s.Set("dpdTax", "Percentage").PostBack("dpdTax");
             Assert.Equal("210", s.Value("txtNetAmount"));
+            Assert.Equal("205", s.Set("dpdTax", "Amount").PostBack("dpdTax").Value("txtNetAmount"));
+            s.Set("dpdTax", "Percentage").PostBack("dpdTax");
             s.Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == "Second Branch" && r[3] == "210" && r[4] == "190");
 
