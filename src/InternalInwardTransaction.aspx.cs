@@ -19,12 +19,13 @@ namespace LorvaFen
     {
         /// <summary>
         /// The fields marked static are shared by every request and every user in the application,
-        /// not per page instance. The others are rebuilt on each postback.
+        /// not per page instance. Those kept in ViewState belong to this user's page; the others are
+        /// rebuilt on each postback.
         /// </summary>
         DataTable dt = new DataTable();
         DataTable dtTemp = new DataTable();
         double Total = 0;
-        static DataTable dtblGV;
+        DataTable dtblGV { get { return (DataTable)ViewState["dtblGV"]; } set { ViewState["dtblGV"] = value; } }
         InternalInwardTransactionClass objintinwclass = new InternalInwardTransactionClass();
         int InwStock;
         int IntInwStock;
@@ -37,7 +38,7 @@ namespace LorvaFen
         /// This holds a copy of the transaction rows loaded by btnEdit_Click. btnSave_Click hands
         /// it to update() before the new rows are saved.
         /// </summary>
-        static DataTable dttempEdit;
+        DataTable dttempEdit { get { return (DataTable)ViewState["dttempEdit"]; } set { ViewState["dttempEdit"] = value; } }
         static SqlCommand cmdGV;
         static string strFilterOptions;
         static string flgAED;
@@ -46,8 +47,13 @@ namespace LorvaFen
         double Taxtotal, LableValueTax;
         double NetAmt, NetAmount, NetPrice;
         static bool flgSortDir, flgTextCase;
-        static double OpeningQtyfrm, ClosingQtyfrm, OpeningLoosefrm, ClosingLoosefrm;
-        static double CurrentQtyfrm, CurrentLooseTo, OpeningLooseto, OpeningQtyTo;
+        static double ClosingQtyfrm, ClosingLoosefrm;
+        double OpeningQtyfrm { get { return ViewState["OpeningQtyfrm"] == null ? 0 : (double)ViewState["OpeningQtyfrm"]; } set { ViewState["OpeningQtyfrm"] = value; } }
+        double OpeningLoosefrm { get { return ViewState["OpeningLoosefrm"] == null ? 0 : (double)ViewState["OpeningLoosefrm"]; } set { ViewState["OpeningLoosefrm"] = value; } }
+        static double CurrentLooseTo;
+        double CurrentQtyfrm { get { return ViewState["CurrentQtyfrm"] == null ? 0 : (double)ViewState["CurrentQtyfrm"]; } set { ViewState["CurrentQtyfrm"] = value; } }
+        double OpeningLooseto { get { return ViewState["OpeningLooseto"] == null ? 0 : (double)ViewState["OpeningLooseto"]; } set { ViewState["OpeningLooseto"] = value; } }
+        double OpeningQtyTo { get { return ViewState["OpeningQtyTo"] == null ? 0 : (double)ViewState["OpeningQtyTo"]; } set { ViewState["OpeningQtyTo"] = value; } }
         static double ClosingQtyTo, ClosingLooseTo;
         char valid;
 
@@ -288,7 +294,7 @@ namespace LorvaFen
                 objintinwclass.DpdTo = dpdTo.SelectedValue.ToString().Trim(); 
 
                 // The From-branch opening figures are only updated when a stock row exists.
-                // Otherwise the static fields keep the values left by an earlier request.
+                // Otherwise the fields keep the values left by this user's earlier request.
                 if (dbCheckAvailStockFrom.Rows.Count > 0)
                 {
                     if (dbCheckAvailStockFrom.Rows[0][2].ToString() != "")
@@ -647,7 +653,8 @@ namespace LorvaFen
             foreach (GridViewRow gvRowOne in gvProducts.Rows)
             {
                 TextBox txtQuantityCol = (TextBox)gvProducts.Rows[gvRowOne.RowIndex].FindControl("txtQuantity");
-                if (txtQuantityCol.Text.Trim() == "")
+                // The quantity moves whole units of stock, so it must be a whole number.
+                if (txtQuantityCol.Text.Trim() == "" || !int.TryParse(txtQuantityCol.Text, out _))
                 {
                     flgQuantity = 'Y';
                     break;
@@ -819,8 +826,8 @@ namespace LorvaFen
         /// <summary>
         /// For each grid row, this re-reads both branches' stock for the product, recomputes
         /// opening and closing quantities, and writes the result into ViewState["Minus"] without
-        /// the code and name columns. Any exception is swallowed, and whatever dtTemp holds at that
-        /// point is still stored.
+        /// the code and name columns. An exception is passed on to btnSave_Click, which shows it and
+        /// saves nothing.
         /// </summary>
         public void FinalSaveGvProduct()
         {
@@ -892,7 +899,7 @@ namespace LorvaFen
                         txtOpeningQtyfrm.Text = OpeningQtyfrm.ToString();
                         txtClosingQtyfrm.Text = ClosingQtyfrm.ToString();
                         // This reads row 0 whether or not the From lookup returned rows. It throws
-                        // when that lookup is empty, and the catch then ends the loop.
+                        // when that lookup is empty, and the save then stops.
                         txtClosingLoosefrm.Text = dbCheckAvailStockFrom.Rows[0][3].ToString();
 
                         double ClosingQtyTo = OpeningQtyTo + CurrentQtyfrm;
@@ -918,6 +925,7 @@ namespace LorvaFen
             }
             catch (Exception ex)
             {
+                throw;
             }
             this.ViewState["Minus"] = dtTemp;
         }

@@ -92,18 +92,75 @@ namespace LorvaFen.Tests
             string a = Product(3, 0);
             WebSession s = Line(NewTransfer("1", "2"), 0, a, "4").Click("btnSave");
             Assert.Equal("Quantity Should Less than Balance Stock!", s.Text("lblError"));
+            Type(s, 0, "txtQuantity", "2.5").Click("btnSave");   // stock moves in whole units
+            Assert.Equal("Please Fill The Quantity!", s.Text("lblError"));
+            // A date the database refuses, then the corrected one: the retry says why it fails
+            // rather than saving the transfer without its line.
+            Type(s, 0, "txtQuantity", "2").Set("txtDate", "31/02/2031").Click("btnSave").Set("txtDate", "03/02/2031").Click("btnSave");
+            Assert.NotEqual("", s.Text("lblError1"));
+            Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM internalinwardmaster WHERE intinwid::text = @p0", s.Text("lblInwardsId")));
             Assert.Equal(new[] { 3, 0 }, new[] { Stock(a, 1), Stock(a, 2) });
+        }
+
+        [Fact]
+        public void InternalInwardEditsOfTwoUsersKeepApart()
+        {
+            string a = Product(20, 5), b = Product(10, 0);
+            db.Execute("UPDATE stockmaster SET loose = 9 WHERE branchid = 2 AND productid = @p0::int", ProductId(b));
+            WebSession s = NewTransfer("1", "2"), t = NewTransfer("1", "2");
+            Type(s, 0, "txtProductCode", a);
+            Type(t, 0, "txtProductCode", b);
+            Type(s, 0, "txtQuantity", "3");
+            Assert.Equal(new[] { "20", "17", "5", "8", "2" }, new[] { s.Value("txtOpeningQtyfrm_0"), s.Value("txtClosingQtyfrm_0"),
+                s.Value("txtOpeningQtyTo_0"), s.Value("txtClosingQtyto_0"), s.Value("txtOpeningLooseto_0") });
+            string x = s.Text("lblInwardsId");
+            s.Click("btnSave");
+            t = NewTransfer("1", "2");
+            string y = t.Text("lblInwardsId");
+            Line(t, 0, b, "4").Click("btnSave");
+
+            // Both edit at once; each save gives back its own transfer and moves the new quantity.
+            RowButton(s, x, "Edit");
+            RowButton(t, y, "Edit");
+            Type(s, 0, "txtQuantity", "5").Click("btnSave");
+            Type(t, 0, "txtQuantity", "6").Click("btnSave");
+            Assert.Equal(new[] { 15, 10, 4, 6 }, new[] { Stock(a, 1), Stock(a, 2), Stock(b, 1), Stock(b, 2) });
+        }
+
+        // A user of branch 2 loading a list does not change what a user of branch 1 sorts.
+        [Fact]
+        public void TransferListsSortTheUsersOwnBranch()
+        {
+            db.Execute("WITH e AS (INSERT INTO employeemaster (employeename, branchid) SELECT 'Clerk Two', 2 WHERE NOT EXISTS (SELECT 1 FROM usermaster WHERE userid = 'clerk2') " +
+                "RETURNING employeeid) INSERT INTO usermaster (userid, password, employeeid, authority) SELECT 'clerk2', 'clerk2', employeeid, 'User' FROM e");
+            foreach (var page in new[] { new[] { "InternalInwardTransaction.aspx", "internalinwardmaster", "frombranchid, tobranchid, " },
+                                         new[] { "InternalInwardsTransaction.aspx", "internalinwardsmaster", "" } })
+            {
+                foreach (int branch in new[] { 1, 2 })
+                    db.Execute("INSERT INTO " + page[1] + " (intinwid, intinwdate, " + page[2] + "branchid) SELECT COALESCE(MAX(intinwid), 0) + 1, current_date, " +
+                        (page[2] == "" ? "" : "1, 2, ") + "@p0::int FROM " + page[1], branch);
+                WebSession s = WebSession.LoginAs("admin", "admin").Get(page[0]);
+                WebSession.LoginAs("clerk2", "clerk2").Get(page[0]);
+                var ids = s.PostBack("GvMaster", "Sort$IntInwId").Rows("GvMaster").Where(r => r.Length > 0 && r[0].All(char.IsDigit) && r[0] != "").Select(r => r[0]).ToList();
+                Assert.NotEmpty(ids);
+                Assert.All(ids, id => Assert.Equal(1, Convert.ToInt32(db.Scalar("SELECT branchid FROM " + page[1] + " WHERE intinwid::text = @p0", id))));
+            }
         }
             [Fact]
         public void InternalInwardsGivesStockToABranchAndLowersTheBalance()
         {
             string a = Product(30, 10), b = Product(8, 0);
             WebSession s = WebSession.LoginAs("admin", "admin").Get("InternalInwardsTransaction.aspx").PostBack("lbAddRec");
-            string id = s.Text("lblInwardsId");
+            Assert.EndsWith("/InternalInwardsTransaction.aspx", s.Click("btnClose").Url);
+            string id = s.PostBack("lbAddRec").Click("btnSave").Text("lblInwardsId");   // refused: no product yet
+            Assert.Equal("Please Fill Mandatory Field", s.Text("lblError"));
+            Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM internalinwardsmaster WHERE intinwid::text = @p0", id));
             Type(s, 0, "txtProductCode", a);
             Assert.Equal("40", s.Value("txtBalStock_0"));
             Type(Type(s, 0, "dpdBranch", "2"), 0, "txtQuantity", "5").Click("ImgBtnPlus_0");
-            Type(Type(Type(s, 1, "txtProductCode", b), 1, "dpdBranch", "2"), 1, "txtQuantity", "3").Click("btnSave");
+            Assert.Equal("35", Type(Type(s, 1, "txtProductCode", a), 1, "txtQuantity", "3").Value("txtBalStock_1"));   // less the line above
+            Assert.Equal("8", Type(s, 1, "txtProductCode", b).Value("txtBalStock_1"));   // a corrected code: the line's own quantity is not taken off
+            Type(s, 1, "dpdBranch", "2").Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id);
 
             Type(s.PostBack("lbAddRec"), 0, "txtProductCode", a);
@@ -117,6 +174,7 @@ namespace LorvaFen.Tests
         public void InternalSalesChallanWithTransportAndTax()
         {
             string a = Product(0, 0), b = Product(0, 0), c = Product(0, 0);
+            Assert.True(new WebSession().Get("InternalSalesTransaction.aspx").Has("txtUserId"));   // no session: the login page
             WebSession s = WebSession.LoginAs("admin", "admin").Get("InternalSalesTransaction.aspx").PostBack("lbAddRec");
             string id = s.Text("lblInwardsNo");
             s.Set("dpdToBranch", "2").PostBack("dpdToBranch").Set("txtInwardDate", "03/02/2031");
@@ -127,6 +185,8 @@ namespace LorvaFen.Tests
             Assert.Equal("205", s.Value("txtNetAmount"));
             s.Set("dpdTax", "Percentage").PostBack("dpdTax");
             Assert.Equal("210", s.Value("txtNetAmount"));
+            Assert.Equal("205", s.Set("dpdTax", "Amount").PostBack("dpdTax").Value("txtNetAmount"));
+            s.Set("dpdTax", "Percentage").PostBack("dpdTax");
             s.Click("btnSave");
             Assert.Contains(s.Rows("GvMaster"), r => r[0] == id && r[2] == "Second Branch" && r[3] == "210" && r[4] == "190");
 
