@@ -491,11 +491,11 @@ namespace LorvaFen
             if (blnFnd == false)
             {
                 objOutwardReturn.DpdProductCode = mydl.SelectedItem.Text;
-                DataTable dtblEmpRecord = objOutwardReturn.GetProductData();
-                if (dtblEmpRecord.Rows.Count > 0)
+                DataTable dtblProduct = objOutwardReturn.GetProductData();
+                if (dtblProduct.Rows.Count > 0)
                 {
-                    txt.Text = dtblEmpRecord.Rows[0][1].ToString().Trim();
-                    txtRate.Text = dtblEmpRecord.Rows[0][0].ToString().Trim();
+                    txt.Text = dtblProduct.Rows[0][1].ToString().Trim();
+                    txtRate.Text = dtblProduct.Rows[0][0].ToString().Trim();
                 }
             }
             ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "Script", "SetFocus('" + System.Web.HttpUtility.JavaScriptStringEncode(txt.Text) + "');", true);
@@ -1000,13 +1000,13 @@ namespace LorvaFen
                 {
                     TextBox txtProductID = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductID"));
                     TextBox txtProductCode = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode"));
-                    TextBox txtProductName = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtDescription"));
+                    TextBox txtDescription = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtDescription"));
                     TextBox txtQuantity = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtQuantity"));
                     TextBox txtLoose = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtLoose"));
                     TextBox txtRate = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtRate"));
                     TextBox txtDiscountPer = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtDiscountPer"));
                     TextBox txtAmount = ((TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtAmount"));
-                    dtTemp.Rows.Add("0", txtOutWardId.Text.Trim(), txtProductID.Text.Trim(), txtProductCode.Text.Trim(), txtProductName.Text.Trim(), txtQuantity.Text.Trim(), txtLoose.Text.Trim(), txtRate.Text.ToString().Trim(), txtDiscountPer.Text.ToString().Trim(), txtAmount.Text.ToString().Trim());
+                    dtTemp.Rows.Add("0", txtOutWardId.Text.Trim(), txtProductID.Text.Trim(), txtProductCode.Text.Trim(), txtDescription.Text.Trim(), txtQuantity.Text.Trim(), txtLoose.Text.Trim(), txtRate.Text.ToString().Trim(), txtDiscountPer.Text.ToString().Trim(), txtAmount.Text.ToString().Trim());
 
                     // The check uses the total quantity box, not this row's quantity. The totals
                     // therefore only update once that box is non-empty.
@@ -1065,13 +1065,13 @@ namespace LorvaFen
                         {
                             TextBox txtProductID1 = gvRow.FindControl("txtProductID") as TextBox;
                             TextBox txtProductCode1 = gvRow.FindControl("txtProductCode") as TextBox;
-                            TextBox txtProductName1 = gvRow.FindControl("txtDescription") as TextBox;
+                            TextBox txtDescription1 = gvRow.FindControl("txtDescription") as TextBox;
                             TextBox txtQuantity1 = gvRow.FindControl("txtQuantity") as TextBox;
                             TextBox txtLoose1 = gvRow.FindControl("txtLoose") as TextBox;
                             TextBox txtRate1 = gvRow.FindControl("txtRate") as TextBox;
                             TextBox txtDiscountPer1 = gvRow.FindControl("txtDiscountPer") as TextBox;
                             TextBox txtAmount1 = gvRow.FindControl("txtAmount") as TextBox;
-                            dtTemp.Rows.Add("0", txtOutWardId.Text.ToString().Trim(), txtProductID1.Text.Trim(), txtProductCode1.Text.Trim(), txtProductName1.Text.Trim(), txtQuantity1.Text.ToString().Trim(), txtLoose1.Text.Trim(), txtRate1.Text.ToString().Trim(), txtDiscountPer1.Text.Trim(), txtAmount1.Text.ToString().Trim());
+                            dtTemp.Rows.Add("0", txtOutWardId.Text.ToString().Trim(), txtProductID1.Text.Trim(), txtProductCode1.Text.Trim(), txtDescription1.Text.Trim(), txtQuantity1.Text.ToString().Trim(), txtLoose1.Text.Trim(), txtRate1.Text.ToString().Trim(), txtDiscountPer1.Text.Trim(), txtAmount1.Text.ToString().Trim());
                         }
                         // Eight values, so the last two columns of the new blank row stay null.
                         dtTemp.Rows.Add("", "", "", "", "", "", "", "");
@@ -1453,14 +1453,14 @@ namespace LorvaFen
             {
                 TextBox txtProductID = gvRow.FindControl("txtProductID") as TextBox;
                 TextBox txtProductCode = gvRow.FindControl("txtProductCode") as TextBox;
-                TextBox txtProductName = gvRow.FindControl("txtDescription") as TextBox;
+                TextBox txtDescription = gvRow.FindControl("txtDescription") as TextBox;
                 TextBox txtQuantity = gvRow.FindControl("txtQuantity") as TextBox;
                 TextBox txtLoose = gvRow.FindControl("txtLoose") as TextBox;
                 TextBox txtRate = gvRow.FindControl("txtRate") as TextBox;
                 TextBox txtDiscountPer = gvRow.FindControl("txtDiscountPer") as TextBox;
                 TextBox txtAmount = gvRow.FindControl("txtAmount") as TextBox;
                 // "0" goes in the return-id column for new or rebuilt lines.
-                dtTemp.Rows.Add("0", txtOutWardId.Text.ToString().Trim(), txtProductID.Text.ToString(), txtProductCode.Text.ToString(), txtProductName.Text.Trim(), txtQuantity.Text.ToString().Trim(), txtLoose.Text.ToString().Trim(), txtRate.Text.ToString().Trim(), txtDiscountPer.Text.ToString().Trim(), txtAmount.Text.ToString().Trim());
+                dtTemp.Rows.Add("0", txtOutWardId.Text.ToString().Trim(), txtProductID.Text.ToString(), txtProductCode.Text.ToString(), txtDescription.Text.Trim(), txtQuantity.Text.ToString().Trim(), txtLoose.Text.ToString().Trim(), txtRate.Text.ToString().Trim(), txtDiscountPer.Text.ToString().Trim(), txtAmount.Text.ToString().Trim());
 
 
             }
@@ -1496,7 +1496,7 @@ namespace LorvaFen
                     double drate = Convert.ToDouble(txtRate.Text);
                     double dqty = Convert.ToDouble(txtQuantity.Text);
                     double dLoose = Convert.ToDouble(txtLoose.Text);
-                    double drate1 = Convert.ToDouble(txt.Text);
+                    double dDisc = Convert.ToDouble(txt.Text);
                     double damt = Convert.ToDouble(txtAmount.Text);
 
                     // Each discount change sums every line's discount afresh, so a line changed
@@ -1787,11 +1787,11 @@ namespace LorvaFen
             ModalPopupExtender2.Show();
 
                 double sNetPayAmt = 0;
-                // Despite the name, this holds the gross total, not an amount received. For
+                // The net is the gross total less the discount, which is rounded first. For
                 // example, total 270 with a discount of 24.6 (rounded to 25) gives a net of 245.
-                double sAmtRcvd = Convert.ToDouble(txtTotalAmt.Text.Trim());
+                double sTotalAmt = Convert.ToDouble(txtTotalAmt.Text.Trim());
                 double sDisAmt = Math.Round(Convert.ToDouble(txtDiscAmount.Text.Trim()));
-                sNetPayAmt = Convert.ToDouble(sAmtRcvd - sDisAmt);
+                sNetPayAmt = Convert.ToDouble(sTotalAmt - sDisAmt);
                 txtDiscAmount.Text = sDisAmt.ToString();
                 txtNetTotal.Text = sNetPayAmt.ToString().Trim();
             
@@ -1813,14 +1813,14 @@ namespace LorvaFen
             else if (dpdPaymentMode.SelectedItem.Text == "Cash")
             {
                 objOutwardReturn.LblBranchId = lblBranchId.Text.Trim();
-                DataTable dtblQtnNo = new DataTable();
-                dtblQtnNo = objOutwardReturn.GetCashCustomerRe();
+                DataTable dtblCashCust = new DataTable();
+                dtblCashCust = objOutwardReturn.GetCashCustomerRe();
                 string val = "";
-                if (dtblQtnNo.Rows.Count > 0)
+                if (dtblCashCust.Rows.Count > 0)
                 {
                     // Only the first row returned is taken as the latest cash customer id. If the
                     // value is shorter than 17 chars, Substring throws.
-                    val = dtblQtnNo.Rows[0][0].ToString().Trim();
+                    val = dtblCashCust.Rows[0][0].ToString().Trim();
 
                     // The offsets match the id layout above: chars 4-5 are the branch, 6-13 the
                     // date and 15-16 the sequence. The sequence only continues when the last id is
