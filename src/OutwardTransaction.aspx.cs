@@ -631,9 +631,9 @@ namespace LorvaFen
             ModalPopupExtender2.Show();
             bool flgFillDatas = false;
 
-            DropDownList txtP = (DropDownList)sender;
+            DropDownList dpdPCode = (DropDownList)sender;
 
-            GridViewRow row = (GridViewRow)txtP.NamingContainer;
+            GridViewRow row = (GridViewRow)dpdPCode.NamingContainer;
 
             TextBox txtPId = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductID");
             TextBox txtPName = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductName");
@@ -645,7 +645,7 @@ namespace LorvaFen
 
             if (flgFillDatas == false)
             {
-                objOutwardTransaction.DpdProductCode = txtP.SelectedItem.Text;
+                objOutwardTransaction.DpdProductCode = dpdPCode.SelectedItem.Text;
                 DataTable dtProdTemp = objOutwardTransaction.GetProductData();
                 if (dtProdTemp.Rows.Count > 0)
                 {
@@ -1464,8 +1464,8 @@ namespace LorvaFen
 
                     if (txtDiscountPer.Text != "0")
                     {
-                        double Label4 = Math.Round(Convert.ToDouble(amt1 - (amt1 * DiscountPer/ 100)));
-                        txtAmount.Text = Label4.ToString();
+                        double DiscountedAmt = Math.Round(Convert.ToDouble(amt1 - (amt1 * DiscountPer/ 100)));
+                        txtAmount.Text = DiscountedAmt.ToString();
                     }
 
                     if (txtDiscountPer.Text == "0")
@@ -2043,12 +2043,12 @@ namespace LorvaFen
                 double DiscAmount = 0d;
                 foreach (GridViewRow rows in gvProducts.Rows)
                 {
-                    TextBox txt1 = (TextBox)gvProducts.Rows[rows.RowIndex].FindControl("txtDiscountPer");
-                    TextBox txt2 = (TextBox)gvProducts.Rows[rows.RowIndex].FindControl("txtAmount");
-                    if (txt1.Text.Trim() != "" && txt1.Text.Trim() != "0" && txt2.Text.Trim() != "" && txt2.Text.Trim() != "0")
+                    TextBox txtDis = (TextBox)gvProducts.Rows[rows.RowIndex].FindControl("txtDiscountPer");
+                    TextBox txtA = (TextBox)gvProducts.Rows[rows.RowIndex].FindControl("txtAmount");
+                    if (txtDis.Text.Trim() != "" && txtDis.Text.Trim() != "0" && txtA.Text.Trim() != "" && txtA.Text.Trim() != "0")
                     {
-                        Double Am = Math.Round(Convert.ToDouble(txt2.Text.Trim()));
-                        Double Di = Convert.ToDouble(txt1.Text.Trim());
+                        Double Am = Math.Round(Convert.ToDouble(txtA.Text.Trim()));
+                        Double Di = Convert.ToDouble(txtDis.Text.Trim());
                         DiscAmount += Math.Round(Am * Di / 100 );
                         txtDiscAmount.Text = DiscAmount.ToString().Trim();
 
@@ -2056,9 +2056,9 @@ namespace LorvaFen
 
                     }
 
-                    if (txt1.Text == "")
+                    if (txtDis.Text == "")
                     {
-                        txt1.Text = "0";
+                        txtDis.Text = "0";
                     }
                 }
 
@@ -2071,7 +2071,7 @@ namespace LorvaFen
             try
             {
                 dtTemp = (DataTable)ViewState["Minus"];
-                double vat = 0, Qnty = 0,Total=0;
+                double DiscPer = 0, Qnty = 0,Total=0;
 
                 dtTemp.Rows.Clear();
                 foreach (GridViewRow rows in gvProducts.Rows)
@@ -2110,7 +2110,7 @@ namespace LorvaFen
                    
                     if (txtDis.Text != "")
                     {
-                        vat = Convert.ToDouble(txtDis.Text.Trim());
+                        DiscPer = Convert.ToDouble(txtDis.Text.Trim());
                     }
                 }
             }
@@ -2314,9 +2314,9 @@ namespace LorvaFen
                 txtNetTotal.Text = total1.ToString().Trim();
 
                 double ans = 0;
-                double txt2value = Convert.ToDouble(txtVat.Text.Trim());
+                double vatPer = Convert.ToDouble(txtVat.Text.Trim());
                 double totalvalue = Convert.ToDouble(txtNetTotal.Text.Trim());
-                ans = (txt2value * totalvalue) / 100;
+                ans = (vatPer * totalvalue) / 100;
           
                 double finalTotal = Math.Round(ans + totalvalue);
                 txtNetTotal.Text = finalTotal.ToString();
@@ -2384,8 +2384,8 @@ namespace LorvaFen
 
         public void GetNewAddedCustomer()
         {
-            string dtcustname = objOutwardTransaction.GetCustomerID();
-            dpdCustomerID.DataSource = dtcustname;
+            string sCustID = objOutwardTransaction.GetCustomerID();
+            dpdCustomerID.DataSource = sCustID;
             dpdCustomerID.DataTextField = "";
             dpdCustomerID.DataValueField = "";
             dpdCustomerID.DataBind();
@@ -2494,19 +2494,19 @@ namespace LorvaFen
                 DataTable dtCashcust = objOutwardTransaction.GetCashCustomer();
 
                 string cshcust;
-                string empcd;
+                string cashNo;
 
                 if (dtCashcust.Rows.Count > 0)
                 {
                     cshcust = dtCashcust.Rows[0][0].ToString().Trim();
                     if (cshcust.Substring(6, 8) == System.DateTime.Now.ToString("ddMMyyyy") && Convert.ToInt16(cshcust.Substring(4, 2)) == Convert.ToInt16(Session["BranchID"].ToString().Trim()))
-                        empcd = (Convert.ToInt16(cshcust.Substring(15, 2)) + 1).ToString().Trim();
-                    else empcd = "01";
+                        cashNo = (Convert.ToInt16(cshcust.Substring(15, 2)) + 1).ToString().Trim();
+                    else cashNo = "01";
                 }
-                else empcd = "01";
+                else cashNo = "01";
                 string branchid = Session["BranchID"].ToString().Trim().PadLeft(2, '0');
                 string shrtform = "Cash";
-                string cashcustomer = shrtform + branchid + System.DateTime.Now.ToString("ddMMyyyy") + "_" + empcd.ToString().Trim().PadLeft(2, '0');
+                string cashcustomer = shrtform + branchid + System.DateTime.Now.ToString("ddMMyyyy") + "_" + cashNo.ToString().Trim().PadLeft(2, '0');
 
 
                 txtOtherCust.Text = cashcustomer.Trim();
