@@ -1210,7 +1210,7 @@ namespace LorvaFen
                     // the undiscounted value.
                     if (txtDiscountPer.Text != "0")
                     {
-                        double dNetAmt = Convert.ToDouble(damt - damt * dDisc / 100);
+                        double dNetAmt = damt - damt * dDisc / 100;
                         txtAmount.Text = dNetAmt.ToString();
                     }
                     if (txtDiscountPer.Text == "0")
@@ -1342,7 +1342,7 @@ namespace LorvaFen
                     }
                     if (txtDiscountPer.Text != "0")
                     {
-                        double dNetAmt = Convert.ToDouble(damt - damt * dDisc / 100);
+                        double dNetAmt = damt - damt * dDisc / 100;
                         txtAmount.Text = dNetAmt.ToString();
                     }
                     if (txtDiscountPer.Text == "0" && txtLoose.Text != "0" && txtLoose.Text != "")
@@ -1791,7 +1791,7 @@ namespace LorvaFen
                 // example, total 270 with a discount of 24.6 (rounded to 25) gives a net of 245.
                 double sTotalAmt = Convert.ToDouble(txtTotalAmt.Text.Trim());
                 double sDisAmt = Math.Round(Convert.ToDouble(txtDiscAmount.Text.Trim()));
-                sNetPayAmt = Convert.ToDouble(sTotalAmt - sDisAmt);
+                sNetPayAmt = sTotalAmt - sDisAmt;
                 txtDiscAmount.Text = sDisAmt.ToString();
                 txtNetTotal.Text = sNetPayAmt.ToString().Trim();
             

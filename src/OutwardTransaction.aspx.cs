@@ -1019,7 +1019,7 @@ namespace LorvaFen
         {
             try
             {
-                GvMaster.PageSize = (int)Convert.ToInt16(dpdRC.Text.Trim());
+                GvMaster.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
                 SetPageSize();
             }
@@ -1464,7 +1464,7 @@ namespace LorvaFen
 
                     if (txtDiscountPer.Text != "0")
                     {
-                        double DiscountedAmt = Math.Round(Convert.ToDouble(amt1 - (amt1 * DiscountPer/ 100)));
+                        double DiscountedAmt = Math.Round(amt1 - (amt1 * DiscountPer/ 100));
                         txtAmount.Text = DiscountedAmt.ToString();
                     }
 
@@ -1900,7 +1900,7 @@ namespace LorvaFen
                     double L = Convert.ToDouble(txtL.Text.Trim());
                     double DiscountPer = Convert.ToDouble(txtDiscountPer.Text.Trim());
                     double tot = Math.Round(Q * R + (L == 0 ? 0 : R / Pcs * L));
-                    double disc = Math.Round(Convert.ToDouble(tot - (tot * DiscountPer / 100)));
+                    double disc = Math.Round(tot - (tot * DiscountPer / 100));
                     txtA.Text = disc.ToString();
                 }
             }
@@ -2308,7 +2308,7 @@ namespace LorvaFen
                 double total1 = 0;
                 double a = Convert.ToDouble(txtTotalAmt.Text.Trim());
                 double b = Math.Round(Convert.ToDouble(txtDiscAmount.Text.Trim()));
-                total1 = Convert.ToDouble(a - b);
+                total1 = a - b;
 
                 txtDiscAmount.Text = b.ToString();
                 txtNetTotal.Text = total1.ToString().Trim();

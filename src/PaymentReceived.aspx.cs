@@ -737,7 +737,7 @@ namespace LorvaFen
 
                 // PageSize is set before InitialDetails so the rebind and page list use the new
                 // size.
-                GV.PageSize = (int) Convert.ToInt16(dpdRC.Text.Trim());
+                GV.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
                 SetPageSize(); //GENERATE DROP DOWN LIST OF GRID PAGE SIZE
 
