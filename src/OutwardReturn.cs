@@ -1621,7 +1621,6 @@ namespace LorvaFen
         [System.Web.Services.WebMethod]
         public static List<string> GetProductCode(string prefixText)
         {
-            InwardsTransaction objInwardTran = new InwardsTransaction();
             LorvaFenLib.OutwardTransactionClass objOutward = new LorvaFenLib.OutwardTransactionClass();
             objOutward.TxtProductCode = prefixText;
             DataTable dtbl = objOutward.GetProductCode();

@@ -358,7 +358,6 @@ namespace LorvaFen
         [System.Web.Script.Services.ScriptMethod]
         public static List<string> GetProductCode(string prefixText)
         {
-            InwardsTransaction objI = new InwardsTransaction();
             LorvaFenLib.OutwardTransactionClass objOut = new OutwardTransactionClass();
             objOut.TxtProductCode = prefixText;
             DataTable dt = objOut.GetProductCode();
