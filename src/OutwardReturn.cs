@@ -1624,12 +1624,12 @@ namespace LorvaFen
             LorvaFenLib.OutwardTransactionClass objOutward = new LorvaFenLib.OutwardTransactionClass();
             objOutward.TxtProductCode = prefixText;
             DataTable dtbl = objOutward.GetProductCode();
-            List<string> customers = new List<string>();
+            List<string> productCodes = new List<string>();
             for (int i = 0; i < dtbl.Rows.Count; i++)
             {
-                customers.Add(dtbl.Rows[i][0].ToString());
+                productCodes.Add(dtbl.Rows[i][0].ToString());
             }
-            return customers;
+            return productCodes;
 
         }
         protected void txtDescription_TextChanged(object sender, EventArgs e)

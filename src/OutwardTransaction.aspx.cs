@@ -361,12 +361,12 @@ namespace LorvaFen
             LorvaFenLib.OutwardTransactionClass objOut = new OutwardTransactionClass();
             objOut.TxtProductCode = prefixText;
             DataTable dt = objOut.GetProductCode();
-            List<string> customers = new List<string>();
+            List<string> productCodes = new List<string>();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                customers.Add(dt.Rows[i][0].ToString());
+                productCodes.Add(dt.Rows[i][0].ToString());
             }
-            return customers;
+            return productCodes;
         }
 
 
