@@ -557,8 +557,8 @@ namespace LorvaFen
                 {
                     // The next return number is the highest stored id plus 1. When the max is
                     // empty, this is skipped and the "1" set from CheckBill stays.
-                    int Qid = Convert.ToInt32(dtbl.Rows[0][0].ToString()) + 1;
-                    txtOutWardId.Text = Qid.ToString();
+                    int nextId = Convert.ToInt32(dtbl.Rows[0][0].ToString()) + 1;
+                    txtOutWardId.Text = nextId.ToString();
                 }
                 ModalPopupExtender2.Show();
                 lblEditId.Text = "";
