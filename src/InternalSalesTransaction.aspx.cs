@@ -46,7 +46,7 @@ namespace LorvaFen
             {
                 Response.Redirect("Login.aspx");
             }
-            lblBranchId.Text = (string)(Session["BranchID"].ToString().Trim());
+            lblBranchId.Text = Session["BranchID"].ToString().Trim();
             if (!IsPostBack)
             {
                 // Runs only on the first load of the page, before the master grid is filled.
@@ -521,7 +521,7 @@ namespace LorvaFen
                 txtInwardDate.Enabled = true;
                 blankFieldsMaster();
 
-                lblBranchId.Text = (string)(Session["BranchID"].ToString().Trim());
+                lblBranchId.Text = Session["BranchID"].ToString().Trim();
 
 
                 GvTansaction.DataSource = null;
@@ -558,7 +558,7 @@ namespace LorvaFen
             
             try
             {
-                lblBranchId.Text = (string)(Session["BranchID"].ToString().Trim());
+                lblBranchId.Text = Session["BranchID"].ToString().Trim();
                 ProductName();
                 FromBranch();
 
@@ -974,7 +974,7 @@ namespace LorvaFen
             {
                 // The row count must fit in a short. Rebinding and then rebuilding the page list
                 // keeps the page numbers in line with the new size.
-                GvMaster.PageSize = (int)Convert.ToInt16(dpdRC.Text.Trim());
+                GvMaster.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
                 SetPageSize();
             }

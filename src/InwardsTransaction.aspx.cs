@@ -456,8 +456,8 @@ namespace LorvaFen
         protected void FillBlankRowToGrid()
         {
             DataRow dr;
-            int startRow = Convert.ToInt32(1);
-            int endRow = Convert.ToInt32(1);
+            int startRow = 1;
+            int endRow = 1;
             for (int i = startRow; i == endRow; i++)
             {
                 dr = dtTemp.NewRow();
@@ -702,7 +702,7 @@ namespace LorvaFen
             try
             {
 
-                GvMaster.PageSize = (int)Convert.ToInt16(dpdRC.Text.Trim());
+                GvMaster.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
 
                 SetPageSize();
