@@ -58,10 +58,9 @@ namespace LorvaFen
             {
                 flgAED = "A";
                 SetPageSize();
-                for (int i = 5; i <= 50; )
+                for (int i = 5; i <= 50; i += 5)
                 {
                     dpdRC.Items.Add(i.ToString());
-                    i = i + 5;
                 }
             }
             catch (Exception ex)
@@ -78,10 +77,9 @@ namespace LorvaFen
             {
                 dpdGTP.Items.Clear();
                 dpdGTP.Items.Add("");
-                for (int i = 1; i <= (GV.PageCount); )
+                for (int i = 1; i <= GV.PageCount; i++)
                 {
                     dpdGTP.Items.Add(i.ToString());
-                    i++;
                 }
                 dpdGTP.Text = "";
             }
