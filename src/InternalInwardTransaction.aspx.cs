@@ -221,7 +221,6 @@ namespace LorvaFen
         [System.Web.Script.Services.ScriptMethod]
         public static List<string> GetProductCode(string prefixText)
         {
-            InwardsTransaction objawi = new InwardsTransaction();
             InwardsTransactionClass AWBInfo = new InwardsTransactionClass();
             AWBInfo.TxtProductCode = prefixText;
             DataTable dt = AWBInfo.GetProductCode();
@@ -253,7 +252,6 @@ namespace LorvaFen
                 objintinwclass.DpdfromDate = dpdfromDate.SelectedValue.Trim();
                 TextBox txt = (TextBox)sender;
                 GridViewRow row = (GridViewRow)txt.NamingContainer;
-                TextBox txtCodeCol;
                 TextBox txtProductIDCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductID");
                 TextBox txtProductCodeCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductCode");
                 TextBox txtProductNameCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductName");
@@ -273,8 +271,6 @@ namespace LorvaFen
                
 
 
-                txtCodeCol = txtProductCodeCol;
-                txtCodeCol.Text.Trim();
                 objintinwclass.TxtProductCode = txtProductCodeCol.Text.Trim();
                 DataTable dtProductDetails = objintinwclass.GetProductNameByCode();
 
@@ -776,7 +772,7 @@ namespace LorvaFen
                     objintinwclass.DpdTo = dpdTo.SelectedValue.Trim();
                     objintinwclass.LblInvNo = lblInwardsId.Text.Trim();
                     objintinwclass.LblBranchId = lblBranchId.Text.ToString().Trim();
-                    int availstock = objintinwclass.update();
+                    objintinwclass.update();
                     dttempEdit.Clear();
                     lblheader.Text = "";
                 }
@@ -1140,7 +1136,6 @@ namespace LorvaFen
                 objintinwclass.DpdTo = dpdTo.SelectedValue.Trim();
                 TextBox txt = (TextBox)sender;
                 GridViewRow row = (GridViewRow)txt.NamingContainer;
-                TextBox txtCodeCol;
                 TextBox txtProductIDCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductID");
                 TextBox txtProductCodeCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductCode");
                 TextBox txtProductNameCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductName");
@@ -1156,9 +1151,6 @@ namespace LorvaFen
                 TextBox txtOpeningLooseto = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtOpeningLooseto");
                 TextBox txtClosingQtyto = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtClosingQtyto");
                 TextBox txtClosingLooseto = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtClosingLooseto");
-
-                txtCodeCol = txtProductCodeCol;
-                txtCodeCol.Text.Trim();
 
                 objintinwclass.TxtProductCode = txtProductCodeCol.Text.Trim();
                 DataTable dtProductDetails = objintinwclass.GetProductNameByCode();

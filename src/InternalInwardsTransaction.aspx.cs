@@ -181,7 +181,6 @@ namespace LorvaFen
         {
             // Static page methods have no page instance, so this builds its own data object for
             // each call.
-            InwardsTransaction InWard = new InwardsTransaction();
             LorvaFenLib.InwardsTransactionClass objInternalInwardsTransactionClass = new LorvaFenLib.InwardsTransactionClass();
             objInternalInwardsTransactionClass.TxtProductCode = prefixText;
             DataTable dt=objInternalInwardsTransactionClass.GetProductCode();

@@ -159,7 +159,6 @@ namespace LorvaFen
         [ScriptMethod]
         public static List<string> GetProductCode(string prefixText)
         {
-            InwardsTransaction Billing = new InwardsTransaction();
             InwardsTransactionClass objInwardsTransactionClass = new InwardsTransactionClass();
 
 
