@@ -221,9 +221,9 @@ namespace LorvaFen
         [System.Web.Script.Services.ScriptMethod]
         public static List<string> GetProductCode(string prefixText)
         {
-            InwardsTransactionClass AWBInfo = new InwardsTransactionClass();
-            AWBInfo.TxtProductCode = prefixText;
-            DataTable dt = AWBInfo.GetProductCode();
+            InwardsTransactionClass objInwardsTransactionClass = new InwardsTransactionClass();
+            objInwardsTransactionClass.TxtProductCode = prefixText;
+            DataTable dt = objInwardsTransactionClass.GetProductCode();
             List<string> list = new List<string>();
 
             for (int i = 0; i < dt.Rows.Count; i++)

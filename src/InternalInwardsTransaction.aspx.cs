@@ -181,9 +181,9 @@ namespace LorvaFen
         {
             // Static page methods have no page instance, so this builds its own data object for
             // each call.
-            LorvaFenLib.InwardsTransactionClass objInternalInwardsTransactionClass = new LorvaFenLib.InwardsTransactionClass();
-            objInternalInwardsTransactionClass.TxtProductCode = prefixText;
-            DataTable dt=objInternalInwardsTransactionClass.GetProductCode();
+            LorvaFenLib.InwardsTransactionClass objInwardsTransactionClass = new LorvaFenLib.InwardsTransactionClass();
+            objInwardsTransactionClass.TxtProductCode = prefixText;
+            DataTable dt=objInwardsTransactionClass.GetProductCode();
             List <string> txtitems = new List<string> ();
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
