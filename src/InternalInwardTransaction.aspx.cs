@@ -461,9 +461,9 @@ namespace LorvaFen
                 SetPageSize();
             
                 // This gives ten page-size choices: 5, 10, and so on up to 50.
-                for (int df = 5; df <= 50; df += 5)
+                for (int i = 5; i <= 50; i += 5)
                 {
-                    dpdRC.Items.Add(df.ToString());
+                    dpdRC.Items.Add(i.ToString());
                 }
             }
             catch (Exception ex)
@@ -966,8 +966,8 @@ namespace LorvaFen
             try
             {
                 lblRecord.Text = "Edit Record";
-                ImageButton DeleteButton = sender as ImageButton;
-                GridViewRow gvr = (GridViewRow)DeleteButton.NamingContainer;
+                ImageButton EditButton = sender as ImageButton;
+                GridViewRow gvr = (GridViewRow)EditButton.NamingContainer;
                 lblInwardsId.Text = gvr.Cells[0].Text.Trim();
                 lblEditId.Text = lblInwardsId.Text;
                 txtDate.Text = gvr.Cells[1].Text.Trim();
@@ -1287,8 +1287,8 @@ namespace LorvaFen
 
             try
             {
-                ImageButton productRow = (ImageButton)sender;
-                GridViewRow gvr = (GridViewRow)productRow.NamingContainer;
+                ImageButton PlusButton = (ImageButton)sender;
+                GridViewRow gvr = (GridViewRow)PlusButton.NamingContainer;
                 TextBox TxtProID = (TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductID");
                 TextBox TxtProCode = (TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode");
                 TextBox TxtProName = (TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductName");
