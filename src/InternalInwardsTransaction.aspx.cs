@@ -420,8 +420,8 @@ namespace LorvaFen
                 lblInwardsId.Text = rowDelete.Cells[0].Text.Trim();
                 objInternalInwardsTransactionClass.LblInvNo = lblInwardsId.Text.Trim();
                 // The message and rebinding run only when the delete affected at least one row.
-                int Is = objInternalInwardsTransactionClass.DeleteMasterRecord();
-                if (Is > 0)
+                int rows = objInternalInwardsTransactionClass.DeleteMasterRecord();
+                if (rows > 0)
                 {
                     MessageForDeleteRecord();
                     InitialDetails();
@@ -699,15 +699,15 @@ namespace LorvaFen
                 dtTemp.Rows.Clear();
                 foreach (GridViewRow gvr in gvProducts.Rows)
                 {
-                    TextBox txtGvSrno = gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode") as TextBox;
+                    TextBox txtGvCode = gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode") as TextBox;
                     TextBox txtGvProductName = gvProducts.Rows[gvr.RowIndex].FindControl("txtProductName") as TextBox;
-                    DropDownList txtGvBranch = gvProducts.Rows[gvr.RowIndex].FindControl("dpdBranch") as DropDownList;
+                    DropDownList dpdGvBranch = gvProducts.Rows[gvr.RowIndex].FindControl("dpdBranch") as DropDownList;
                     TextBox txtGvBalStock = gvProducts.Rows[gvr.RowIndex].FindControl("txtBalStock") as TextBox;
                     TextBox txtGvQuantity = gvProducts.Rows[gvr.RowIndex].FindControl("txtQuantity") as TextBox;
 
                     // Branch stores SelectedValue, the BranchID, not the name shown. "0" means
                     // "Select" was left chosen.
-                    dtTemp.Rows.Add(lblInwardsId.Text.Trim(), txtGvSrno.Text.Trim(), txtGvProductName.Text.Trim(), txtGvBranch.SelectedValue,txtGvBalStock .Text.Trim(),
+                    dtTemp.Rows.Add(lblInwardsId.Text.Trim(), txtGvCode.Text.Trim(), txtGvProductName.Text.Trim(), dpdGvBranch.SelectedValue,txtGvBalStock .Text.Trim(),
                         txtGvQuantity.Text.Trim());
 
 
@@ -739,13 +739,13 @@ namespace LorvaFen
                 dtTemp.Rows.Clear();
                 foreach (GridViewRow gvr in gvProducts.Rows)
                 {
-                    TextBox txtGvSrno = gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode") as TextBox;
+                    TextBox txtGvCode = gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode") as TextBox;
                     TextBox txtGvProductName = gvProducts.Rows[gvr.RowIndex].FindControl("txtProductName") as TextBox;
-                    DropDownList txtGvBranch = gvProducts.Rows[gvr.RowIndex].FindControl("dpdBranch") as DropDownList;
+                    DropDownList dpdGvBranch = gvProducts.Rows[gvr.RowIndex].FindControl("dpdBranch") as DropDownList;
                     TextBox txtGvBalStock = gvProducts.Rows[gvr.RowIndex].FindControl("txtBalStock") as TextBox;
                     TextBox txtGvQuantity = gvProducts.Rows[gvr.RowIndex].FindControl("txtQuantity") as TextBox;
 
-                    dtTemp.Rows.Add(lblInwardsId.Text.Trim(), txtGvSrno.Text.Trim(), txtGvProductName.Text.Trim(), txtGvBranch.SelectedValue, txtGvBalStock.Text.Trim(),
+                    dtTemp.Rows.Add(lblInwardsId.Text.Trim(), txtGvCode.Text.Trim(), txtGvProductName.Text.Trim(), dpdGvBranch.SelectedValue, txtGvBalStock.Text.Trim(),
                         txtGvQuantity.Text.Trim());
 
 
@@ -1171,15 +1171,15 @@ namespace LorvaFen
             {
                 ImageButton btnAdd = (ImageButton)sender;
                 GridViewRow row = (GridViewRow)btnAdd.NamingContainer;
-                TextBox txtGvSrno = gvProducts.Rows[row.RowIndex].FindControl("txtProductCode") as TextBox;
+                TextBox txtGvCode = gvProducts.Rows[row.RowIndex].FindControl("txtProductCode") as TextBox;
 
                 TextBox txtGvProductName = gvProducts.Rows[row.RowIndex].FindControl("txtProductName") as TextBox;
-                DropDownList txtGvBranch = gvProducts.Rows[row.RowIndex].FindControl("dpdBranch") as DropDownList;
+                DropDownList dpdGvBranch = gvProducts.Rows[row.RowIndex].FindControl("dpdBranch") as DropDownList;
                 TextBox txtGvBalStock = gvProducts.Rows[row.RowIndex].FindControl("txtBalStock") as TextBox;
                 TextBox txtGvQuantity = gvProducts.Rows[row.RowIndex].FindControl("txtQuantity") as TextBox;
 
                 //In the entry level the current row must be filled
-                if (txtGvSrno.Text != "" && txtGvProductName.Text != "" && txtGvQuantity.Text != "" && txtGvBranch.SelectedItem.Text != "Select" && (txtGvQuantity.Text != ""))
+                if (txtGvCode.Text != "" && txtGvProductName.Text != "" && txtGvQuantity.Text != "" && dpdGvBranch.SelectedItem.Text != "Select" && (txtGvQuantity.Text != ""))
                 {
                     // With no working table yet, a fresh single blank row is created instead of
                     // appending.
