@@ -877,10 +877,10 @@ namespace LorvaFen
                 if (txtQuantity.Text.Trim() != "")
                 {
                     lblError.Text = "";
-                    double Amount = Convert.ToDouble(txtQuantity.Text);
+                    double Qty = Convert.ToDouble(txtQuantity.Text);
                     if( txtRate.Text.Trim() != "" && txtQuantity.Text.Trim() != "")
                     {
-                        double result = Amount * price;
+                        double result = Qty * price;
                         txtAmount.Text = result.ToString();
                     }
 
@@ -1609,8 +1609,8 @@ namespace LorvaFen
             try
             {
 
-                TextBox txtQuantity = (TextBox)sender;
-                GridViewRow gvRow = (GridViewRow)txtQuantity.NamingContainer;
+                TextBox txtRate = (TextBox)sender;
+                GridViewRow gvRow = (GridViewRow)txtRate.NamingContainer;
 
 
                 TextBox txtQty = (TextBox)gvProducts.Rows[gvRow.RowIndex].FindControl("txtQuantity");
@@ -1630,15 +1630,15 @@ namespace LorvaFen
                 }
 
                 else
-                    if (txtQuantity.Text == "")
+                    if (txtRate.Text == "")
                     {
                         lblError.Text = "PleaSE fILL Rate First";
                     }
 
-                if (txtQty.Text.Trim() != "" && txtQuantity.Text.Trim() != "")
+                if (txtQty.Text.Trim() != "" && txtRate.Text.Trim() != "")
                 {
                     lblError.Text = "";
-                    double Rate = Convert.ToDouble(txtQuantity.Text);
+                    double Rate = Convert.ToDouble(txtRate.Text);
                     double Qty = Convert.ToDouble(txtQty.Text);
 
                     double result = Qty  * Rate;
@@ -1982,10 +1982,10 @@ namespace LorvaFen
 
                 if (txtQuantity.Text != "" && txtRate.Text != "")
                 {
-                    double rate1 = Convert.ToDouble(txtQuantity.Text.Trim());
-                    double rate2 = Convert.ToDouble(txtRate.Text.Trim());
+                    double Qty = Convert.ToDouble(txtQuantity.Text.Trim());
+                    double Rate = Convert.ToDouble(txtRate.Text.Trim());
 
-                    txtAmount.Text = System.Convert.ToString(rate1 * rate2);
+                    txtAmount.Text = System.Convert.ToString(Qty * Rate);
                 }
 
 
