@@ -1639,8 +1639,8 @@ namespace LorvaFen
                     double Total = Convert.ToDouble(txtTotAmt.Text);
                     double Transport = Convert.ToDouble(txtTransport.Text);
                     // Assumes txtTax holds a number, because this handler has no try block.
-                    double Total1 = Convert.ToDouble(txtTax.Text);
-                    double Taxtotal = (Total + Transport) * Total1 / 100;
+                    double Tax = Convert.ToDouble(txtTax.Text);
+                    double Taxtotal = (Total + Transport) * Tax / 100;
                     lblTaxAmount.Text = Taxtotal.ToString().Trim();
                     double LableValueTax = Convert.ToDouble(lblTaxAmount.Text);
                     double TotalNet = Convert.ToDouble(Total + Transport + LableValueTax);
