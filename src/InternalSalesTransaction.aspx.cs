@@ -757,7 +757,7 @@ namespace LorvaFen
 
         #endregion
 
-        #region GkOd=GkOd Neatly=Clean
+        #region Sorting
 
         #region GvMaster_Sorting
         protected void GvMaster_Sorting(object sender, System.Web.UI.WebControls.GridViewSortEventArgs e)
