@@ -221,10 +221,9 @@ namespace LorvaFen
         [System.Web.Script.Services.ScriptMethod]
         public static List<string> GetProductCode(string prefixText)
         {
-            InwardsTransaction objawi = new InwardsTransaction();
-            InwardsTransactionClass AWBInfo = new InwardsTransactionClass();
-            AWBInfo.TxtProductCode = prefixText;
-            DataTable dt = AWBInfo.GetProductCode();
+            InwardsTransactionClass objInwardsTransactionClass = new InwardsTransactionClass();
+            objInwardsTransactionClass.TxtProductCode = prefixText;
+            DataTable dt = objInwardsTransactionClass.GetProductCode();
             List<string> list = new List<string>();
 
             for (int i = 0; i < dt.Rows.Count; i++)
@@ -253,7 +252,6 @@ namespace LorvaFen
                 objintinwclass.DpdfromDate = dpdfromDate.SelectedValue.Trim();
                 TextBox txt = (TextBox)sender;
                 GridViewRow row = (GridViewRow)txt.NamingContainer;
-                TextBox txtCodeCol;
                 TextBox txtProductIDCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductID");
                 TextBox txtProductCodeCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductCode");
                 TextBox txtProductNameCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductName");
@@ -273,8 +271,6 @@ namespace LorvaFen
                
 
 
-                txtCodeCol = txtProductCodeCol;
-                txtCodeCol.Text.Trim();
                 objintinwclass.TxtProductCode = txtProductCodeCol.Text.Trim();
                 DataTable dtProductDetails = objintinwclass.GetProductNameByCode();
 
@@ -465,9 +461,9 @@ namespace LorvaFen
                 SetPageSize();
             
                 // This gives ten page-size choices: 5, 10, and so on up to 50.
-                for (int df = 5; df <= 50; df += 5)
+                for (int i = 5; i <= 50; i += 5)
                 {
-                    dpdRC.Items.Add(df.ToString());
+                    dpdRC.Items.Add(i.ToString());
                 }
             }
             catch (Exception ex)
@@ -776,7 +772,7 @@ namespace LorvaFen
                     objintinwclass.DpdTo = dpdTo.SelectedValue.Trim();
                     objintinwclass.LblInvNo = lblInwardsId.Text.Trim();
                     objintinwclass.LblBranchId = lblBranchId.Text.ToString().Trim();
-                    int availstock = objintinwclass.update();
+                    objintinwclass.update();
                     dttempEdit.Clear();
                     lblheader.Text = "";
                 }
@@ -970,8 +966,8 @@ namespace LorvaFen
             try
             {
                 lblRecord.Text = "Edit Record";
-                ImageButton DeleteButton = sender as ImageButton;
-                GridViewRow gvr = (GridViewRow)DeleteButton.NamingContainer;
+                ImageButton EditButton = sender as ImageButton;
+                GridViewRow gvr = (GridViewRow)EditButton.NamingContainer;
                 lblInwardsId.Text = gvr.Cells[0].Text.Trim();
                 lblEditId.Text = lblInwardsId.Text;
                 txtDate.Text = gvr.Cells[1].Text.Trim();
@@ -1140,7 +1136,6 @@ namespace LorvaFen
                 objintinwclass.DpdTo = dpdTo.SelectedValue.Trim();
                 TextBox txt = (TextBox)sender;
                 GridViewRow row = (GridViewRow)txt.NamingContainer;
-                TextBox txtCodeCol;
                 TextBox txtProductIDCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductID");
                 TextBox txtProductCodeCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductCode");
                 TextBox txtProductNameCol = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtProductName");
@@ -1156,9 +1151,6 @@ namespace LorvaFen
                 TextBox txtOpeningLooseto = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtOpeningLooseto");
                 TextBox txtClosingQtyto = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtClosingQtyto");
                 TextBox txtClosingLooseto = (TextBox)gvProducts.Rows[row.RowIndex].FindControl("txtClosingLooseto");
-
-                txtCodeCol = txtProductCodeCol;
-                txtCodeCol.Text.Trim();
 
                 objintinwclass.TxtProductCode = txtProductCodeCol.Text.Trim();
                 DataTable dtProductDetails = objintinwclass.GetProductNameByCode();
@@ -1295,8 +1287,8 @@ namespace LorvaFen
 
             try
             {
-                ImageButton productRow = (ImageButton)sender;
-                GridViewRow gvr = (GridViewRow)productRow.NamingContainer;
+                ImageButton PlusButton = (ImageButton)sender;
+                GridViewRow gvr = (GridViewRow)PlusButton.NamingContainer;
                 TextBox TxtProID = (TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductID");
                 TextBox TxtProCode = (TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductCode");
                 TextBox TxtProName = (TextBox)gvProducts.Rows[gvr.RowIndex].FindControl("txtProductName");
