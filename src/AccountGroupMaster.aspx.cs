@@ -433,8 +433,7 @@ namespace LorvaFen
         public static List<string> GetProfession(string prefixText)
         {
             ProfessionMasterClass objProf = new ProfessionMasterClass();
-            List<string> profList = new List<string>();
-            return profList = objProf.GetProfession(prefixText);
+            return objProf.GetProfession(prefixText);
         }
         #endregion AutoExtender
 

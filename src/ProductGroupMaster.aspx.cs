@@ -354,11 +354,7 @@ namespace LorvaFen
         {
             ProfessionMasterClass objbranch = new ProfessionMasterClass();
 
-            List<string> retVal = new List<string>();
-            
-
-            return retVal = objbranch.GetProfession(prefixText);
-            
+            return objbranch.GetProfession(prefixText);
         }
 
         protected void btnCancel_Click(object sender, EventArgs e)

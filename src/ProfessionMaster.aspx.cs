@@ -341,8 +341,7 @@ namespace LorvaFen
         public static List<string> GetProfession(string prefixText)
         {
             ProfessionMasterClass c1 = new ProfessionMasterClass();
-            List<string> GetNames = new List<string>();
-            return GetNames = c1.GetProfession(prefixText);
+            return c1.GetProfession(prefixText);
         }
 
         

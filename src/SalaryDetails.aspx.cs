@@ -456,8 +456,7 @@ namespace LorvaFen
         public static List<string> GetProfession(string prefixText)
         {
             LorvaFenLib.ProfessionMasterClass oProfession = new LorvaFenLib.ProfessionMasterClass();
-            List<string> Res = new List<string>();
-            return Res = oProfession.GetProfession(prefixText);
+            return oProfession.GetProfession(prefixText);
         }
 
 

@@ -413,8 +413,7 @@ namespace LorvaFen
         public static List<string> GetUserId(string prefixText)
         {
             UserMasterClass oUserMaster = new UserMasterClass();
-            List<string> listDetails = new List<string>();
-            return listDetails = oUserMaster.GetUserId(prefixText);
+            return oUserMaster.GetUserId(prefixText);
         }
 
         protected void btnCancel_Click(object sender, EventArgs e)
