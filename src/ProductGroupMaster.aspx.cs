@@ -293,7 +293,7 @@ namespace LorvaFen
         {
             try
             {
-                GV.PageSize = (int)Convert.ToInt16(dpdRC.Text.Trim());
+                GV.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
                 SetPageSize();
             }

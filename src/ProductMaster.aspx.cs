@@ -543,7 +543,7 @@ namespace LorvaFen
         {
             try
             {
-                GV.PageSize = (Int16)Convert.ToInt16(dpdRC.Text.Trim());
+                GV.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
                 SetPageSize();
             }

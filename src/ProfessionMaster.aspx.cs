@@ -289,7 +289,7 @@ namespace LorvaFen
 
         protected void dpdRC_SelectedIndexChanged(object sender, EventArgs e)
         {
-            try { GV.PageSize =(int) Convert.ToInt16(dpdRC.Text.Trim()); InitialDetails(); SetPageSize(); }
+            try { GV.PageSize = Convert.ToInt16(dpdRC.Text.Trim()); InitialDetails(); SetPageSize(); }
             catch (Exception ex)
             { if (Session["UserID"] == null) { Response.Redirect("~/login.aspx"); } lblError1.Text = ex.Message.ToString().Trim(); }
         }

@@ -371,7 +371,7 @@ namespace LorvaFen
         {
             try
             {
-                GV.PageSize = int.Parse((Convert.ToInt16(dpdRC.Text.Trim())).ToString());
+                GV.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
                 SetPageSize();
             }
