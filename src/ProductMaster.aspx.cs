@@ -567,7 +567,7 @@ namespace LorvaFen
             {
                 lblError1.Text = "";
                 string filter;
-                string srch1, srch2, srch3;
+                string srch1, srch3;
                 srch1 = txtProductCodeSrch.Text.Trim().Replace("'", "''") + "%";
                 srch3 = txtProductNameSrch.Text.ToString().Trim().Replace("'", "''") + "%";
                 if (txtProductCodeSrch.Text.Trim() != "" && txtProductNameSrch.Text != "")

@@ -524,7 +524,6 @@ namespace LorvaFen
             GridViewRow gvRow = (GridViewRow)txtPresentDays.NamingContainer;
             Label lblActualSal = (Label)GvSal.Rows[gvRow.RowIndex].FindControl("lblActualSal");
             TextBox txtTotalSal = (TextBox)GvSal.Rows[gvRow.RowIndex].FindControl("txtTotalSal");
-            int flgValid;
             if (txtPresentDays.Text != "")
             {
                 bool isDays = int.TryParse(txtPresentDays.Text.Trim(), out int presentDays);
@@ -539,11 +538,9 @@ namespace LorvaFen
                     lblError.Text = "Please Enter Proper Present Days ";
                     txtPresentDays.Text = "";
                     txtTotalSal.Text = "";
-                    flgValid = 1;
                 }
                 else
                 {
-                    flgValid = 0;
                     if (String.IsNullOrEmpty(txtPresentDays.Text.Trim()))
                     {
                         txtTotalSal.Text = string.Empty;
@@ -586,9 +583,8 @@ namespace LorvaFen
                 }
                 if (month == "Feb")
                 {
-                    int use = year;
                     // IsLeapYear throws for years outside 1 to 9999.
-                    if (System.DateTime.IsLeapYear(use))
+                    if (System.DateTime.IsLeapYear(year))
                     {
                         Days = 29;
                     }
@@ -665,8 +661,7 @@ namespace LorvaFen
                         }
                         if (month == "Feb")
                         {
-                            int use = year;
-                            if (System.DateTime.IsLeapYear(use))
+                            if (System.DateTime.IsLeapYear(year))
                             {
                                 Days = 29;
                             }

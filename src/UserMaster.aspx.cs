@@ -148,7 +148,6 @@ namespace LorvaFen
         protected char validation()
         {
             lblError.Text = "";
-            Boolean bTime = false;
 
             
             if (txtUserId.Text.Trim() == "")
