@@ -217,7 +217,7 @@ namespace LorvaFen
                     }
                     else
                         lblError.Text = "Record Exist!";
-                        txtUserId.Text = "";
+                    txtUserId.Text = "";
                 }
             }
             catch (Exception ex)
