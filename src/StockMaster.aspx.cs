@@ -108,13 +108,13 @@ namespace LorvaFen
             objStockMaster.DpdSelectBranch = dpdSelectBranch.SelectedValue.ToString().Trim();
             TextBox txtQnt = (TextBox)sender;
             GridViewRow gvrow = (GridViewRow)txtQnt.NamingContainer;
-            Label hfProductID = (Label)gvProducts.Rows[gvrow.RowIndex].FindControl("lblProductID");
+            Label lblProductID = (Label)gvProducts.Rows[gvrow.RowIndex].FindControl("lblProductID");
             Label lblProductCode = (Label)gvProducts.Rows[gvrow.RowIndex].FindControl("lblProductCode");
             Label lblProductName = (Label)gvProducts.Rows[gvrow.RowIndex].FindControl("lblProductName");
             TextBox txtQuantity = (TextBox)gvProducts.Rows[gvrow.RowIndex].FindControl("txtQuantity");
             TextBox txtLoose = (TextBox)gvProducts.Rows[gvrow.RowIndex].FindControl("txtLoose");
 
-            objStockMaster.LblProductID = hfProductID.Text.Trim();
+            objStockMaster.LblProductID = lblProductID.Text.Trim();
             objStockMaster.TxtQuantity = txtQuantity.Text.Trim();
             objStockMaster.TxtLoose = txtLoose.Text.Trim();
             objStockMaster.LblProductCode = lblProductCode.Text.Trim();
@@ -140,10 +140,10 @@ namespace LorvaFen
             // message here beyond the validators'.
             if (Page.IsValid && Convert.ToInt32(txtLoose.Text.Trim()) < Pcs)
             {
-                int Amt = objStockMaster.UpdateStockMaster();
+                int iRes = objStockMaster.UpdateStockMaster();
 
                 // The grid refreshes only when the update reports affected rows.
-                if (Amt > 0)
+                if (iRes > 0)
                 {
                     lblError.Text = "";
                     // The grid reloads for the whole branch, so any product filter drops after a
@@ -176,19 +176,19 @@ namespace LorvaFen
         protected void txtLoose_TextChanged(object sender, EventArgs e)
         {
             objStockMaster.DpdSelectBranch = dpdSelectBranch.SelectedValue.ToString().Trim();
-            TextBox txtQnt = (TextBox)sender;
-            GridViewRow gvrow = (GridViewRow)txtQnt.NamingContainer;
-            Label hfProductID = (Label)gvProducts.Rows[gvrow.RowIndex].FindControl("lblProductID");
+            TextBox txtLooseChanged = (TextBox)sender;
+            GridViewRow gvrow = (GridViewRow)txtLooseChanged.NamingContainer;
+            Label lblProductID = (Label)gvProducts.Rows[gvrow.RowIndex].FindControl("lblProductID");
             Label lblProductCode = (Label)gvProducts.Rows[gvrow.RowIndex].FindControl("lblProductCode");
             Label lblProductName = (Label)gvProducts.Rows[gvrow.RowIndex].FindControl("lblProductName");
             TextBox txtQuantity = (TextBox)gvProducts.Rows[gvrow.RowIndex].FindControl("txtQuantity");
             TextBox txtLoose = (TextBox)gvProducts.Rows[gvrow.RowIndex].FindControl("txtLoose");
 
-            objStockMaster.LblProductID = hfProductID.Text.Trim();
+            objStockMaster.LblProductID = lblProductID.Text.Trim();
             objStockMaster.TxtQuantity = txtQuantity.Text.Trim();
             // The loose count comes from the box that raised the event, which is this row's
             // txtLoose.
-            objStockMaster.TxtLoose = txtQnt.Text.Trim();
+            objStockMaster.TxtLoose = txtLooseChanged.Text.Trim();
             objStockMaster.LblProductCode = lblProductCode.Text.Trim();
             DataTable dt = new DataTable();
             dt = objStockMaster.GetProductData();
@@ -196,9 +196,9 @@ namespace LorvaFen
             if (dt.Rows.Count > 0 && dt.Rows[0][3].ToString() != "")
                 Pcs = Convert.ToInt32(dt.Rows[0][3].ToString());
 
-            if (txtQnt.Text.Trim() == "")
+            if (txtLooseChanged.Text.Trim() == "")
             {
-                txtQnt.Text = "0";
+                txtLooseChanged.Text = "0";
             }
 
             if (txtQuantity.Text.Trim() == "")
@@ -208,7 +208,7 @@ namespace LorvaFen
 
             // A box that is no whole number, or loose at or above the pieces per unit, is rejected
             // without saving. With Pcs 12, loose 12 is rejected.
-            if (!Page.IsValid || Convert.ToInt32(txtQnt.Text.Trim()) >= Pcs)
+            if (!Page.IsValid || Convert.ToInt32(txtLooseChanged.Text.Trim()) >= Pcs)
             {
 
                 lblError.Text = "Enter Proper Loose";
@@ -216,9 +216,9 @@ namespace LorvaFen
             }
             else
             {
-                int Amt = objStockMaster.UpdateStockMaster();
+                int iRes = objStockMaster.UpdateStockMaster();
 
-                if (Amt > 0)
+                if (iRes > 0)
                 {
                     lblError.Text = "";
                     GetStock();
