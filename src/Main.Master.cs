@@ -33,8 +33,8 @@ namespace LorvaFen
         public void VisibleMenus()
         {
             oUserMaster.LUser = this.Session["UserID"].ToString().Trim();
-            DataTable dtblPwd = oUserMaster.VisibleMenus();
-            if (dtblPwd.Rows.Count == 0 || dtblPwd.Rows[0]["Authority"].ToString().Trim() == "User")
+            DataTable dtblAuthority = oUserMaster.VisibleMenus();
+            if (dtblAuthority.Rows.Count == 0 || dtblAuthority.Rows[0]["Authority"].ToString().Trim() == "User")
             {
                 Admin.Visible = false;
                 Masters.Visible = false;

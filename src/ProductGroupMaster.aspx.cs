@@ -177,8 +177,8 @@ namespace LorvaFen
             {
                 flgAED = "E";
                 lblRecord.Text = "Edit Record";
-                ImageButton imgDelete = sender as ImageButton;
-                GridViewRow gr1 = (GridViewRow)imgDelete.NamingContainer;
+                ImageButton imgEdit = sender as ImageButton;
+                GridViewRow gr1 = (GridViewRow)imgEdit.NamingContainer;
                 lblGroupProductID.Text = gr1.Cells[0].Text.Trim().Replace("&nbsp;", "");
                 txtGroupCode.Text = gr1.Cells[1].Text.Trim().Replace("&nbsp;", "");
                 txtName.Text = gr1.Cells[2].Text.Trim().Replace("&nbsp;", "");

@@ -567,12 +567,12 @@ namespace LorvaFen
             {
                 lblError1.Text = "";
                 string filter;
-                string srch1, srch3;
-                srch1 = txtProductCodeSrch.Text.Trim().Replace("'", "''") + "%";
-                srch3 = txtProductNameSrch.Text.ToString().Trim().Replace("'", "''") + "%";
+                string srchCode, srchName;
+                srchCode = txtProductCodeSrch.Text.Trim().Replace("'", "''") + "%";
+                srchName = txtProductNameSrch.Text.ToString().Trim().Replace("'", "''") + "%";
                 if (txtProductCodeSrch.Text.Trim() != "" && txtProductNameSrch.Text != "")
                 {
-                    filter = "ProductCode like '" + srch1 + "' and ProductName like '" + srch3 + "' ";
+                    filter = "ProductCode like '" + srchCode + "' and ProductName like '" + srchName + "' ";
                     DataTable dtblMaster = oProductMaster.InitialDetails();
                     if (dtblMaster != null)
                     {
@@ -618,7 +618,7 @@ namespace LorvaFen
 
                 if (txtProductCodeSrch.Text.Trim() != "" && txtProductNameSrch.Text == "")
                 {
-                    filter = "ProductCode like '" + srch1 + "' ";
+                    filter = "ProductCode like '" + srchCode + "' ";
                     DataTable dtblMaster = oProductMaster.InitialDetails();
                     if (dtblMaster != null)
                     {
@@ -662,7 +662,7 @@ namespace LorvaFen
                 if (txtProductNameSrch.Text != "" && txtProductCodeSrch.Text.Trim() == "")
                 {
 
-                    filter = "ProductName like '" + srch3 + "' ";
+                    filter = "ProductName like '" + srchName + "' ";
                     DataTable dtblMaster = oProductMaster.InitialDetails();
                     if (dtblMaster != null)
                     {

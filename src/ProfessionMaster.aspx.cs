@@ -292,16 +292,16 @@ namespace LorvaFen
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            DataRow[] drDR; string sExpr; string s2;
+            DataRow[] drDR; string sExpr; string sSearch;
             DataTable dTbl; DataTable dTblCln; int k;
             try
             {
                 lblError1.Text = "";
                 sExpr = "";
-                s2 = EscapeLikeValue(txtProfessionSrch.Text.Trim()) + "%";
+                sSearch = EscapeLikeValue(txtProfessionSrch.Text.Trim()) + "%";
                 if (txtProfessionSrch.Text.Trim() != "")
                 {
-                    sExpr = "Profession like '" + s2 + "' ";
+                    sExpr = "Profession like '" + sSearch + "' ";
                     dTbl = oProfessionMaster.InitialDetails();
                     if (dTbl != null)
                     {
@@ -336,8 +336,8 @@ namespace LorvaFen
         [System.Web.Services.WebMethod]
         public static List<string> GetProfession(string prefixText)
         {
-            ProfessionMasterClass c1 = new ProfessionMasterClass();
-            return c1.GetProfession(prefixText);
+            ProfessionMasterClass oProfession = new ProfessionMasterClass();
+            return oProfession.GetProfession(prefixText);
         }
 
         

@@ -202,14 +202,14 @@ namespace LorvaFen
 
         protected void btnSave_Click(object sender, System.EventArgs e)  //Save Button
         {
-            Int32 iTest = 0;
+            Int32 duplicates = 0;
             int iRet = 0;
 
             try
             {
                 ValidationErrorMessage();
                 
-                iTest = 0;
+                duplicates = 0;
                 //Get the Values
 
                 if (flgAED == "E")
@@ -243,9 +243,9 @@ namespace LorvaFen
                 }
 
                 if ((flgAED == "E" && lblSupplierNameOld.Text.Trim().ToLower() != txtSupplierName.Text.Trim().ToLower()) || flgAED == "A")
-                    iTest = oSupplierMaster.DuplicateRecord();
+                    duplicates = oSupplierMaster.DuplicateRecord();
 
-                if (iTest == 0)
+                if (duplicates == 0)
                 {
                     iRet = oSupplierMaster.AddEditDeleteRecord();
 

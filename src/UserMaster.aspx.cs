@@ -183,7 +183,7 @@ namespace LorvaFen
         {
             try
             {
-                int rowAffected = 0;
+                int duplicates = 0;
                 int retValue;
 
                 if (flgAED == "E")
@@ -201,8 +201,8 @@ namespace LorvaFen
                 if (valid == 'N')
                 {
                     if (((flgAED == "E") && (lblUserIdOld.Text.Trim().ToLower() != txtUserId.Text.Trim().ToLower())) || (flgAED == "A"))
-                        rowAffected = oUserMaster.DuplicateRecord();
-                    if (rowAffected == 0)
+                        duplicates = oUserMaster.DuplicateRecord();
+                    if (duplicates == 0)
                     {
                         retValue = oUserMaster.AddEditDeleteRecord();
                         if (retValue == 1)
