@@ -151,7 +151,7 @@ namespace LorvaFen
                     GetStock();
                 }
             }
-            // This default comes after the quantity was copied at 104, so an empty quantity still
+            // This default comes after the quantity was copied above, so an empty quantity still
             // reaches the save as empty text.
             if (txtQuantity.Text.Trim() == "")
             {
