@@ -6,7 +6,7 @@ namespace LorvaFenLib
     {
         private DBConnection db = new DBConnection();
 
-        private const string Columns = "SELECT companyname AS \"CompanyName\", address AS \"Address\", city AS \"City\", pincode AS \"PinCode\", telephoneno AS \"TelephoneNo\", mobile AS \"Mobile\", fax AS \"Fax\", email AS \"Email\", tin AS \"TIN\", lbt AS \"LBT\", vat AS \"VAT\", companyid AS \"CompanyID\" FROM companymaster";
+        private const string CompanyList = "SELECT companyname AS \"CompanyName\", address AS \"Address\", city AS \"City\", pincode AS \"PinCode\", telephoneno AS \"TelephoneNo\", mobile AS \"Mobile\", fax AS \"Fax\", email AS \"Email\", tin AS \"TIN\", lbt AS \"LBT\", vat AS \"VAT\", companyid AS \"CompanyID\" FROM companymaster";
 
         public string LblCompanyID { get; set; }
         public string FAED { get; set; }
@@ -25,13 +25,13 @@ namespace LorvaFenLib
 
         public DataTable InitialDetails()
         {
-            return db.GetTable(Columns + " ORDER BY companyid");
+            return db.GetTable(CompanyList + " ORDER BY companyid");
         }
 
         // Companies whose name starts with the searched text (any case).
         public DataTable SearchRecord()
         {
-            return db.GetTable(Columns + " WHERE companyname ILIKE @p0 ORDER BY companyid", TxtCompanyNameSrch + "%");
+            return db.GetTable(CompanyList + " WHERE companyname ILIKE @p0 ORDER BY companyid", TxtCompanyNameSrch + "%");
         }
 
         // Records with the same company name, ignoring case; on an edit the record itself is left out.

@@ -22,19 +22,19 @@ namespace LorvaFenLib
 
         // The grid's columns after its button column: dates as dd-MMM-yyyy, the form the page's
         // calendars write and the save reads back.
-        private const string Columns = "SELECT expanceid AS \"ExpanceID\", to_char(expdate, 'DD-Mon-YYYY') AS \"Date\", "
+        private const string ExpenseList = "SELECT expanceid AS \"ExpanceID\", to_char(expdate, 'DD-Mon-YYYY') AS \"Date\", "
             + "description AS \"Description\", amount AS \"Amount\", paymentmode AS \"PaymentMode\", bankname AS \"BankName\", "
             + "branchname AS \"BranchName\", chequeno AS \"ChequeNo\", to_char(chequedate, 'DD-Mon-YYYY') AS \"ChequeDate\", "
             + "chequeamount AS \"ChequeAmount\" FROM miscexpenses ";
 
         public DataTable InitialDetails()
         {
-            return db.GetTable(Columns + "ORDER BY expanceid DESC");
+            return db.GetTable(ExpenseList + "ORDER BY expanceid DESC");
         }
 
         public DataTable SearchRecord()
         {
-            return db.GetTable(Columns + "WHERE expdate = NULLIF(@p0, '')::date ORDER BY expanceid DESC", TxtExpanseDateSrch);
+            return db.GetTable(ExpenseList + "WHERE expdate = NULLIF(@p0, '')::date ORDER BY expanceid DESC", TxtExpanseDateSrch);
         }
 
         public int AddEditDeleteRecord()

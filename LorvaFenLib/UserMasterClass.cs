@@ -8,7 +8,7 @@ namespace LorvaFenLib
         private DBConnection db = new DBConnection();
 
         // The grid's columns in order: user id, employee, authority, saved by, UId (UserMaster reads Cells[4] as UId).
-        private const string Columns = "SELECT u.userid AS \"UserId\", e.employeename AS \"EmployeeName\", u.authority AS \"Authority\", u.luser AS \"LUser\", u.uid AS \"UId\" FROM usermaster u LEFT JOIN employeemaster e ON e.employeeid = u.employeeid";
+        private const string UserList = "SELECT u.userid AS \"UserId\", e.employeename AS \"EmployeeName\", u.authority AS \"Authority\", u.luser AS \"LUser\", u.uid AS \"UId\" FROM usermaster u LEFT JOIN employeemaster e ON e.employeeid = u.employeeid";
 
         public string LUser { get; set; }
         public string LblUId { get; set; }
@@ -27,13 +27,13 @@ namespace LorvaFenLib
 
         public DataTable InitialDetails()
         {
-            return db.GetTable(Columns + " ORDER BY u.uid");
+            return db.GetTable(UserList + " ORDER BY u.uid");
         }
 
         // User ids starting with the searched text (any case).
         public DataTable SearchRecord()
         {
-            return db.GetTable(Columns + " WHERE u.userid ILIKE @p0 ORDER BY u.uid", TxtUserIdSrch + "%");
+            return db.GetTable(UserList + " WHERE u.userid ILIKE @p0 ORDER BY u.uid", TxtUserIdSrch + "%");
         }
 
         public DataTable GetEmpName()
