@@ -172,7 +172,7 @@ namespace LorvaFen
                 lblMessage.Text = "Tou Can't Add More Than One Company Record!";
                 ModalPopupExtender1.Hide();
                 ModalPopupExtenderMsg.Show();
-                System.Web.UI.ScriptManager.RegisterClientScriptBlock((System.Web.UI.Page)this.Page, typeof(System.Web.UI.Page), "Script", "ErrorMessage('" + 0 + "');", true);
+                System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "Script", "ErrorMessage('" + 0 + "');", true);
             }
         }
 
@@ -467,7 +467,7 @@ namespace LorvaFen
                     lblMessage.Text = "You Can't Add More Than One Company Record!";
                     ModalPopupExtender1.Hide();
                     ModalPopupExtenderMsg.Show();
-                    System.Web.UI.ScriptManager.RegisterClientScriptBlock((System.Web.UI.Page)this.Page, typeof(System.Web.UI.Page), "Script", "ErrorMessage('" + 0 + "');", true);
+                    System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "Script", "ErrorMessage('" + 0 + "');", true);
                     // Returning here keeps flgAED and the form fields unchanged when the add is
                     // refused.
                     return;
@@ -505,7 +505,7 @@ namespace LorvaFen
                 lblheader.Text = "Error";
                 lblMessage.Text = "Please Fill Company Name First!";
                 ModalPopupExtenderMsg.Show();
-                System.Web.UI.ScriptManager.RegisterClientScriptBlock((System.Web.UI.Page)this.Page, typeof(System.Web.UI.Page), "Script", "ErrorMessage('" + 0 + "');", true);
+                System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "Script", "ErrorMessage('" + 0 + "');", true);
             }
         }
         // ------------
