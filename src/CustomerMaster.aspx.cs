@@ -62,7 +62,7 @@ namespace LorvaFen
                 // Adds page sizes 5, 10, 15 up to 50, ten entries.
                 for (int i = 5; i <= 50; )
                 {
-                    dpdRC.Items.Add((i).ToString());
+                    dpdRC.Items.Add(i.ToString());
                     i += 5;
                 }
             }
@@ -84,7 +84,7 @@ namespace LorvaFen
                 dpdGTP.Items.Clear();
                 dpdGTP.Items.Add("");
                 for (int i = 1; i <= GV.PageCount; i++)
-                    dpdGTP.Items.Add((i).ToString());
+                    dpdGTP.Items.Add(i.ToString());
                 dpdGTP.Text = "";
             }
             catch (Exception ex)

@@ -226,7 +226,7 @@ namespace LorvaFen
             ModalPopupExtenderMsg.Show();
             // RegisterClientScriptBlock is used so the script runs after a partial UpdatePanel
             // postback. ErrorMessage must exist on the client page.
-            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "Script", "ErrorMessage('" + ("1") + "');", true);
+            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "Script", "ErrorMessage('1');", true);
         }
         protected void btnEdit_Click(object sender, EventArgs e)
         {

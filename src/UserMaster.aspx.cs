@@ -357,7 +357,7 @@ namespace LorvaFen
         {
             try
             {
-                PageIndexing((Convert.ToInt16(dpdGTP.Text.Trim()) - 1));
+                PageIndexing(Convert.ToInt16(dpdGTP.Text.Trim()) - 1);
             }
             catch (Exception ex)
             {
