@@ -352,9 +352,9 @@ namespace LorvaFen
         [System.Web.Services.WebMethod]
         public static List<string> GetProfession(string prefixText)
         {
-            ProfessionMasterClass objbranch = new ProfessionMasterClass();
+            ProfessionMasterClass oProfession = new ProfessionMasterClass();
 
-            return objbranch.GetProfession(prefixText);
+            return oProfession.GetProfession(prefixText);
         }
 
         protected void btnCancel_Click(object sender, EventArgs e)
