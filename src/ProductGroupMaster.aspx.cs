@@ -177,8 +177,8 @@ namespace LorvaFen
             {
                 flgAED = "E";
                 lblRecord.Text = "Edit Record";
-                ImageButton imgDelete = sender as ImageButton;
-                GridViewRow gr1 = (GridViewRow)imgDelete.NamingContainer;
+                ImageButton imgEdit = sender as ImageButton;
+                GridViewRow gr1 = (GridViewRow)imgEdit.NamingContainer;
                 lblGroupProductID.Text = gr1.Cells[0].Text.Trim().Replace("&nbsp;", "");
                 txtGroupCode.Text = gr1.Cells[1].Text.Trim().Replace("&nbsp;", "");
                 txtName.Text = gr1.Cells[2].Text.Trim().Replace("&nbsp;", "");
@@ -293,7 +293,7 @@ namespace LorvaFen
         {
             try
             {
-                GV.PageSize = (int)Convert.ToInt16(dpdRC.Text.Trim());
+                GV.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
                 SetPageSize();
             }
@@ -352,13 +352,9 @@ namespace LorvaFen
         [System.Web.Services.WebMethod]
         public static List<string> GetProfession(string prefixText)
         {
-            ProfessionMasterClass objbranch = new ProfessionMasterClass();
+            ProfessionMasterClass oProfession = new ProfessionMasterClass();
 
-            List<string> retVal = new List<string>();
-            
-
-            return retVal = objbranch.GetProfession(prefixText);
-            
+            return oProfession.GetProfession(prefixText);
         }
 
         protected void btnCancel_Click(object sender, EventArgs e)

@@ -9,13 +9,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Net.Mail;
 using System.Text;
-using System.Data;
 using System.Data.SqlClient;
-using System.Web.UI.WebControls;
 using System.Web.Hosting;
-using System.Web.Security;
 using System.Collections.Generic;
-using System.Net.Mail;
 using LorvaFenLib;
 using System.Globalization; using System.Threading;
 using AjaxControlToolkit;
@@ -289,23 +285,23 @@ namespace LorvaFen
 
         protected void dpdRC_SelectedIndexChanged(object sender, EventArgs e)
         {
-            try { GV.PageSize =(int) Convert.ToInt16(dpdRC.Text.Trim()); InitialDetails(); SetPageSize(); }
+            try { GV.PageSize = Convert.ToInt16(dpdRC.Text.Trim()); InitialDetails(); SetPageSize(); }
             catch (Exception ex)
             { if (Session["UserID"] == null) { Response.Redirect("~/login.aspx"); } lblError1.Text = ex.Message.ToString().Trim(); }
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            DataRow[] drDR; string sExpr; string s2;
+            DataRow[] drDR; string sExpr; string sSearch;
             DataTable dTbl; DataTable dTblCln; int k;
             try
             {
                 lblError1.Text = "";
                 sExpr = "";
-                s2 = EscapeLikeValue(txtProfessionSrch.Text.Trim()) + "%";
+                sSearch = EscapeLikeValue(txtProfessionSrch.Text.Trim()) + "%";
                 if (txtProfessionSrch.Text.Trim() != "")
                 {
-                    sExpr = "Profession like '" + s2 + "' ";
+                    sExpr = "Profession like '" + sSearch + "' ";
                     dTbl = oProfessionMaster.InitialDetails();
                     if (dTbl != null)
                     {
@@ -340,9 +336,8 @@ namespace LorvaFen
         [System.Web.Services.WebMethod]
         public static List<string> GetProfession(string prefixText)
         {
-            ProfessionMasterClass c1 = new ProfessionMasterClass();
-            List<string> GetNames = new List<string>();
-            return GetNames = c1.GetProfession(prefixText);
+            ProfessionMasterClass oProfession = new ProfessionMasterClass();
+            return oProfession.GetProfession(prefixText);
         }
 
         

@@ -226,7 +226,7 @@ namespace LorvaFen
             ModalPopupExtenderMsg.Show();
             // RegisterClientScriptBlock is used so the script runs after a partial UpdatePanel
             // postback. ErrorMessage must exist on the client page.
-            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "Script", "ErrorMessage('" + ("1") + "');", true);
+            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "Script", "ErrorMessage('1');", true);
         }
         protected void btnEdit_Click(object sender, EventArgs e)
         {
@@ -456,8 +456,7 @@ namespace LorvaFen
         public static List<string> GetProfession(string prefixText)
         {
             LorvaFenLib.ProfessionMasterClass oProfession = new LorvaFenLib.ProfessionMasterClass();
-            List<string> Res = new List<string>();
-            return Res = oProfession.GetProfession(prefixText);
+            return oProfession.GetProfession(prefixText);
         }
 
 
@@ -525,7 +524,6 @@ namespace LorvaFen
             GridViewRow gvRow = (GridViewRow)txtPresentDays.NamingContainer;
             Label lblActualSal = (Label)GvSal.Rows[gvRow.RowIndex].FindControl("lblActualSal");
             TextBox txtTotalSal = (TextBox)GvSal.Rows[gvRow.RowIndex].FindControl("txtTotalSal");
-            int flgValid;
             if (txtPresentDays.Text != "")
             {
                 bool isDays = int.TryParse(txtPresentDays.Text.Trim(), out int presentDays);
@@ -540,11 +538,9 @@ namespace LorvaFen
                     lblError.Text = "Please Enter Proper Present Days ";
                     txtPresentDays.Text = "";
                     txtTotalSal.Text = "";
-                    flgValid = 1;
                 }
                 else
                 {
-                    flgValid = 0;
                     if (String.IsNullOrEmpty(txtPresentDays.Text.Trim()))
                     {
                         txtTotalSal.Text = string.Empty;
@@ -587,9 +583,8 @@ namespace LorvaFen
                 }
                 if (month == "Feb")
                 {
-                    int use = year;
                     // IsLeapYear throws for years outside 1 to 9999.
-                    if (System.DateTime.IsLeapYear(use))
+                    if (System.DateTime.IsLeapYear(year))
                     {
                         Days = 29;
                     }
@@ -666,8 +661,7 @@ namespace LorvaFen
                         }
                         if (month == "Feb")
                         {
-                            int use = year;
-                            if (System.DateTime.IsLeapYear(use))
+                            if (System.DateTime.IsLeapYear(year))
                             {
                                 Days = 29;
                             }

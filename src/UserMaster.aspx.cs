@@ -148,7 +148,6 @@ namespace LorvaFen
         protected char validation()
         {
             lblError.Text = "";
-            Boolean bTime = false;
 
             
             if (txtUserId.Text.Trim() == "")
@@ -184,7 +183,7 @@ namespace LorvaFen
         {
             try
             {
-                int rowAffected = 0;
+                int duplicates = 0;
                 int retValue;
 
                 if (flgAED == "E")
@@ -202,8 +201,8 @@ namespace LorvaFen
                 if (valid == 'N')
                 {
                     if (((flgAED == "E") && (lblUserIdOld.Text.Trim().ToLower() != txtUserId.Text.Trim().ToLower())) || (flgAED == "A"))
-                        rowAffected = oUserMaster.DuplicateRecord();
-                    if (rowAffected == 0)
+                        duplicates = oUserMaster.DuplicateRecord();
+                    if (duplicates == 0)
                     {
                         retValue = oUserMaster.AddEditDeleteRecord();
                         if (retValue == 1)
@@ -218,7 +217,7 @@ namespace LorvaFen
                     }
                     else
                         lblError.Text = "Record Exist!";
-                        txtUserId.Text = "";
+                    txtUserId.Text = "";
                 }
             }
             catch (Exception ex)
@@ -358,7 +357,7 @@ namespace LorvaFen
         {
             try
             {
-                PageIndexing((Convert.ToInt16(dpdGTP.Text.Trim()) - 1));
+                PageIndexing(Convert.ToInt16(dpdGTP.Text.Trim()) - 1);
             }
             catch (Exception ex)
             {
@@ -371,7 +370,7 @@ namespace LorvaFen
         {
             try
             {
-                GV.PageSize = int.Parse((Convert.ToInt16(dpdRC.Text.Trim())).ToString());
+                GV.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                 InitialDetails();
                 SetPageSize();
             }
@@ -413,8 +412,7 @@ namespace LorvaFen
         public static List<string> GetUserId(string prefixText)
         {
             UserMasterClass oUserMaster = new UserMasterClass();
-            List<string> listDetails = new List<string>();
-            return listDetails = oUserMaster.GetUserId(prefixText);
+            return oUserMaster.GetUserId(prefixText);
         }
 
         protected void btnCancel_Click(object sender, EventArgs e)
