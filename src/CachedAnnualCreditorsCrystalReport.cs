@@ -60,8 +60,7 @@ namespace LorvaFen
 
         public virtual string GetCustomizedCacheKey(RequestContext request)
         {
-            string text1 = null;
-            return text1;
+            return null;
         }
     }
 }

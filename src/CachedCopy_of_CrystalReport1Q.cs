@@ -69,8 +69,7 @@ namespace LorvaFen
 		{
 			// A null key means no request-specific key is added, so all requests can share one
 			// cached entry.
-			string key = null;
-			return key;
+			return null;
 		}
 	}
 }

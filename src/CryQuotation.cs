@@ -165,8 +165,7 @@ namespace LorvaFen
 		
 		public virtual string GetCustomizedCacheKey(RequestContext request)
 		{
-			string key = null;
-			return key;
+			return null;
 		}
 	}
 }
