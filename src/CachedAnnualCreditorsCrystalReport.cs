@@ -53,9 +53,9 @@ namespace LorvaFen
 
         public virtual ReportDocument CreateReport()
         {
-            AnnualCreditorsCrystalReport report1 = new AnnualCreditorsCrystalReport();
-            report1.Site = base.Site;
-            return report1;
+            AnnualCreditorsCrystalReport report = new AnnualCreditorsCrystalReport();
+            report.Site = base.Site;
+            return report;
         }
 
         public virtual string GetCustomizedCacheKey(RequestContext request)
