@@ -6,8 +6,6 @@ namespace LorvaFen
     using System;
     using System.Drawing;
     using System.ComponentModel;
-    using System.Runtime.Serialization;
-    using System.Security.Permissions;
 
     [ToolboxBitmap(typeof(ExportOptions), @"report.bmp")]
     public class CachedAnnualCreditorsCrystalReport : Component, ICachedReport
