@@ -625,7 +625,7 @@ namespace LorvaFen
         {
             try
             {
-                 GvMaster.PageSize = (int)Convert.ToInt16(dpdRC.Text.Trim());
+                 GvMaster.PageSize = Convert.ToInt16(dpdRC.Text.Trim());
                  InitialDetails();
                  SetPageSize();
             }
@@ -1672,7 +1672,7 @@ namespace LorvaFen
                 }
                 else
                 {
-                    ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "", "alert('Please Fill The Details Of Current Row !');", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "", "alert('Please Fill The Details Of Current Row !');", true);
                 }
             }
             catch (Exception)

@@ -44,7 +44,7 @@ namespace LorvaFen
                     t.Text = Session["ul"].ToString();
                 }
                 ds = (DataSet)Session["ReportDataSet"];
-                rptDoc.SetDataSource((DataSet)ds);
+                rptDoc.SetDataSource(ds);
                 CrystalReportViewer1.ReportSource = rptDoc;
                 CrystalReportViewer1.RefreshReport();
                 CrystalReportViewer1.Visible = true;
