@@ -58,8 +58,8 @@ namespace LorvaFen
             objOutwardTransaction.LblOutWardId = txtoutwardID.Text.Trim();
             lblbranch.Text = Session["BranchID"].ToString();
 
-            String bnkname;
-            String bnkname1;
+            String uladdress;
+            String thaddress;
             DataTable dtbl1 = objOutwardTransaction.GetReport1();
             DataTable dtbl2 = objOutwardTransaction.GetNewSalesReportView();
             Session["ul"] = null;
@@ -67,13 +67,13 @@ namespace LorvaFen
             objOutwardTransaction.LblBranchId = Session["BranchID"].ToString();
             if(lblbranch.Text == "1")
             {
-                bnkname = "12 Sample Street,Example Market,Sample City-000 001,Tel.:0000000/0000000000";
-                Session["ul"] = bnkname;
+                uladdress = "12 Sample Street,Example Market,Sample City-000 001,Tel.:0000000/0000000000";
+                Session["ul"] = uladdress;
             }
             else if (lblbranch.Text == "2")
             {
-                bnkname1 = "34 Demo Road,Example Housing Society,Sample Town(west)-000002,Tel no:0000000000/0000000000";
-                Session["th"] = bnkname1;
+                thaddress = "34 Demo Road,Example Housing Society,Sample Town(west)-000002,Tel no:0000000000/0000000000";
+                Session["th"] = thaddress;
             }
 
             if (dtbl2.Rows.Count > 0)
