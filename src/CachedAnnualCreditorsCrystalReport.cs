@@ -6,8 +6,6 @@ namespace LorvaFen
     using System;
     using System.Drawing;
     using System.ComponentModel;
-    using System.Runtime.Serialization;
-    using System.Security.Permissions;
 
     [ToolboxBitmap(typeof(ExportOptions), @"report.bmp")]
     public class CachedAnnualCreditorsCrystalReport : Component, ICachedReport
@@ -53,15 +51,14 @@ namespace LorvaFen
 
         public virtual ReportDocument CreateReport()
         {
-            AnnualCreditorsCrystalReport report1 = new AnnualCreditorsCrystalReport();
-            report1.Site = base.Site;
-            return report1;
+            AnnualCreditorsCrystalReport report = new AnnualCreditorsCrystalReport();
+            report.Site = base.Site;
+            return report;
         }
 
         public virtual string GetCustomizedCacheKey(RequestContext request)
         {
-            string text1 = null;
-            return text1;
+            return null;
         }
     }
 }
