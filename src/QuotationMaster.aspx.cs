@@ -350,7 +350,6 @@ namespace LorvaFen
         [System.Web.Services.WebMethod]
         public static List<string> GetProductCode(string prefixText)
         {
-            InwardsTransaction ObjInwardsTransaction = new InwardsTransaction();
             LorvaFenLib.OutwardTransactionClass objOutwardTransaction = new LorvaFenLib.OutwardTransactionClass();
             objOutwardTransaction.TxtProductCode = prefixText;
             DataTable dt = objOutwardTransaction.GetProductCode();
